@@ -1,0 +1,21 @@
+namespace Plugin.Clocks
+{
+    /// <summary>
+    /// Channel letters A to D are numbered 0 to 3, so a model's Channels count can be at most 4 if
+    /// every channel needs a value here.
+    /// </summary>
+    public enum Channels
+    {
+        en_Channel_A,
+        en_Channel_B,
+        en_Channel_C,
+        en_Channel_D
+    }
+
+
+    public enum Available_Functions
+    {
+        en_Standard,
+        en_Astro
+    }
+}

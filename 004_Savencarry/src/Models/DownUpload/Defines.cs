@@ -1,0 +1,46 @@
+using System;
+using System.Collections.Generic;
+
+namespace Save_n_carry.Models.DownUpload
+{
+    public static class Defines
+    {
+        #region Public Properties
+        public struct DirectoryItem
+        {
+            #region Public Properties
+
+            public string AbsolutePath
+            {
+                get
+                {
+                    return $"{BaseUri}{Name}";
+                }
+            }
+
+            public Uri BaseUri;
+            public DateTime DateCreated;
+            public int FileSizeInByte;
+            public bool IsDirectory;
+            public string Name;
+
+            public List<DirectoryItem> Items;
+
+            #endregion
+        }
+
+        public static string Username { get; } = null;
+
+        public static string FTPUsername { get; } = "<ftp-username>";
+
+        public static string FTPAdress { get; } = "ftp://www.downloads.example//";
+
+        public static string FTPDevelopmentFolder { get; } = "Development";
+
+        public static string Password { get; } = null;
+
+        public static string FTPPassword { get; } = "<ftp-password>";
+
+        #endregion Public Properties
+    }
+}

@@ -1,0 +1,19 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+using static Save_n_carry.Models.CommandParameter.BLE_Commands;
+using Save_n_carry.Models.CommandParameter;
+using Save_n_carry.Resx;
+
+namespace Save_n_carry.Views.ContentViews
+{
+    [XamlCompilation(XamlCompilationOptions.Compile)]
+    public partial class RemoteSCView : ContentView
+    {
+        public RemoteSCView()
+        {
+            // No BindingContext is set here, so every binding uses the parent's.
+            InitializeComponent();
+        }
+    }
+}
