@@ -81,7 +81,35 @@ namespace Plugin.Clocks
             ZUSATZ_ZYKLUS4,
             ZUSATZ_IMPULS,
             ZUFALL,
-            ASTRO_IMPULS
+            ASTRO_IMPULS,
+            // Further functions the app names; their values follow on from ASTRO_IMPULS.
+            Astro_Nachmittag,
+            Offset,
+            mittlerweile_Versatz1,
+            mittlerweile_Versatz2,
+            mittlerweile_Versatz3,
+            mittlerweile_Versatz4,
+            // Other names the app uses for the functions above.
+            Aktivierung = AKTIVIEREUNG,
+            Astro = ASTRO_EIN_AUS,
+            Astro_Vormittag = ASTRO_EIN_AUS,
+            Ein_Aus_Funktion = EIN_AUS,
+            EXTRA = EXTRA_EIN_AUS,
+            Impuls_Funktion = IMPULS,
+            Impuls_Funktion_ZE = ZUSATZ_IMPULS,
+            Random = ZUFALL,
+            Zyklus1 = ZYKLUS1,
+            Zyklus1_Funktion = ZYKLUS1,
+            Zyklus1_Funktion_ZE = ZUSATZ_ZYKLUS1,
+            Zyklus2 = ZYKLUS2,
+            Zyklus2_Funktion = ZYKLUS2,
+            Zyklus2_Funktion_ZE = ZUSATZ_ZYKLUS2,
+            Zyklus3 = ZYKLUS3,
+            Zyklus3_Funktion = ZYKLUS3,
+            Zyklus3_Funktion_ZE = ZUSATZ_ZYKLUS3,
+            Zyklus4 = ZYKLUS4,
+            Zyklus4_Funktion = ZYKLUS4,
+            Zyklus4_Funktion_ZE = ZUSATZ_ZYKLUS4
         }
         /// <summary>
         /// Die diversen von der Rc unterstützen Schalttypen
@@ -97,7 +125,13 @@ namespace Plugin.Clocks
             STANDARD,
             ZUSATZ,
             EXTRA,
-            OFF
+            OFF,
+            // Other names the app uses for the types above.
+            Astro = ASTRO,
+            Astrotyp = ASTRO,
+            on_at_sunrise_off_at_sunset = ASTRO,
+            SP1 = SONDERPORGRAMM,
+            KINDERLEICHT = ZUSATZ
         }
         /// <summary>
         /// Die diversen von der Rc unterstützen Sonderfunktionen
@@ -111,7 +145,31 @@ namespace Plugin.Clocks
             EINMAL,
             OSTERFUNKTION,
             WOCHENTAGSFUNKTION,
-            JAHRESFUNKTION
+            JAHRESFUNKTION,
+            // Further functions the app names; their values follow on from JAHRESFUNKTION.
+            Invalid,
+            ZufallsZeit,
+            MinutenWechsel,
+            IntraDay,
+            SeriellRepeat,
+            TemporaryChange,
+            Immer_EIN,
+            Immer_AUS,
+            // Other names the app uses for the functions above.
+            None = OHNE,
+            NONE = OHNE,
+            Keine = OHNE,
+            No_Special = OHNE,
+            Normal = OHNE,
+            Zeitschaltung = EINMAL,
+            EasterDay = OSTERFUNKTION,
+            Easter_Day = OSTERFUNKTION,
+            Passah = OSTERFUNKTION,
+            Feiertag = OSTERFUNKTION,
+            Wochentagsfunktion = WOCHENTAGSFUNKTION,
+            Yearfunction = JAHRESFUNKTION,
+            Jahresverlängerung = JAHRESFUNKTION,
+            Urlaubsschaltung = JAHRESFUNKTION
         }
         /// <summary>
         /// Die diversen von der Rc unterstützen Funktionstypen
@@ -130,6 +188,32 @@ namespace Plugin.Clocks
             CLIMATE_TS,
             CLIMATE_HS,
             DAEMMERUNG,
+            // Further types the app names; their values follow on from DAEMMERUNG.
+            HotelClock,
+            transponder,
+            FUNCTION_TYPE_UNKNOWN,
+            FUNCTION_TYPE_HYBRID_TIMESWITCH,
+            FUNCTION_TYPE_HYBRID_FACTORYMODE,
+            FUNCTION_TYPE_HYBRID_THIRDPARTY,
+            FUNCTION_TYPE_HYBRID_REMOTECONTROL,
+            FUNCTION_TYPE_HYBRID_USER,
+            FUNCTION_TYPE_HYBRID_VIRTUAL,
+            // Other names the app uses for the types above.
+            Week = WEEK,
+            week = WEEK,
+            WeekClock = WEEK,
+            Astro = ASTRO,
+            astro = ASTRO,
+            AstroClock = ASTRO,
+            YearClock = YEAR,
+            Shutter = SHUTTER,
+            shutter = SHUTTER,
+            BlindsClock = SHUTTER,
+            Climate = CLIMATE,
+            ClockThermostate = CLIMATE_TS,
+            Hygrostat = CLIMATE_HS,
+            TwilightSwitch = DAEMMERUNG,
+            ZS_Twilight = DAEMMERUNG
         }
     }
 }

@@ -50,7 +50,24 @@ namespace Plugin.Clocks
             Portugues = 11,
             Romana = 12,
             Suomi = 13,
-            Svenska = 14
+            Svenska = 14,
+            // Other names the app uses for the languages above.
+            Tschechisch = Cestina,
+            Daenisch = Danks,
+            Germany = Deutsch,
+            Spanisch = Espanol,
+            España = Espanol,
+            Franzoesisch = Francais,
+            Italienish = Italiano,
+            Ungarisch = Magyar,
+            Niederlaendisch = Nederlands,
+            Norwegisch = Norsk,
+            Norge = Norsk,
+            Polnisch = Polski,
+            Portugiesisch = Portugues,
+            Rumaenisch = Romana,
+            Finnisch = Suomi,
+            Schwedisch = Svenska
         };
 
         #endregion

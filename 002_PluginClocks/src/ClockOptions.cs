@@ -31,7 +31,19 @@ namespace Plugin.Clocks
             Rueckfahrimpuls,
             Sperrzeitabends,
             Sperrzeitmorgens,
-            Schaltzeit
+            Schaltzeit,
+            // Further options the app names; their values follow on from Schaltzeit.
+            AUTOMATIC,
+            // Other names the app uses for the options above.
+            AbfahrDauer = Abfahrdauer,
+            Runtime = Abfahrdauer,
+            RueckfahrImpuls = Rueckfahrimpuls,
+            ReturnImpuls = Rueckfahrimpuls,
+            AbfahrZeitpunktSpaetSperre = Sperrzeitabends,
+            NotLaterThan = Sperrzeitabends,
+            AbfahrZeitpunktFruehSperre = Sperrzeitmorgens,
+            NotEarlierThan = Sperrzeitmorgens,
+            _24hrs = Schaltzeit
         }
 
 

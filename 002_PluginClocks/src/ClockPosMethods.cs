@@ -17,7 +17,31 @@ namespace Plugin.Clocks
             /// </summary>
             CountryAndZip = 0, // auf der SC91 neue Methode
             Coordinates_Manuell = 1,
-            Coordinates_GPS = 2
+            Coordinates_GPS = 2,
+            // Further methods the app names.
+            ON_TIME_ZONE = 3,
+            EN60870 = 4,
+            Remote = 5,
+            Internetbased = 6,
+            SpecifiedPlace = 7,
+            CurrentPlace = 8,
+            DecimalCoordinates_WGS84 = 9,
+            // Other names the app uses for the methods above.
+            Country_ZIP = CountryAndZip,
+            Plz_Land = CountryAndZip,
+            PLZ_method = CountryAndZip,
+            Postleitzahl = CountryAndZip,
+            ZIP = CountryAndZip,
+            ZIPCode = CountryAndZip,
+            Coordinates = Coordinates_Manuell,
+            Coordinates_WGS84 = Coordinates_Manuell,
+            Manual = Coordinates_Manuell,
+            Manuell = Coordinates_Manuell,
+            USER = Coordinates_Manuell,
+            GPS = Coordinates_GPS,
+            GPSPos_method = Coordinates_GPS,
+            GPS_Signal = Coordinates_GPS,
+            GPS_aktuell = Coordinates_GPS
         };
 
 

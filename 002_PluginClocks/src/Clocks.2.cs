@@ -1,11 +1,4 @@
 using System.Collections.Generic;
-using Plugin.Clocks.Clock_Functions;
-using Plugin.Clocks.Clock_GPS_and_Address;
-using Plugin.Clocks.Clock_Languages;
-using Plugin.Clocks.Clock_Options;
-using Plugin.Clocks.Transfer_Technology;
-using Plugin.Clocks.RCOutputMode;
-using Plugin.Clocks.Clock_Summertimes;
 using static Plugin.BLE_ProductDefines.BLEProductDefines;
 
 namespace Plugin.Clocks

@@ -1,12 +1,4 @@
 using System.Collections.Generic;
-using Plugin.Clocks.Clock_ChannelFunctions;
-using Plugin.Clocks.Clock_Functions;
-using Plugin.Clocks.Clock_Languages;
-using Plugin.Clocks.Clock_Options;
-using Plugin.Clocks.Clock_Summertimes;
-using Plugin.Clocks.Transfer_Technology;
-using Plugin.Clocks.ExternalInput;
-using Plugin.Clocks.Clock_GPS_and_Address;
 using static Plugin.BLE_ProductDefines.BLEProductDefines;
 
 namespace Plugin.Clocks

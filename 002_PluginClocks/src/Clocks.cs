@@ -49,6 +49,9 @@ public static partial class Clocks
 		BEG_SC_List.Clear();
 		ZALMEVEX_SC_List.Clear();
 		DALTATOR_SC_List.Clear();
+		MELDANIX_SC_List.Clear();
+		RENNEREN_SC_List.Clear();
+		HM_Development_List.Clear();
 	}
 	/// <summary>
 	/// Fills the ZALMEVEX catalogue with ten models. There are four Bluetooth LE models (two

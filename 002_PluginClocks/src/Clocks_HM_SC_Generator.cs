@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using SummerTimes;
+using static Plugin.Clocks.SummerTimes;
 using Plugin.BLE_ProductDefines;
 
 namespace Plugin.Clocks

@@ -21,13 +21,31 @@ namespace Plugin.Clocks
             StairwayTimer,
             Perm_Off,
             Perm_On,
-            SP_Activation
+            SP_Activation,
+            // Further functions the app names; their values follow on from SP_Activation.
+            SWT_Off,
+            // Other names the app uses for the functions above.
+            OnTimer = Timer,
+            en_Timed = Timer,
+            Staircaselighting = StairwayTimer,
+            en_StairwayLightning = StairwayTimer,
+            OnTrepHaus = StairwayTimer,
+            Sperren_Aus = Perm_Off,
+            Sperren_An = Perm_On,
+            ActivateSP = SP_Activation,
+            ThermostatActivation = SP_Activation,
+            en_Replication = SP_Activation
         }
 
         public enum en_Retrigger
         {
             Toggle,
-            Do_Retrigger
+            Do_Retrigger,
+            // Other names the app uses for the modes above.
+            Off = Toggle,
+            IGNORE_TRIGGER = Toggle,
+            On = Do_Retrigger,
+            NEW_TRIGGER = Do_Retrigger
         }
 
     }

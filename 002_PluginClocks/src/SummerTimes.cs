@@ -14,7 +14,15 @@ namespace Plugin.Clocks
             None,
             Europe,
             USA,
-            Australia
+            Australia,
+            // Further rules the app names; their values follow on from Australia.
+            England,
+            // Other names the app uses for the rules above.
+            Ohne = None,
+            ohne = None,
+            Europa = Europe,
+            Mitteleuropa = Europe,
+            Australien = Australia
         }
 
 

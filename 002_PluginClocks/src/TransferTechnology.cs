@@ -23,9 +23,9 @@ namespace Plugin.Clocks
                 {
                     case en_Transfertechnology.NFC:
                         // Keyed by each password's numeric value, so GetPasswordFromDictionary can
-                        // map a number read from a device back to the enum. Two members with the
-                        // same value would make ToDictionary throw.
-                        NFC_Password_Dict = Enum.GetValues(typeof(en_NFCPasswords)).Cast<en_NFCPasswords>().ToDictionary(t => (int) t, t => t);
+                        // map a number read from a device back to the enum. Other names of a password
+                        // share its value, so the values are made distinct first.
+                        NFC_Password_Dict = Enum.GetValues(typeof(en_NFCPasswords)).Cast<en_NFCPasswords>().Distinct().ToDictionary(t => (int) t, t => t);
                         break;
                     case en_Transfertechnology.Bluetooth_Classic:
                         break;
@@ -47,6 +47,16 @@ namespace Plugin.Clocks
             Bluetooth_LE,
             NFC,
             WIFI,
+            // Further technologies the app names; their values follow on from WIFI.
+            Infrarot,
+            None,
+            // Other names the app uses for the technologies above.
+            BLE = Bluetooth_LE,
+            en_OEMBLE = Bluetooth_LE,
+            OEM_Clock = Bluetooth_LE,
+            Variable_PRO4 = Bluetooth_LE,
+            en_NFC = NFC,
+            Variable_SE = NFC
 
         }
 
@@ -68,6 +78,34 @@ namespace Plugin.Clocks
             SC173110_password = 2181000,
             RC26_password     = 1261400,
             Daemmerung_972413_password = 1972413,
+            // Further passwords the app names. Their codes are not known here: they are numbered from 1
+            // (0 stays "not found").
+            ChangeTimeSwitch = 1,
+            TSEasyv2 = 2,
+            RequestTransceive = 3,
+            RequestTransceive_E14 = 4,
+            RequestTransceive_LB = 5,
+            RequestTransceive_E14_LB = 6,
+            RequestTransceive_1_Scheinwerfer = 7,
+            RequestTransceive_3_Störsender = 8,
+            RequestTransceive_1_Scheinwerfer_3_Stoersender = 9,
+            nfc_PinCode_1111 = 10,
+            en_used_000000 = 11,
+            en_used_28B4_SC18xx = 12,
+            en_used_3CB2_22F5_1810 = 13,
+            en_used_3CB2_2315_1823_1824_1820 = 14,
+            en_used_3CB2_5B7E_1800D_1810D = 15,
+            en_used_3CB2_5B8A_1851 = 16,
+            // Other names the app uses for the passwords above.
+            PW_1181000 = SC1810_password,
+            PW_1181400 = SC1814_password,
+            PW_1182000 = SC1820_password,
+            PW_1182400 = SC1824_password,
+            PW_2181000 = SC173110_password,
+            PW_2181400 = SC173113_password,
+            PW_1261400 = RC26_password,
+            en_used_1261400 = RC26_password,
+            en_used_SC18_SC1813 = SC1813_password
 
         }
 

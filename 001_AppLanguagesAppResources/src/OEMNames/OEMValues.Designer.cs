@@ -45,6 +45,12 @@ namespace AppLanguages.AppResources.OEMNames {
             }
         }
         
+        public static string AppName_BJE {
+            get {
+                return ResourceManager.GetString("AppName_BJE", resourceCulture);
+            }
+        }
+        
         public static string AppNAme_ZALMEVEX {
             get {
                 return ResourceManager.GetString("AppNAme_ZALMEVEX", resourceCulture);
@@ -321,6 +327,12 @@ namespace AppLanguages.AppResources.OEMNames {
             }
         }
         
+        public static string OEM_Impressum_Email_SNGAMO {
+            get {
+                return ResourceManager.GetString("OEM_Impressum_Email_SNGAMO", resourceCulture);
+            }
+        }
+        
         public static string OEM_Impressum_HomePage_BEG {
             get {
                 return ResourceManager.GetString("OEM_Impressum_HomePage_BEG", resourceCulture);
@@ -336,6 +348,12 @@ namespace AppLanguages.AppResources.OEMNames {
         public static string OEM_impressum_HomePage_DORNEVO {
             get {
                 return ResourceManager.GetString("OEM_impressum_HomePage_DORNEVO", resourceCulture);
+            }
+        }
+        
+        public static string OEM_impressum_HomePage_DIUNY {
+            get {
+                return ResourceManager.GetString("OEM_impressum_HomePage_DIUNY", resourceCulture);
             }
         }
         
