@@ -18,7 +18,7 @@ using System.IO;
 using Save_n_carry.Models;
 using Xamarin.Forms.PlatformConfiguration;
 using Xamarin.Forms.PlatformConfiguration.AndroidSpecific;
-using Plugin.OS_Version.OSEnumClass;
+using static Plugin.OS_Version.OSEnumClass;
 using Save_n_carry.Models.BTDatabase;
 using Save_n_carry.Models.Project.Interfaces;
 using Save_n_carry.Models.Helper;

@@ -1,6 +1,6 @@
 using AppLanguages.AppResources;
 using Save_n_carry.Models.BluetoothLE;
-using Save_n_carry.Models.BluetoothLE.BTKonfiguration;
+using static Save_n_carry.Models.BluetoothLE.BTKonfiguration;
 using Save_n_carry.Models.CommandParameter;
 using Save_n_carry.Models.Project;
 using Save_n_carry.Resources;

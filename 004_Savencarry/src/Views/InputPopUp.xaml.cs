@@ -2,7 +2,7 @@ using AppLanguages;
 using Rg.Plugins.Popup.Extensions;
 using Save_n_carry.Models;
 using Save_n_carry.Models.DisplayActionModel;
-using Save_n_carry.Models.Helper.CustomListClass;
+using static Save_n_carry.Models.Helper.CustomListClass;
 using Save_n_carry.Models.PopupAnimations;
 using Save_n_carry.Models.ProductDefines;
 using Save_n_carry.Models.Project;

@@ -9,7 +9,7 @@ using Save_n_carry.Custom_Controls;
 using Save_n_carry.Models;
 using Save_n_carry.Models.CommandParameter;
 using Save_n_carry.Models.DisplayActionModel;
-using Save_n_carry.Models.Helper.CustomListClass;
+using static Save_n_carry.Models.Helper.CustomListClass;
 using Save_n_carry.Models.Project;
 using Save_n_carry.Views.Calendar;
 using Syncfusion.SfCalendar.XForms;

@@ -7,7 +7,7 @@ using Plugin.BluetoothLE;
 using Xamarin.Forms;
 using ReactiveUI;
 using ReactiveUI.Fody.Helpers;
-using Save_n_carry.Models.BluetoothLE.AdvertisingResultClasses;
+using static Save_n_carry.Models.BluetoothLE.AdvertisingResultClasses;
 using Plugin.BLE_ProductDefines;
 using System.ComponentModel.Design;
 using Xamarin.Forms.Internals;

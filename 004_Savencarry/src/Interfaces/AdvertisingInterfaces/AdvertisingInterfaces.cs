@@ -1,7 +1,7 @@
 using Plugin.BluetoothLE;
 using Plugin.BLE_ProductDefines;
 using Save_n_carry.Models.BluetoothLE;
-using Save_n_carry.Models.BluetoothLE.AdvertisingResultClasses;
+using static Save_n_carry.Models.BluetoothLE.AdvertisingResultClasses;
 using System;
 using System.Reactive.Disposables;
 using System.Reactive.Subjects;

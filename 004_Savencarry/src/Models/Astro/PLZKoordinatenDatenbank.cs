@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using SQLite;
 using Plugin.FileSystem;
-using Save_n_carry.Models.Helper.CustomListClass;
+using static Save_n_carry.Models.Helper.CustomListClass;
 using Save_n_carry.Models.Project;
 
 namespace Save_n_carry.Models.Astro

@@ -4,7 +4,7 @@ using Plugin.Clocks.SpecialPrograms;
 using Save_n_carry.Models.BaseClasses.Converter;
 using Save_n_carry.Models.BaseClasses.Properties;
 using Save_n_carry.Models.Project;
-using Save_n_carry.Models.RemoteSettings.RemoteSettingsClass;
+using static Save_n_carry.Models.RemoteSettings.RemoteSettingsClass;
 using Save_n_carry.Spezialprogramme;
 using Save_n_carry.Views.Popup;
 using System;

@@ -3,7 +3,7 @@ using Plugin.BLE_ProductDefines;
 using Plugin.Clocks;
 using Save_n_carry.Models.BTDatabase;
 using Save_n_carry.Models.DisplayActionModel;
-using Save_n_carry.Models.Helper.CustomListClass;
+using static Save_n_carry.Models.Helper.CustomListClass;
 using Save_n_carry.Models.Project;
 using Save_n_carry.ViewModels;
 using Save_n_carry.Views;

@@ -1,7 +1,7 @@
 using Plugin.FileSystem;
 using Save_n_carry.Models.DisplayActionModel;
 using Save_n_carry.Models.Helper;
-using Save_n_carry.Models.Helper.CustomListClass;
+using static Save_n_carry.Models.Helper.CustomListClass;
 using Save_n_carry.Views.ContentViews;
 using Save_n_carry.Views.MasterDetailPages;
 using System;

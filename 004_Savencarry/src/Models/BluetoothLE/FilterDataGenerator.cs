@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using BLE_Commands;
 using Plugin.BluetoothLE;
 using Save_n_carry.Models.BluetoothLE;
-using Save_n_carry.Models.Helper.CustomListClass;
+using static Save_n_carry.Models.Helper.CustomListClass;
 
 namespace Save_n_carry.Models.BluetoothLE
 {

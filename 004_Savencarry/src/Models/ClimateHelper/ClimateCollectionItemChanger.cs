@@ -1,7 +1,7 @@
 using Save_n_carry.Models.BluetoothLE;
 using Save_n_carry.Models.CommandParameter;
 using Save_n_carry.Models.DisplayActionModel;
-using Save_n_carry.Models.Helper.CustomListClass;
+using static Save_n_carry.Models.Helper.CustomListClass;
 using Save_n_carry.Models.RemoteSettings;
 using Save_n_carry.Views;
 using System;

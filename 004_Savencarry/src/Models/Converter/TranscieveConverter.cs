@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Plugin.Clocks;
-using Plugin.Clocks.TransferTechnology;
+using static Plugin.Clocks.TransferTechnology;
 using Save_n_carry.Models.Astro;
 using Save_n_carry.Models.Helper;
 using Save_n_carry.Models.Project;

@@ -1,8 +1,8 @@
 using AppLanguages.AppResources;
 using Plugin.Clocks;
 using System.Collections.Generic;
-using Plugin.Clocks.ClockFunctions;
-using Plugin.Clocks.TransferTechnology;
+using static Plugin.Clocks.ClockFunctions;
+using static Plugin.Clocks.TransferTechnology;
 using Save_n_carry.Models.Project;
 
 namespace Save_n_carry.Models.Helper

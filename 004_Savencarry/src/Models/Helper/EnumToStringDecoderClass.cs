@@ -2,7 +2,7 @@ using AppLanguages.AppResources;
 using Plugin.Clocks;
 using System;
 using System.Collections.Generic;
-using Plugin.Clocks.ClockFunctions;
+using static Plugin.Clocks.ClockFunctions;
 
 namespace Save_n_carry.Models.Helper
 {

@@ -11,7 +11,7 @@ using Plugin.BLE_ProductDefines;
 using static Plugin.BLE_ProductDefines.BLEProductDefines;
 using System.Collections.Generic;
 using Save_n_carry.ViewModels.MasterDetailPages;
-using Plugin.Clocks.ClockFunctions;
+using static Plugin.Clocks.ClockFunctions;
 
 
 

@@ -19,7 +19,7 @@ namespace Save_n_carry.Models.NFC
     using Plugin.Clocks;
     using static Save_n_carry.Models.Project.Clocks;
     using Save_n_carry.Models.Converter;
-    using Save_n_carry.Models.Converter.TransceiveDefines;
+    using static Save_n_carry.Models.Converter.TransceiveDefines;
     using static Save_n_carry.Models.Project.Optionen;
 
     /// <summary>

@@ -1,8 +1,8 @@
 using System;
 using System.Linq;
-using Plugin.Clocks.SummerTimes;
-using Plugin.Clocks.ClockLanguages;
-using Plugin.Clocks.ClockPosMethods;
+using static Plugin.Clocks.SummerTimes;
+using static Plugin.Clocks.ClockLanguages;
+using static Plugin.Clocks.ClockPosMethods;
 using Save_n_carry.Models.Astro;
 using static Save_n_carry.Models.Astro.PLZKoordinatenDatenbank;
 using static Save_n_carry.Models.Project.Optionen;

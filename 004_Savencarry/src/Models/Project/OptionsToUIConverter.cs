@@ -5,7 +5,7 @@ using AppLanguages.AppResources.SommerWinter;
 using OptionsLocalization = AppLanguages.AppResources.Options.Localization;
 using AppLanguages.AppResources;
 using Plugin.Clocks;
-using Save_n_carry.Models.Astro.PLZKoordinatenDatenbank;
+using static Save_n_carry.Models.Astro.PLZKoordinatenDatenbank;
 using OEM_DeviceType = Plugin.BLE_ProductDefines.BLEProductDefines.OEM_DeviceType;
 using en_HybridDeviceTypes = Plugin.BLE_ProductDefines.BLEProductDefines.en_Hybrid_DeviceType;
 using en_RemoteDeviceTypes = Plugin.BLE_ProductDefines.BLEProductDefines.en_RemoteDeviceType;

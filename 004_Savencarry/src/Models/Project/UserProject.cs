@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Plugin.Clocks;
-using Plugin.Clocks.ClockFunctions;
+using static Plugin.Clocks.ClockFunctions;
 using Save_n_carry.Extension.Device_972413;
 using Save_n_carry.Models.ClimateHelper;
 using Save_n_carry.Models.BaseClasses;

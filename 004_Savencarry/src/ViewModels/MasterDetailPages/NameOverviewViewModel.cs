@@ -6,7 +6,7 @@ using Plugin.BLE_ProductDefines;
 using Save_n_carry.Models.BluetoothLE;
 using Save_n_carry.Models.Helper;
 using Save_n_carry.Models.Project;
-using Save_n_carry.Models.RemoteSettings.RemoteSettingsClass;
+using static Save_n_carry.Models.RemoteSettings.RemoteSettingsClass;
 using Xamarin.Forms;
 
 namespace Save_n_carry.ViewModels.MasterDetailPages

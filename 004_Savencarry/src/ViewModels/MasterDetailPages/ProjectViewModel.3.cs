@@ -19,7 +19,7 @@ using Save_n_carry.Models.NFC;
 using Save_n_carry.Models.Project;
 using Save_n_carry.Models.Project.Hardware;
 using Save_n_carry.Models.Project.IOMappingHelpers;
-using Save_n_carry.Models.Project.Optionen;
+using static Save_n_carry.Models.Project.Optionen;
 using Save_n_carry.Resources.Contents;
 using Save_n_carry.Views.BluetoothLE;
 using Save_n_carry.Views.MasterDetailPages.Dialogs;

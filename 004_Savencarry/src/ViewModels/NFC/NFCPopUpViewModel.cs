@@ -6,7 +6,7 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Windows.Input;
 using AppLanguages;
-using Plugin.Clocks.TransferTechnology;
+using static Plugin.Clocks.TransferTechnology;
 using Plugin.NFC;
 using Rg.Plugins.Popup.Contracts;
 using Rg.Plugins.Popup.Services;

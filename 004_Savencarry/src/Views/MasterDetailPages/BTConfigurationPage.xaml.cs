@@ -5,7 +5,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Save_n_carry.Views.MasterDetailPages;
 using Save_n_carry.Models.BluetoothLE;
-using Save_n_carry.Models.BluetoothLE.BTKonfiguration;
+using static Save_n_carry.Models.BluetoothLE.BTKonfiguration;
 
 namespace Save_n_carry.Views.MasterDetailPages
 {

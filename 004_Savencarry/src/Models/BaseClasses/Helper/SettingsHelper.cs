@@ -1,6 +1,6 @@
 using AppLanguages;
 using Save_n_carry.Models.BaseClasses.Properties;
-using Save_n_carry.Models.Helper.CustomListClass;
+using static Save_n_carry.Models.Helper.CustomListClass;
 using Save_n_carry.Models.Project;
 using Save_n_carry.Views;
 using Save_n_carry.Views.MasterDetailPages;

@@ -1,4 +1,4 @@
-using Plugin.Clocks.ClockPosMethods;
+using static Plugin.Clocks.ClockPosMethods;
 using System.Collections.Generic;
 
 namespace Save_n_carry.Models.BaseClasses.Properties

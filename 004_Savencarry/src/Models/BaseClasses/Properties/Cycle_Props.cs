@@ -1,5 +1,5 @@
-using Plugin.Clocks.ClockPosMethods;
-using Save_n_carry.Models.Project.Optionen;
+using static Plugin.Clocks.ClockPosMethods;
+using static Save_n_carry.Models.Project.Optionen;
 
 namespace Save_n_carry.Models.BaseClasses.Properties
 {

@@ -1,5 +1,5 @@
-using Plugin.Clocks.ClockPosMethods;
-using Plugin.Clocks.RCOutputModeClass;
+using static Plugin.Clocks.ClockPosMethods;
+using static Plugin.Clocks.RCOutputModeClass;
 
 namespace Save_n_carry.Models.BaseClasses.Properties
 {

@@ -1,4 +1,4 @@
-using Plugin.Clocks.SummerTimes;
+using static Plugin.Clocks.SummerTimes;
 using System.Collections.Generic;
 
 namespace Save_n_carry.Models.BaseClasses.Properties

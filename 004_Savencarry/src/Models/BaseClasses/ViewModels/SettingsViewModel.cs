@@ -3,7 +3,7 @@ using Plugin.LanguageLocation;
 using Save_n_carry.Models.BaseClasses.CoreDevices.CoreBLEDevices;
 using Save_n_carry.Models.BluetoothLE;
 using Save_n_carry.Models.Project;
-using Save_n_carry.Models.RemoteSettings.RemoteSettingsClass;
+using static Save_n_carry.Models.RemoteSettings.RemoteSettingsClass;
 using Save_n_carry.Views;
 using Save_n_carry.Views.Popup;
 using System;

@@ -1,6 +1,6 @@
 using Save_n_carry.Models.BaseClasses.Converter;
 using Save_n_carry.Models.BaseClasses.Helper;
-using Save_n_carry.Models.RemoteSettings.RemoteSettingsClass;
+using static Save_n_carry.Models.RemoteSettings.RemoteSettingsClass;
 using System.Threading.Tasks;
 using Save_n_carry.Models.BaseClasses.Properties;
 using Plugin.Clocks;

@@ -1,7 +1,7 @@
 using System.Threading.Tasks;
 using System.Reactive.Subjects;
 
-using Save_n_carry.Models.RemoteSettings.RemoteSettingsClass;
+using static Save_n_carry.Models.RemoteSettings.RemoteSettingsClass;
 
 using Plugin.BluetoothLE;
 

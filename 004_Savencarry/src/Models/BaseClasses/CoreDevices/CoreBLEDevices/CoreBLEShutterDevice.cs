@@ -1,4 +1,4 @@
-using Save_n_carry.Models.RemoteSettings.RemoteSettingsClass;
+using static Save_n_carry.Models.RemoteSettings.RemoteSettingsClass;
 using Save_n_carry.Models.BaseClasses.Properties;
 using Plugin.Clocks;
 using Save_n_carry.Models.BaseClasses.Converter;

@@ -1,5 +1,5 @@
 using Plugin.Clocks;
-using Save_n_carry.Models.RemoteSettings.RemoteSettingsClass;
+using static Save_n_carry.Models.RemoteSettings.RemoteSettingsClass;
 
 namespace Save_n_carry.Models.BaseClasses.CoreDevices.CoreBLEDevices
 {

@@ -1,7 +1,7 @@
 using Plugin.Clocks;
 using Save_n_carry.Models.BaseClasses.Converter;
 using Save_n_carry.Models.BaseClasses.Properties;
-using Save_n_carry.Models.RemoteSettings.RemoteSettingsClass;
+using static Save_n_carry.Models.RemoteSettings.RemoteSettingsClass;
 
 namespace Save_n_carry.Models.BaseClasses.CoreDevices.CoreBLEDevices
 {
