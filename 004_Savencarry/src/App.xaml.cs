@@ -1,6 +1,5 @@
 using Plugin.BLE_ProductDefines;
 using Plugin.OS_Version;
-using Rg.Plugins.Popup.Events;
 using Save_n_carry.Models.Project;
 using Save_n_carry.Views.MasterDetailPages;
 using Syncfusion.Licensing;
@@ -11,7 +10,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Save_n_carry.Views.Splash;
 using Plugin.FileSystem;
 using Plugin.FileSystem.Abstractions;
 using System.IO;
@@ -20,7 +18,6 @@ using Xamarin.Forms.PlatformConfiguration;
 using Xamarin.Forms.PlatformConfiguration.AndroidSpecific;
 using static Plugin.OS_Version.OSEnumClass;
 using Save_n_carry.Models.BTDatabase;
-using Save_n_carry.Models.Project.Interfaces;
 using Save_n_carry.Models.Helper;
 
 namespace Save_n_carry

@@ -2,7 +2,6 @@ using AppLanguages;
 using Plugin.BluetoothLE;
 using Save_n_carry.Models;
 using Save_n_carry.Models.BluetoothLE;
-using Save_n_carry.Models.Driver;
 using Save_n_carry.Models.Helper;
 using Save_n_carry.Models.BTDatabase;
 using Save_n_carry.Models.Project;

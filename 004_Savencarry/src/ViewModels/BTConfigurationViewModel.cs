@@ -3,7 +3,6 @@ using Save_n_carry.Models.BluetoothLE;
 using static Save_n_carry.Models.BluetoothLE.BTKonfiguration;
 using Save_n_carry.Models.CommandParameter;
 using Save_n_carry.Models.Project;
-using Save_n_carry.Resources;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

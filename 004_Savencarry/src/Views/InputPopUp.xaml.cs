@@ -4,7 +4,6 @@ using Save_n_carry.Models;
 using Save_n_carry.Models.DisplayActionModel;
 using static Save_n_carry.Models.Helper.CustomListClass;
 using Save_n_carry.Models.PopupAnimations;
-using Save_n_carry.Models.ProductDefines;
 using Save_n_carry.Models.Project;
 using System;
 using System.Collections.Generic;

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Plugin.Clocks;
 using Rg.Plugins.Popup.Extensions;
-using Save_n_carry.Custom_Controls;
 using Save_n_carry.Models;
 using Save_n_carry.Models.CommandParameter;
 using Save_n_carry.Models.DisplayActionModel;

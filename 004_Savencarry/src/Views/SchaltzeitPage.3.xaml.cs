@@ -4,17 +4,11 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using AppLanguages.AppResources;
-using AppLanguages.LanguageChange;
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;
-using Save_n_carry.Control.PaserList;
-using Save_n_carry.Control.StepAndRepeat;
-using Save_n_carry.Helper;
-using Save_n_carry.Helper.Dependency;
 using Save_n_carry.Models.CommandParameter;
 using Save_n_carry.Models.Project;
 using Save_n_carry.ViewModels;
-using Save_n_carry_App.Control.CalenderControl;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using static Plugin.BLE.ProductDefines;
@@ -23,7 +17,6 @@ using static Plugin.Clocks.SchaltfunktionClass;
 using static Plugin.Clocks.SchaltfunktionClass.en_UsedSchaltfunktion;
 using static Plugin.Clocks.SchalttypClass;
 using static Plugin.Clocks.SchalttypClass.en_UsedSchalttyp;
-using static Save_n_carry.Models.Project.BaseProject;
 
 
 namespace Save_n_carry.Views

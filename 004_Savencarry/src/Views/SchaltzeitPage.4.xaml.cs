@@ -1,6 +1,5 @@
 using Save_n_carry.Models;
 using Save_n_carry.Models.Behaviors;
-using Save_n_carry.Models.Settings;
 using Save_n_carry.ViewModels;
 using Save_n_carry.Views.ContentViews;
 using System;

@@ -10,18 +10,12 @@ using static Plugin.Clocks.ClockFunctions;
 using static Plugin.Clocks.SchaltfunktionClass;
 using static Plugin.Clocks.SchalttypClass;
 using Rg.Plugins.Popup.Services;
-using Save_n_carry.Models.BLE_CommandMode;
-using Save_n_carry.Models.BLE_Funktionen;
-using Save_n_carry.Models.Extensions;
 using Save_n_carry.Models.Helper;
 using static Save_n_carry.Models.Helper.CustomListClass;
 using Save_n_carry.Models.NFC;
 using Save_n_carry.Models.Project;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static Save_n_carry.Models.CommandHandler;
-using static Save_n_carry.Models.DataTransferDefines;
-using static Save_n_carry.Models.DataTransferDefines.BLECommunication;
 
 namespace Save_n_carry.Views
 {

@@ -12,10 +12,8 @@ using Syncfusion.SfCalendar.XForms;
 using AppLanguages;
 using System.Reactive.Linq;
 using System.Reactive.Threading.Tasks;
-using Save_n_carry.Resources;
 using System.Reactive.Disposables;
 using System.Threading;
-using Plugin.Clocks.Crypto;
 using static Plugin.Clocks.ClockFunctions;
 
 namespace Save_n_carry.Views

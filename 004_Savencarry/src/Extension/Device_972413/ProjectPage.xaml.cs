@@ -1,10 +1,6 @@
 using Save_n_carry.Extension.Device_972413;
-using Save_n_carry.Extension.Device_EBT163;
-using Save_n_carry.Helper_Classes;
 using Save_n_carry.Models;
 using Save_n_carry.Models.Project;
-using Save_n_carry.Models.SQLite;
-using Save_n_carry.Resx;
 using ReactiveUI;
 using ReactiveUI.Legacy;
 using System;
@@ -13,17 +9,13 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 
-using static Save_n_carry.BTLE.Task_SearchBluetoothDevice;
-using Save_n_carry.Extension.StateManager;
 using Plugin.Permissions;
 using Plugin.Permissions.Abstractions;
-using Save_n_carry.Translator;
 using ReactiveUI.Fody.Helpers;
 using Save_n_carry.ViewModels;
 using Save_n_carry.Models.CustomElements;
 
 using System.Xml.Serialization;
-using Save_n_carry.Extension.Device_NJ019B;
 
 namespace Save_n_carry.Extension.Device_972413
 {   

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Save_n_carry.Models.Bluetooth;
 using Save_n_carry.Models.BluetoothLE.RemoteGroup;
 using Save_n_carry.Models.BTDatabase.BT_Device_db;
 

@@ -1,12 +1,8 @@
 using AppLanguages;
-using Plugin.Clocks.ClockModes;
-using Plugin.Clocks.SpecialPrograms;
 using Save_n_carry.Models.BaseClasses.Converter;
 using Save_n_carry.Models.BaseClasses.Properties;
 using Save_n_carry.Models.Project;
 using static Save_n_carry.Models.RemoteSettings.RemoteSettingsClass;
-using Save_n_carry.Spezialprogramme;
-using Save_n_carry.Views.Popup;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -14,7 +10,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Xamarin.Forms;
-using static Save_n_carry.Views.SelectPicker.OptionsMenu;
 
 namespace Save_n_carry.Models.BaseClasses
 {

@@ -2,7 +2,6 @@ using BLE_Commands.BLE_UART_Commands;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using static Save_n_carry.Helpers.DebugHelper;
 
 namespace Save_n_carry.Models.BluetoothLE
 {

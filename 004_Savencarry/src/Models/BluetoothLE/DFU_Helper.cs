@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using static Save_n_carry.Helpers.DebugHelper;
 
 namespace Save_n_carry.Models.BluetoothLE
 {

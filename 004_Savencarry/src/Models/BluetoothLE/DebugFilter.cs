@@ -1,4 +1,3 @@
-using Save_n_carry.Helpers;
 
 namespace Save_n_carry.Models.BluetoothLE
 {

@@ -2,7 +2,6 @@ using Save_n_carry.Models.BluetoothLE;
 using Save_n_carry.Models.BluetoothLE.RemoteGroup;
 using System;
 using System.Threading.Tasks;
-using Save_n_carry.Models.BluetoothLE.BLE_Controller;
 using static Save_n_carry.Models.BluetoothLE.BLEDevice;
 using static Save_n_carry.Models.BluetoothLE.BTKonfiguration;
 using static Save_n_carry.Models.BTDatabase.BT_Device_db;

@@ -1,9 +1,7 @@
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Windows.Input;
-using Save_n_carry.Models.Bluetooth;
 using AppLanguages;
-using Plugin.LanguageLocation;
 using Plugin.OS_Version;
 
 namespace Save_n_carry.Models.Project

@@ -1,4 +1,3 @@
-using Save_n_carry.Models.Bluetooth;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Windows.Input;

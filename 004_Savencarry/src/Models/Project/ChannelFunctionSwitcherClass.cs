@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Plugin.Clocks;
-using Save_n_carry.Storage;
 using static Plugin.Clocks.ClockFunctions;
 using System.Linq;
 

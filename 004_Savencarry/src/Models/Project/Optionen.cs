@@ -6,7 +6,6 @@ using static Plugin.Clocks.ClockPosMethods;
 using Save_n_carry.Models.Astro;
 using static Save_n_carry.Models.Astro.PLZKoordinatenDatenbank;
 using static Save_n_carry.Models.Project.Optionen;
-using Save_n_carry.ViewModels.Project;
 using static Plugin.BLE_ProductDefines.BLEProductDefines;
 
 namespace Save_n_carry.Models.Project

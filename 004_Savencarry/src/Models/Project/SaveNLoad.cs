@@ -1,13 +1,8 @@
 using Plugin.OS_Version;
 using Save_n_carry.Extension.Device_972413;
-using Save_n_carry.Models.Accounts;
-using Save_n_carry.Models.AppsCenter;
 using Save_n_carry.Models.Helper;
 using Save_n_carry.Models.NFC;
-using Save_n_carry.Models.Single_Values;
-using Save_n_carry.ViewModels.User;
 using SQLite;
-using SQLiteNetExtensions.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

@@ -19,7 +19,6 @@ using Save_n_carry.Models.BTDatabase.BT_Device_db;
 using Save_n_carry.Models.ClimateHelper;
 using Save_n_carry.Models.Converter;
 using Save_n_carry.Models.CustomElements;
-using Save_n_carry.Models.DeviceHelper;
 using Save_n_carry.Models.DisplayActionModel;
 using Save_n_carry.Models.Project;
 using Save_n_carry.Models.RemoteSettings;

@@ -12,7 +12,6 @@ using Save_n_carry.Models.DisplayActionModel;
 using Save_n_carry.Models.Helper;
 using Save_n_carry.Models.Project;
 using Save_n_carry.Models.RCHelper;
-using Save_n_carry.ViewModels.BluetoothLE;
 using Save_n_carry.Views;
 using Save_n_carry.Views.MasterDetailPages;
 using Save_n_carry.Views.RCPopUpPages;

@@ -12,15 +12,11 @@ using static Save_n_carry.Models.DisplayActionModel.DisplayActionDefines;
 using Save_n_carry.Models.Converter;
 using Plugin.Clocks;
 using Save_n_carry.Models.BTDatabase;
-using Save_n_carry.Models.MailHelper;
 using Plugin.FileSystem.Abstractions;
 using Plugin.FileSystem;
 using Save_n_carry.Models.DisplayActionModel;
 using AppLanguages.AppResources.RC_Localization;
 using Plugin.Geolocator;
-using Save_n_carry.Models.Geoposition;
-using Save_n_carry.Models.PDF_Creator;
-using Save_n_carry.Models.Parser;
 
 namespace Save_n_carry.ViewModels.MasterDetailPages
 {

@@ -13,7 +13,6 @@ using Xamarin.Forms;
 using System.Timers;
 using Save_n_carry.Models.BluetoothLE;
 using AppLanguages.AppResources;
-using AppLanguages.AppResources.UI_Text_Ressources;
 
 using ReactiveUI;
 using Save_n_carry.Models.Converter;
@@ -22,28 +21,14 @@ using Save_n_carry.Views.BluetoothLE;
 using Plugin.Clocks;
 using Rg.Plugins.Popup.Services;
 using Plugin.Geolocator.Abstractions;
-using Plugin.PDF;
-using Save_n_carry.Models.Printer.PDF_Generater;
 using Save_n_carry.Models.NFC;
 using Plugin.NFC;
-using Save_n_carry.ViewModels.DetailViewPages.Advanced.SWT;
-using Save_n_carry.Views.NFC;
-using Save_n_carry.Models.BluetoothLE.DeviceClasses;
 using System.Diagnostics.Tracing;
 using ImageConverter = Save_n_carry.Models.MediaStorage.ImageConverter;
-using Save_n_carry.Views.Project;
 using Rg.Plugins.Popup.Pages;
 using System.Threading.Tasks;
 using Xamarin.Forms.PlatformConfiguration.AndroidSpecific;
 using Save_n_carry.Models;
-using Save_n_carry.Models.DataModels;
-using Save_n_carry.Models.DataModels.Modules;
-using Save_n_carry.Models.Clouds;
-using Save_n_carry.Models.Clouds.API3;
-using Save_n_carry.Models.Clouds.API3.DataModels;
-using Save_n_carry.Models.Clouds.API3.Helper_Classes;
-using Save_n_carry.Views.Clouds.OneDrive;
-using Save_n_carry.Views.Clouds.CloudTextInput;
 
 
 namespace Save_n_carry.ViewModels.MasterDetailPages

@@ -3,7 +3,6 @@ using Save_n_carry.ViewModels;
 using Save_n_carry.Models;
 using Xamarin.Forms.Xaml;
 using Plugin.BLE_ProductDefines;
-using Save_n_carry.LanguageResources;
 using BLE_Commands;
 using Save_n_carry.Interfaces;
 

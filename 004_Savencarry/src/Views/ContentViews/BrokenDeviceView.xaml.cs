@@ -1,7 +1,6 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Plugin.BluetoothLE;
-using static Plugin.BLE_ProductDefines.Products;
 using System.Reactive.Subjects;
 using System.Reactive.Linq;
 using Save_n_carry.ViewModels;

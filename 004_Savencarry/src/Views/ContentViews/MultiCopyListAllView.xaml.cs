@@ -1,14 +1,10 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using Save_n_carry.Models.DataTypes;
-using Save_n_carry.Resources.Strings;
-using Save_n_carry.Resx;
 using Save_n_carry.Interfaces;
 using Save_n_carry.Models;
 using ReactiveUI;
 using System.Linq.Expressions;
-using Xamarin.Forms.Markup;
 using Xamarin.Forms.Xaml.Diagnostics;
 
 namespace Save_n_carry.Views.ContentViews

@@ -1,8 +1,5 @@
 using Save_n_carry.Models;
 using Save_n_carry.Models.TemplateSelector;
-using Save_n_carry.Models.ViewCells;
-using Save_n_carry.Models.ViewMolels.ContentViewModels;
-using Save_n_carry.Views.Popups;
 using System;
 using System.Linq;
 using System.Reactive.Threading.Tasks;

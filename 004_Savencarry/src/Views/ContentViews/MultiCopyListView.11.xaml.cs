@@ -3,8 +3,6 @@ using Xamarin.Forms.Xaml;
 
 using AppLanguages;
 
-using Save_n_carry.Services;
-using Save_n_carry.Classes;
 using Save_n_carry.ViewModels;
 using Save_n_carry.Models;
 using Save_n_carry.Models.TemplateSelector;

@@ -1,8 +1,6 @@
 using System.ComponentModel.Design;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Save_n_carry.DataModels;
-using Save_n_carry.Pages;
 using Rg.Plugins.Popup.Services;
 
 

@@ -1,7 +1,5 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Save_n_carry.ServiceItems;
-using Save_n_carry.DataManagement;
 using Save_n_carry.Models;
 
 namespace Save_n_carry.Views.ContentViews

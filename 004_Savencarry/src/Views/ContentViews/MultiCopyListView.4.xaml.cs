@@ -1,6 +1,4 @@
 using Save_n_carry.Models;
-using Save_n_carry.Setup.Constants;
-using Save_n_carry.ViewModels.WeekAndTimeIntervals;
 using System.Reactive.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,16 +1,8 @@
 using Save_n_carry.Models;
-using Save_n_carry.Models.PreloadModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Syncfusion.SfCalendar.XForms;
-using Save_n_carry.Models.Functions;
-using AppLanguages.Languages;
-using Save_n_carry.Resx;
-using Save_n_carry.Services;
 using Save_n_carry.ViewModels;
-using Save_n_carry.Models.PopUpPages;
-using Save_n_carry.Models.MSD;
-using Save_n_carry.Models.PopUpPages.NewDayPopup;
 using Rg.Plugins.Popup.Extensions;
 
 namespace Save_n_carry.Views.ContentViews

@@ -1,8 +1,5 @@
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;
-using Save_n_carry.Controller;
-using Save_n_carry.Model;
-using Save_n_carry.Views.Popups;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

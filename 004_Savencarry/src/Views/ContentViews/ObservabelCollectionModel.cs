@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Windows.Input;
-using Save_n_carry.Annotations;
 using Save_n_carry.Models.ClimateHelper;
 using Xamarin.Forms;
 

@@ -1,4 +1,3 @@
-using Save_n_carry.Resx;
 using System;
 using System.Threading;
 using System.Threading.Tasks;

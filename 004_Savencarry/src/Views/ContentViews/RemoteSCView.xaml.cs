@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 using static Save_n_carry.Models.CommandParameter.BLE_Commands;
 using Save_n_carry.Models.CommandParameter;
-using Save_n_carry.Resx;
 
 namespace Save_n_carry.Views.ContentViews
 {

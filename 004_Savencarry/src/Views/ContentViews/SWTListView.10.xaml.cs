@@ -1,10 +1,6 @@
 using Plugin.NFCDataTransfer.Model;
 using Plugin.NFCDataTransfer.ViewModel;
-using Plugin.PermissionsOSVersion;
-using Save_n_carry.Helpers;
 using Save_n_carry.ViewModels;
-using Save_n_carry.Views.Popups;
-using Save_n_carry.Views.Popups.BLE;
 using System.Reactive.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

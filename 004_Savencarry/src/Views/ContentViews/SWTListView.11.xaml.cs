@@ -1,19 +1,10 @@
 using Rg.Plugins.Popup.Extensions;
 using Save_n_carry.Models;
-using Save_n_carry.ViewModels.ContentViewModels;
-using Save_n_carry.Views.ContentPages.PopupPages;
 using Syncfusion.SfCalendar.XForms;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Save_n_carry.Models.TemplateSelector;
-using Save_n_carry.Models.UI.UiAdjustments.AdjustFrame;
 using Save_n_carry.Interfaces;
-using Save_n_carry.Models.UI.UiAdjustments;
-using Save_n_carry.ViewModels.ContentPagesViewModels;
-using Save_n_carry.Models.Themes.FrameStyles;
-using Save_n_carry.Views.ContentPages;
-using Save_n_carry.Views.MainPage;
-using Save_n_carry.Views.MainPanel;
 
 namespace Save_n_carry.Views.ContentViews
 {

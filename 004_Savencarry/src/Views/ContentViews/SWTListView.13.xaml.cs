@@ -1,6 +1,4 @@
 using Save_n_carry.Models;
-using Save_n_carry.Resx;
-using Save_n_carry.Utils;
 using Save_n_carry.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,6 +1,5 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Save_n_carry.Tools;
 
 namespace Save_n_carry.Views.ContentViews
 {

@@ -1,5 +1,3 @@
-using AppLanguages.Resx;
-using BLE_Commands.Models;
 using Plugin.BluetoothLE;
 using Save_n_carry.Models;
 using Save_n_carry.ViewModels;
@@ -7,12 +5,10 @@ using System.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Xamarin.Forms.PlatformConfiguration;
-using Save_n_carry.Views.PopUp;
 using Plugin.BLE_ProductDefines;
 using Plugin.Connectivity;
 using System.Runtime.CompilerServices;
 using ReactiveUI;
-using Save_n_carry.SupportClasses;
 
 namespace Save_n_carry.Views.ContentViews
 {

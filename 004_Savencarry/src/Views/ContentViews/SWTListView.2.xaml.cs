@@ -1,5 +1,3 @@
-using Save_n_carry.Database_commands.Database_commands;
-using Save_n_carry.Database_tables;
 using Save_n_carry.ViewModels;
 using Syncfusion.SfCalendar.XForms;
 using Xamarin.Forms;

@@ -7,26 +7,17 @@ namespace Save_n_carry.Views.ContentViews
 
     using Save_n_carry.Models;
     using Save_n_carry.Models.Converter;
-    using Save_n_carry.Models.Database;
-    using Save_n_carry.Models.StringLocalizer;
-    using Save_n_carry.Models.Utility;
-    using Save_n_carry.Views.ContentViews.Popup.PDF;
-    using Save_n_carry.Views.Contentviews.Popup;
 
     using Plugin.CreatePDF;
     using Plugin.FileSystem;
-    using Plugin.LanguageLocation;
     using Plugin.OS_Version;
     using Plugin.Permissions;
     using Plugin.Permissions.Abstractions;
 
-    using Syncfusion.SfPicker.XForms;
 
     using Xamarin.Forms;
     using Xamarin.Forms.Xaml;
 
-    using static Save_n_carry.Models.Utility.PDFActivationItem;
-    using static Save_n_carry.Models.Utility.ListItems;
 
     /// <summary>
     /// Class <see cref="SWTListView"/>.

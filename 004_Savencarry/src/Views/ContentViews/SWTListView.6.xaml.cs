@@ -1,8 +1,6 @@
 using System;
 using Save_n_carry.Models;
-using Save_n_carry.Models.AdvancedListView;
 using Save_n_carry.Models.Converter;
-using Save_n_carry.Models.Languages;
 using Save_n_carry.Models.TemplateSelector;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,4 +1,3 @@
-using Save_n_carry.Models.OEM.Dental;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

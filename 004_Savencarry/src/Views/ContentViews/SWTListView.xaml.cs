@@ -1,12 +1,5 @@
-using Save_n_carry.Models.DBConection;
-using Save_n_carry.Models.TelrivoDB;
-using Save_n_carry.Models.GlobalFunctions;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using LanguageResource;
-using Save_n_carry.ViewModels.PopUpes;
-using Save_n_carry.Models.JsonStructure;
-using Save_n_carry.Views.PopUpes;
 using Save_n_carry.Models.TemplateSelector;
 using Save_n_carry.Models.Converter;
 using ReactiveUI;

@@ -1,8 +1,4 @@
-using Save_n_carry.Resx;
 using Save_n_carry.ViewModels;
-using Save_n_carry.ViewModels.Base;
-using Syncfusion.SfPicker.XForms;
-using Syncfusion.XForms.Themes;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

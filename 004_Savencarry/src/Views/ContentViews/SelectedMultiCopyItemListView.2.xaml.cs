@@ -2,7 +2,6 @@ using AppLanguages;
 using BLE_Commands;
 using Save_n_carry.Models;
 using Save_n_carry.Models.TemplateSelector;
-using Save_n_carry.ProductDefines;
 using Save_n_carry.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;

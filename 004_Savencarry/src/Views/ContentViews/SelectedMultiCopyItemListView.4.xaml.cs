@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Save_n_carry.Popups;
-using Save_n_carry.ViewModels.ContentViews;
-using Save_n_carry.ViewModels.DialogViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -6,14 +6,7 @@ using System.Windows;
 using Rg.Plugins.Popup.Services;
 using ReactiveUI;
 using Rg.Plugins.Popup.Enums;
-using Save_n_carry.Services;
-using Save_n_carry.SQLite;
-using Save_n_carry.Utility;
 using Save_n_carry.ViewModels;
-using Save_n_carry.Views.ChildPages;
-using Save_n_carry.Views.ContentViews.CustomPopupViews;
-using Save_n_carry.Views.ContentViews.SelectItemListViews;
-using Save_n_carry.Views.MainChildPages;
 
 namespace Save_n_carry.Views.ContentViews
 {

@@ -1,4 +1,3 @@
-using Save_n_carry.Models.MasterDetailPages.BtConfig;
 using Save_n_carry.ViewModels.MasterDetailPages;
 
 using Xamarin.Forms;

@@ -2,7 +2,6 @@ using Rg.Plugins.Popup.Extensions;
 using Save_n_carry.Models;
 using Save_n_carry.Models.CustomElements;
 using Save_n_carry.Models.TemplateSelector;
-using Save_n_carry.Resources;
 using Save_n_carry.Views.ContentViews;
 
 using Xamarin.Forms;

@@ -1,4 +1,3 @@
-using Save_n_carry.ContentPageModels.MasterDetail;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

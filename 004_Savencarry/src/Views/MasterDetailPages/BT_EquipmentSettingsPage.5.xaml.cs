@@ -1,7 +1,5 @@
 using Save_n_carry.Models;
-using Save_n_carry.Resources.Languages;
 using Save_n_carry.ViewModels;
-using Save_n_carry.ViewModels.MasterDetailPages.BT_EquipmentSettings;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -1,15 +1,7 @@
 using System.Reactive.Linq;
 using Plugin.BLE_ProductDefines;
 using Rg.Plugins.Popup.Services;
-using Save_n_carry.CrossCutting;
-using Save_n_carry.Enums;
-using Save_n_carry.Models.CustomeEventArgs;
-using Save_n_carry.Models.Entities;
-using Save_n_carry.Models.Extensions;
-using Save_n_carry.Renderers;
 using Save_n_carry.Views.ContentViews;
-using Save_n_carry.Views.CustomPopup;
-using Save_n_carry.Views.DetailPages;
 using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration.AndroidSpecific;
 using Xamarin.Forms.Xaml;

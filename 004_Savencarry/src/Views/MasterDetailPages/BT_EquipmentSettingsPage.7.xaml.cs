@@ -1,17 +1,10 @@
 using Plugin.BluetoothLE;
 using Save_n_carry.Interfaces;
 using Save_n_carry.Models;
-using Save_n_carry.Resx;
-using Save_n_carry.Resx.BleServicesStrings;
-using Save_n_carry.Utils;
-using Save_n_carry.Utils.ModalHelpers;
 using Save_n_carry.ViewModels;
 using Save_n_carry.Views.MasterDetailPages;
 using System.Diagnostics;
 using Xamarin.Forms;
-using static Save_n_carry.Models.ListViewItems.Enums;
-using static Save_n_carry.Utils.ModalHelpers.WaitOverlayModal;
-using static Save_n_carry.ViewModels.BaseViewModel;
 
 namespace Save_n_carry.Views.MasterDetailPages
 {

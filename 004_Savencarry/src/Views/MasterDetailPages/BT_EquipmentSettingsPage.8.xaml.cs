@@ -7,7 +7,6 @@ using Plugin.Clocks;
 using ReactiveUI;
 
 using Save_n_carry.ViewModels;
-using Save_n_carry.Views.DeviceAccessCode;
 
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

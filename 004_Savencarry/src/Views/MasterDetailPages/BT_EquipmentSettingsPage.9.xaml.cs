@@ -1,12 +1,6 @@
 using Save_n_carry.Models;
-using Save_n_carry.Models.CommandClasses;
-using Save_n_carry.Models.Languages;
-using Save_n_carry.Models.SLRegionClasses;
-using Save_n_carry.Models.StatusClasses;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using CommandsBLE;
-using Save_n_carry.Models.Abstractions;
 using Color = Xamarin.Forms.Color;
 using Application = Xamarin.Forms.Application;
 

@@ -2,7 +2,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 using Save_n_carry.Models;
-using Save_n_carry.Models.Controls;
 
 namespace Save_n_carry.Views.MasterDetailPages
 {

@@ -6,7 +6,6 @@ using ReactiveUI;
 
 using BLE_Commands;
 using Save_n_carry.ViewModels;
-using Save_n_carry.Models.ExceptionManager;
 using Save_n_carry.Models.CustomElements;
 
 namespace Save_n_carry.Views.MasterDetailPages

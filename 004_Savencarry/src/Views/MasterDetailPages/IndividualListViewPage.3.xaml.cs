@@ -1,14 +1,7 @@
 using Save_n_carry.Models;
-using Save_n_carry.Models.Popups;
 using Save_n_carry.ViewModels;
 using Rg.Plugins.Popup.Extensions;
-using Save_n_carry.Resources.Strings;
-using Save_n_carry.Behaviors;
 using Xamarin.Forms;
-using Save_n_carry.Models.ObjectModels;
-using Save_n_carry.Effects;
-using Syncfusion.SfPicker.XForms;
-using Save_n_carry.Services.PageService;
 using Device = Xamarin.Forms.Device;
 using Xamarin.Forms.Xaml;
 

@@ -1,5 +1,4 @@
 using Save_n_carry.Models.CustomElements;
-using Save_n_carry.Models.DataServices;
 using Save_n_carry.Models.TemplateSelector;
 using Save_n_carry.Views.ContentViews;
 using Xamarin.Forms;

@@ -4,9 +4,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Xamarin.Forms.PlatformConfiguration;
 using Microsoft.AppCenter.Analytics;
-using Save_n_carry.PopUp;
 using Rg.Plugins.Popup.Services;
-using AppLanguages.Languages;
 using Save_n_carry.Models.CommandParameter;
 
 namespace Save_n_carry.Views.MasterDetailPages

@@ -1,11 +1,9 @@
 using AppLanguages;
-using BLE_Commands.XRFOperations;
 using Microsoft.AppCenter.Analytics;
 using Save_n_carry.Interfaces;
 using Save_n_carry.Models;
 using Save_n_carry.Models.CommandParameter;
 using Save_n_carry.Models.Helper;
-using Save_n_carry.Models.SendPayload;
 using Save_n_carry.ViewModels;
 using Save_n_carry.Views.ContentViews;
 using Save_n_carry.Views.ContentViews.Remote;

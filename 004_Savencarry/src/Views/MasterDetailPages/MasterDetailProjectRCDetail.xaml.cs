@@ -1,5 +1,4 @@
 using Save_n_carry.Models.Project;
-using Save_n_carry.Resources.Language;
 using Save_n_carry.ViewModels.MasterDetailPages;
 using Plugin.BLE_ProductDefines;
 using System;

@@ -8,8 +8,6 @@ using Save_n_carry.Models;
 using Save_n_carry.Models.BluetoothLE;
 using Save_n_carry.Models.CommandParameter;
 using Save_n_carry.Models.CustomElements;
-using Save_n_carry.Models.Debug;
-using Save_n_carry.Models.DependencyService;
 using Save_n_carry.Models.Project;
 using Save_n_carry.Models.ScreenSize;
 using Xamarin.Forms;

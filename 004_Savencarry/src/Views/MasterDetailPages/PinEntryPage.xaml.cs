@@ -1,6 +1,5 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using Save_n_carry.Models.AppResources;
 using Save_n_carry.Models.Behaviors;
 
 namespace Save_n_carry.Views.MasterDetailPages

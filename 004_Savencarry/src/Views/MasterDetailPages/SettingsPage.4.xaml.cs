@@ -14,9 +14,7 @@ using Save_n_carry.Views.ContentViews;
 using Save_n_carry.Models;
 using Save_n_carry.ViewModels;
 
-using Save_n_carry.Helfer.Logging;
 
-using AppResources;
 using Save_n_carry.Models.TemplateSelector;
 
 namespace Save_n_carry.Views.MasterDetailPages

@@ -1,8 +1,6 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Save_n_carry.Views.ContentViews;
-using Plugin.LanguageLocation;
-using Save_n_carry.Models.Connections;
 using Plugin.NFCDataTransfer;
 using Save_n_carry.Models;
 using Save_n_carry.ViewModels;

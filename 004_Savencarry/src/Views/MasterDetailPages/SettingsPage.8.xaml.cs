@@ -1,6 +1,4 @@
 using Save_n_carry.Models;
-using Save_n_carry.Resources;
-using Save_n_carry.Services.Navigation;
 using Save_n_carry.ViewModels.MasterDetailPages;
 using ReactiveUI;
 using System.Collections.Generic;

@@ -1,16 +1,12 @@
-using Plugin.GPSCheck;
-using Plugin.LanguageLocation;
 using Save_n_carry.Models.BaseClasses.CoreDevices.CoreBLEDevices;
 using Save_n_carry.Models.BluetoothLE;
 using Save_n_carry.Models.Project;
 using static Save_n_carry.Models.RemoteSettings.RemoteSettingsClass;
 using Save_n_carry.Views;
-using Save_n_carry.Views.Popup;
 using System;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
 using Xamarin.Forms;
-using static Save_n_carry.Views.SelectPicker.OptionsMenu;
 
 namespace Save_n_carry.Models.BaseClasses.ViewModels
 {

@@ -1,8 +1,5 @@
 using Rg.Plugins.Popup.Extensions;
 using Rg.Plugins.Popup.Pages;
-using Quavilin.Models;
-using Quavilin.Models.BluetoothLE;
-using Quavilin.Models.PopupAnimations;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -5,7 +5,6 @@ using Xamarin.Forms;
 using System.Reactive.Linq;
 using ReactiveUI;
 using System.Windows.Input;
-using Plugin.BLE.Abstractions;
 using System.Reactive.Disposables;
 //custom classes
 using Save_n_carry.Models.BluetoothLE.RemoteGroup;
