@@ -27,13 +27,13 @@ namespace Rg.Plugins.Popup.Services
 
         /// <summary>
         /// Runs on the main thread, like all UI work; callers push from background tasks too.
-        /// The page gets the application as parent, so its resource lookups reach App's resources.
+        /// The page gets the main page as parent, so its resource lookups reach App's resources.
         /// </summary>
         public Task PushAsync(PopupPage page, bool animate = true)
         {
             return Device.InvokeOnMainThreadAsync(() =>
             {
-                page.Parent = Application.Current;
+                page.Parent = Application.Current.MainPage;
                 popupStack.Add(page);
                 page.SendAppearing();
             });

@@ -1,0 +1,250 @@
+// PhoneHost, the phone's stand-in: touch, typed as commands on the numbered elements of the last
+// screen, done the way Android's renderers pass them to Xamarin.Forms.
+using System;
+using System.Globalization;
+using System.Linq;
+using Rg.Plugins.Popup.Services;
+using Xamarin.Forms;
+using Xamarin.Forms.Internals;
+
+namespace PhoneHost
+{
+    public sealed partial class Phone
+    {
+        /// <summary>
+        /// A command that cannot be done; nothing has changed.
+        /// </summary>
+        sealed class Refused : Exception
+        {
+            public Refused(string message) : base(message)
+            {
+            }
+        }
+
+        const string Commands = "tap N, type N text, pick N item, toggle N, back, menu, wait S, quit";
+
+        /// <summary>
+        /// Runs one command; returns how long the app then runs before the screen is printed.
+        /// </summary>
+        TimeSpan Execute(string line)
+        {
+            string[] words = line.Split((char[])null, 2, StringSplitOptions.RemoveEmptyEntries);
+            string rest = words.Length > 1 ? words[1].Trim() : "";
+            object dialog = dialogs.LastOrDefault();
+            string text;
+            switch (words[0].ToLowerInvariant())
+            {
+                case "tap":
+                    Tap(Target(rest, out _));
+                    break;
+                case "type":
+                    if (dialog is PromptArguments prompt)
+                    {
+                        dialogs.Remove(prompt);
+                        prompt.SetResult(rest);
+                    }
+                    else
+                        Type(Target(rest, out text), text);
+                    break;
+                case "pick":
+                    Pick(Target(rest, out text), text);
+                    break;
+                case "toggle":
+                    Toggle(Target(rest, out _));
+                    break;
+                case "back":
+                    Back(dialog);
+                    break;
+                case "menu":
+                    FlyoutPage flyout = shown.OfType<FlyoutPage>().FirstOrDefault();
+                    if (dialog != null || flyout == null)
+                        throw new Refused("no menu on this screen");
+                    flyout.SetValueFromRenderer(FlyoutPage.IsPresentedProperty, !flyout.IsPresented);
+                    break;
+                case "wait":
+                    if (!double.TryParse(rest, NumberStyles.Float, CultureInfo.InvariantCulture, out double seconds) || seconds < 0)
+                        throw new Refused("wait takes seconds, e.g. wait 1.5");
+                    return TimeSpan.FromSeconds(seconds);
+                case "quit":
+                    quitting = true;
+                    break;
+                default:
+                    throw new Refused($"unknown command {Q(words[0])}; commands: {Commands}");
+            }
+            return Grace;
+        }
+
+        /// <summary>
+        /// The element numbered by the first word of words; the words after it go to rest.
+        /// </summary>
+        object Target(string words, out string rest)
+        {
+            string[] parts = words.Split((char[])null, 2, StringSplitOptions.RemoveEmptyEntries);
+            if (parts.Length == 0 || !int.TryParse(parts[0], out int number) || number < 1 || number > targets.Count)
+                throw new Refused($"no element {Q(parts.FirstOrDefault())} on the screen; the numbers are 1 to {targets.Count}");
+            rest = parts.Length > 1 ? parts[1].Trim() : "";
+            object target = targets[number - 1];
+            bool enabled = target is VisualElement visual ? visual.IsEnabled
+                : target is MenuItem item ? item.IsEnabled
+                : !(target is Row row) || row.Cell.IsEnabled;
+            if (!enabled)
+                throw new Refused($"{number} is disabled");
+            return target;
+        }
+
+        static string Kind(object target) => "the " + (target is Row ? "row" : target is Item ? "item" : target is Action ? "dialog button" : target.GetType().Name);
+
+        void Tap(object target)
+        {
+            switch (target)
+            {
+                case Action answer:
+                    answer();
+                    break;
+                case Button button:
+                    button.SendPressed();
+                    button.SendReleased();
+                    button.SendClicked();
+                    break;
+                case ImageButton button:
+                    button.SendPressed();
+                    button.SendReleased();
+                    button.SendClicked();
+                    break;
+                case Switch _:
+                case CheckBox _:
+                    Toggle(target);
+                    break;
+                case ToolbarItem item:
+                    ((IMenuItemController)item).Activate();
+                    break;
+                case Row row:
+                    row.List.NotifyRowTapped(row.Group, row.Index, row.Cell);
+                    break;
+                case Item item:
+                    var selectable = item.View as SelectableItemsView;
+                    if (selectable == null || selectable.SelectionMode == SelectionMode.None)
+                        throw new Refused("the items of this list cannot be selected");
+                    if (selectable.SelectionMode == SelectionMode.Single)
+                        selectable.SelectedItem = item.Value;
+                    else if (!selectable.SelectedItems.Remove(item.Value))
+                        selectable.SelectedItems.Add(item.Value);
+                    break;
+                case View view when view.GestureRecognizers.OfType<TapGestureRecognizer>().Any():
+                    foreach (TapGestureRecognizer tap in view.GestureRecognizers.OfType<TapGestureRecognizer>().ToList())
+                        tap.SendTapped(view);
+                    break;
+                default:
+                    throw new Refused(Kind(target) + " cannot be tapped");
+            }
+        }
+
+        /// <summary>
+        /// Typing as on the phone: focus, the text, the keyboard's done key.
+        /// </summary>
+        void Type(object target, string text)
+        {
+            switch (target)
+            {
+                case InputView input when !input.IsReadOnly:
+                    input.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, true);
+                    input.SetValueFromRenderer(InputView.TextProperty, text);
+                    input.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, false);
+                    if (input is Entry entry)
+                        entry.SendCompleted();
+                    else if (input is Editor editor)
+                        editor.SendCompleted();
+                    else
+                        ((SearchBar)input).OnSearchButtonPressed();
+                    break;
+                case Row row when row.Cell is EntryCell cell:
+                    cell.Text = text;
+                    cell.SendCompleted();
+                    break;
+                default:
+                    throw new Refused(Kind(target) + " takes no text");
+            }
+        }
+
+        /// <summary>
+        /// Choosing a value: a picker's item by its text or number, a date, a time, a number.
+        /// </summary>
+        void Pick(object target, string value)
+        {
+            var invariant = CultureInfo.InvariantCulture;
+            switch (target)
+            {
+                case Picker picker:
+                    int index = picker.Items.IndexOf(value);
+                    if (index < 0 && int.TryParse(value, out int place) && place >= 1 && place <= picker.Items.Count)
+                        index = place - 1;
+                    if (index < 0)
+                        throw new Refused($"the picker has no item {Q(value)}");
+                    picker.SetValueFromRenderer(Picker.SelectedIndexProperty, index);
+                    break;
+                case DatePicker date when DateTime.TryParseExact(value, "yyyy-MM-dd", invariant, DateTimeStyles.None, out DateTime day):
+                    date.SetValueFromRenderer(DatePicker.DateProperty, day);
+                    break;
+                case TimePicker time when TimeSpan.TryParseExact(value, @"h\:mm", invariant, out TimeSpan clock):
+                    time.SetValueFromRenderer(TimePicker.TimeProperty, clock);
+                    break;
+                case Slider slider when double.TryParse(value, NumberStyles.Float, invariant, out double number):
+                    slider.SetValueFromRenderer(Slider.ValueProperty, number);
+                    break;
+                case Stepper stepper when double.TryParse(value, NumberStyles.Float, invariant, out double number):
+                    stepper.SetValueFromRenderer(Stepper.ValueProperty, number);
+                    break;
+                default:
+                    throw new Refused($"cannot pick {Q(value)} on {Kind(target)} (a Picker takes an item or its number, a DatePicker 2024-12-31, a TimePicker 14:30, a Slider or Stepper a number)");
+            }
+        }
+
+        void Toggle(object target)
+        {
+            switch (target)
+            {
+                case Switch toggle:
+                    toggle.SetValueFromRenderer(Switch.IsToggledProperty, !toggle.IsToggled);
+                    break;
+                case CheckBox box:
+                    box.SetValueFromRenderer(CheckBox.IsCheckedProperty, !box.IsChecked);
+                    break;
+                case Row row when row.Cell is SwitchCell cell:
+                    cell.On = !cell.On;
+                    break;
+                default:
+                    throw new Refused(Kind(target) + " cannot be toggled");
+            }
+        }
+
+        /// <summary>
+        /// The hardware back key: cancels an open dialog; else the top popup takes it and closes
+        /// unless it says it handled it; else the page on top takes it.
+        /// </summary>
+        void Back(object dialog)
+        {
+            switch (dialog)
+            {
+                case AlertArguments alert:
+                    Answer(alert, () => alert.SetResult(false))();
+                    return;
+                case ActionSheetArguments sheet:
+                    Answer(sheet, () => sheet.SetResult(null))();
+                    return;
+                case PromptArguments prompt:
+                    Answer(prompt, () => prompt.SetResult(null))();
+                    return;
+            }
+            var popups = PopupNavigation.Instance.PopupStack;
+            if (popups.Count > 0)
+            {
+                if (!popups[popups.Count - 1].SendBackButtonPressed())
+                    PopupNavigation.Instance.PopAsync();
+                return;
+            }
+            var modals = app.NavigationProxy.ModalStack;
+            if (!(modals.Count > 0 ? modals[modals.Count - 1] : app.MainPage).SendBackButtonPressed())
+                output.WriteLine("(the app did not take the back key: Android would close it)");
+        }
+    }
+}
