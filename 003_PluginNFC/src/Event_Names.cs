@@ -13,6 +13,15 @@ namespace Plugin.NFC
         READ_SUCCESS,
         WRITE_SUCCESS,
         PINCODE,
-        PASSWORD
+        PASSWORD,
+        // Other names the app uses for the events above (NFCService, then NFCPopUpViewModel).
+        ReadingError = READ_FAILED, NoiOSDevice = READ_FAILED,
+        WritingError = WRITE_FAILED, UnfixableProblem = WRITE_FAILED,
+        FoundNFC = TAG_CONNECTED, RW_ongoing = TAG_CONNECTED,
+        ReadFinished = TAG_DISCONNECTED, RW_finished = TAG_DISCONNECTED,
+        ReadSuccessfull = READ_SUCCESS, ClockFound = READ_SUCCESS,
+        WriteFinished = WRITE_SUCCESS, SUCCESS = WRITE_SUCCESS,
+        PinCodeIsActive = PINCODE, PinCode_NotInPassList = PINCODE,
+        UsedPasswort = PASSWORD, DetectedClockUsedPassword = PASSWORD
     }
 }

@@ -16,6 +16,8 @@ using System.IO;
 using Save_n_carry.Models;
 using Xamarin.Forms.PlatformConfiguration;
 using Xamarin.Forms.PlatformConfiguration.AndroidSpecific;
+using Application = Xamarin.Forms.Application;
+using Button = Xamarin.Forms.Button;
 using static Plugin.OS_Version.OSEnumClass;
 using Save_n_carry.Models.BTDatabase;
 using Save_n_carry.Models.Helper;

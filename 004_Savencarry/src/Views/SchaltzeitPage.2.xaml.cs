@@ -490,7 +490,7 @@ namespace Save_n_carry.Views
             int OldValue = SliderValue;
             string stringOldValue = string.Format("{0}", OldValue);
 
-            AstroSliderHelperClass Out = await DisplayActionModel.CreateSliderPageAsync(AppLanguages.AppResources.RC_Localization.Localization.Astro, stepUnderValue: -90, stepTopValue: 90, minValue: -90, maxValue: 90, stepValue: 1, preValue: stringOldValue, popUpHeiht: 380, stepUnderNegative: false, stepText: "Offset", showNegativeButton: true, decimals: 0, unit: "min", ClosePopUpPageToken.Token);
+            AstroSliderHelperClass Out = await DisplayActionModel.CreateSliderPageAsync(AppLanguages.AppResources.RC_Localization.Localization.Astro, SliderMinValue: -90, SliderMaxValue: 90, AnzeigeMinValue: -90, AnzeigeMaxValue: 90, Step: 1, SliderValue: stringOldValue, SliderWidthRequest: 380, isTime: false, SecondHeadline: "Offset", IsAstro: true, RoundToDecimal: 0, ValuePreFix: "min", ClosePopUpPageToken.Token);
 
             SliderValue = Out.AstroOffset;
 
@@ -536,7 +536,7 @@ namespace Save_n_carry.Views
 
         private async Task StartKalenderPopUpAsync()
         {
-            CalenderHelperClass Out = await DisplayActionModel.CreateCalenderPage(SWT, CalendarDateType: CalendarPopUpView.en_DateType.StartDate, cancellationToken: ClosePopUpPageToken.Token);
+            CalenderHelperClass Out = await DisplayActionModel.CreateCalenderPage(SWT, dateType: CalendarPopUpView.en_DateType.StartDate, cancelToken: ClosePopUpPageToken.Token);
 
             // Day or month -1 means the calendar was left without a choice, and the entry stays
             // unchanged. For a temporary change the current year is used instead of the picked
@@ -562,7 +562,7 @@ namespace Save_n_carry.Views
 
         private async Task StopKalenderPopUpAsync()
         {
-            CalenderHelperClass Out = await DisplayActionModel.CreateCalenderPage(SWT, CalendarDateType: CalendarPopUpView.en_DateType.EndDate, cancellationToken: ClosePopUpPageToken.Token);
+            CalenderHelperClass Out = await DisplayActionModel.CreateCalenderPage(SWT, dateType: CalendarPopUpView.en_DateType.EndDate, cancelToken: ClosePopUpPageToken.Token);
 
             if (Out.Day != -1 && Out.Month != -1)
             {

@@ -17,6 +17,7 @@ using static Plugin.Clocks.SchaltfunktionClass;
 using static Plugin.Clocks.SchaltfunktionClass.en_UsedSchaltfunktion;
 using static Plugin.Clocks.SchalttypClass;
 using static Plugin.Clocks.SchalttypClass.en_UsedSchalttyp;
+using Notifications = AppLanguages.AppResources.Notifications;
 
 
 namespace Save_n_carry.Views

@@ -9,9 +9,13 @@ using Xamarin.Forms.Xaml;
 
 namespace Save_n_carry.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SchaltzeitPage : ContentPage, IDisposable
     {
+        private TimePicker SchaltzeitPicker;
+        private TimePicker StartTimePicker;
+        private TimePicker StopTimePicker;
+        private Entry EntryImpuls;
+
         public SchaltzeitPage()
         {
             InitializeComponent();

@@ -33,7 +33,7 @@ namespace Save_n_carry.Views
         /// list is possible when the clock supports none of the functions for that type; the popup
         /// is then shown with no entries.
         /// </summary>
-        public async Task SelectSchaltFunction()
+        public async Task SchaltfunktionPopUpAsync()
         {
             List<Plugin.Clocks.ClockFunctions.en_Available_Schaltfunktionen> tmp_FuncSettings = userProject.ClockSettings.clockFunctions.Schaltfunktionen;
             List<CustomDisplayActionList> ActionFuncList = new List<CustomDisplayActionList>();
@@ -310,7 +310,7 @@ namespace Save_n_carry.Views
         /// Builds the switching-type choices from the clock's supported types, shows them in a
         /// popup and, on a changed selection, resets the switching time and function.
         /// </summary>
-        public async Task SelectSchaltTyp()
+        public async Task SchalttypPopUpAsync()
         {
             List<Plugin.Clocks.ClockFunctions.en_Available_Schalttypen> tmp_SchalttypSettings = userProject.ClockSettings.clockFunctions.Schalttypen;
             List<CustomDisplayActionList> ActionTypList = new List<CustomDisplayActionList>();

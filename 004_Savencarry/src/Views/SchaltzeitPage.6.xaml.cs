@@ -19,7 +19,7 @@ namespace Save_n_carry.Views
     {
         public delegate void BackButtonEventHandler(object sender, EventArgs args);
 
-        private async Task OnSonderfunktionTap(object sender, System.EventArgs e)
+        private async Task SonderfunktionPopUpAsync()
         {
             var Sonderlist = Models.Helper.EnumToStringDecoderClass.SpecialFunctionToUIChooseList(userProject.ClockSettings.clockFunctions.Sonderfunktionen);
             // For a shutter switching time with the shutter function, the holiday option is taken
@@ -38,7 +38,7 @@ namespace Save_n_carry.Views
                 item.DisplayText = item.DisplayText.ToUpper();
             }
 
-            var result = await Models.DisplayActionModel.DisplayActionModel.CreateCustomDisplayActionAsync(AppResources.Localization.SchaltzeitSonderfunktion, Sonderlist, CloseBtnPressed: ClosePopUpPageToken.Token);
+            var result = await Models.DisplayActionModel.DisplayActionModel.CreateCustomDisplayActionAsync(AppResources.Localization.SchaltzeitSonderfunktion, Sonderlist, cancelToken: ClosePopUpPageToken.Token);
 
 
             if (result != null)
@@ -101,7 +101,7 @@ namespace Save_n_carry.Views
         /// has a free weekday, with the free days set to true. If every day is taken for all four
         /// functions, DAUT_SW comes back with the unchanged weekday selection.
         /// </summary>
-        public async Task<(SchaltfunktionClass.en_UsedSchaltfunktion, bool[])> UpdateDautSWCompatibility()
+        public async Task<(SchaltfunktionClass.en_UsedSchaltfunktion, bool[])> CheckAndSetCorrectNextAstroFunction()
         {
             var ResultList = new List<Task<Models.Project.SWTModel.AstroTaskResult>>();
             // If no channel is selected, channel 0 is checked.

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Save_n_carry.Models.BluetoothLE.RemoteGroup;
-using Save_n_carry.Models.BTDatabase.BT_Device_db;
+using static Save_n_carry.Models.BTDatabase.BT_Device_db;
 
 namespace Save_n_carry.Models.BaseClasses
 {

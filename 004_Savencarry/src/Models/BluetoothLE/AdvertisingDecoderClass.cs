@@ -1,7 +1,7 @@
 using Plugin.BLE_ProductDefines;
 using Save_n_carry.Interfaces.AdvertisingInterfaces;
 using Save_n_carry.Models.ClimateHelper;
-using static Save_n_carry.Models.Project.OperationModeClass;
+using Save_n_carry.Models.Project;
 using System;
 using System.Collections.Generic;
 using System.Linq;

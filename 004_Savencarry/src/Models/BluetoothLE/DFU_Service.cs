@@ -732,7 +732,7 @@ namespace Save_n_carry.Models.BluetoothLE
         /// <param name="Device_ID">int dynamically read device type revision</param>
         /// <param name="DeviceRevision">int dynamically read device type revision</param>
         /// <returns>string Filepath of highest available package, int revision</returns>
-        public Task<(string, int, int)> CheckRevisionOnStorage(en_oem_id OEM_ID, en_Clock_type ClockType, int Device_ID, int DeviceRevision)
+        public Task<(string RevisionZipFileName, int FoundRevision, int DeviceRevision)> CheckRevisionOnStorage(en_oem_id OEM_ID, en_Clock_type ClockType, int Device_ID, int DeviceRevision)
         {
             List<string> FilesToDelete = new List<string>();
             string PackageName = HelperClass<string>.ConvertBLEDefinesStructToDFUPackageName(OEM_ID, ClockType, Device_ID);//PackageName = P1_B1_N1_Rev_000x_dfu_package.zip, P2_B2_N1_Rev_0002_dfu_package.zip and so on
@@ -832,7 +832,7 @@ namespace Save_n_carry.Models.BluetoothLE
         static Task<(string, int, int)> CheckRevisionVersions(string PackageName, List<string> ListOfPackagesForDevice, int HighestRevision, int deviceRevision)
         {
             //Wir prüfen ob die die im Hardware verbaute Version mit der auf dem Gerät verfügbaren Version übereinstimmt
-            string Highest_Revision_Path = Path.Combine(Models.Helper.StaticPaths.InternalDFU_Path, string.Format("{0}_Rev_{1}_dfu_package.zip", PackageName, HighestRevision));
+            string Highest_Revision_Path = Path.Combine(Models.Helper.StaticPaths.InternalDFU_Path, string.Format("{0}_Rev_{1:D4}_dfu_package.zip", PackageName, HighestRevision));
 
             if (ListOfPackagesForDevice.Contains(Highest_Revision_Path))
                 return Task.FromResult((Highest_Revision_Path, HighestRevision, deviceRevision)); //Found the data in according directory

@@ -167,6 +167,30 @@ namespace Save_n_carry.Models.Converter
             /// Codes run up to 31 and fit in five bits; 10, 18 and 0-2 are unassigned here.
             /// </summary>
             Empty = 31,
+            // The switching functions TranscieveConverter.FillDataBuffer writes (added for this repo: they
+            // were missing). PULSE is the impulse code above; the device codes of the others are not known
+            // here, so they are numbered on from Empty.
+            PULSE = ImpulsOn,
+            TIME_DOY = 32,
+            MASK_DOY,
+            SUN_EVENT,
+            SUN_EVENT_OFFSET,
+            SWITCH,
+            SWITCH_A,
+            ROUND_ONCE,
+            ROUND_EVERYWEEK,
+            DCF_SYNC,
+            RAIN_UP,
+            RAIN_DOWN,
+            WIND_UP,
+            WIND_DOWN,
+            COMFORT,
+            ECO,
+            FROST,
+            Klima_manu,
+            Klima_auto,
+            VACATION_UP,
+            VACATION_DOWN,
         }
 
         public enum SWT_PRIO
@@ -206,6 +230,22 @@ namespace Save_n_carry.Models.Converter
             IMPULS = 5,
             CENTURY = 6,
             EMPTY = 7,
+        }
+
+        /// <summary>
+        /// The date types of DTYP under the names TranscieveConverter uses (added for this repo: they were
+        /// missing). The decoder reads EQUAL as DOY, YDAY_OSTER as EASTER, EWTDAY as WDAY and GEO_TIMEZONES as
+        /// ASTRO_OFFSET; impulse records end with RMP_CNT, year-spanning ones with YEAR (6).
+        /// </summary>
+        public enum SWT_DTYPE
+        {
+            EQUAL = DTYP.DOY,
+            YDAY_OSTER = DTYP.EASTER,
+            PLUSORMINUS = DTYP.WDAY_RULE,
+            EWTDAY = DTYP.WDAY,
+            GEO_TIMEZONES = DTYP.ASTRO_OFFSET,
+            RMP_CNT = DTYP.IMPULS,
+            YEAR = DTYP.CENTURY,
         }
 
         public enum DTYP_START

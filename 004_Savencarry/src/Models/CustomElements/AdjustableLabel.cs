@@ -26,9 +26,9 @@ namespace Save_n_carry.Models.CustomElements
                         height = HeightRequest;
                     }
 
-                    // Because DesiredSize is not re-measured inside the loop, the condition can
-                    // stay true and the loop may not end.
-                    while (DesiredSize.Request.Width > 0 && DesiredSize.Request.Height > 0 && DesiredSize.Request.Height < height)
+                    // The label is measured again on every check, so the growing font ends the
+                    // loop once the label is tall enough.
+                    while (Measure(double.PositiveInfinity, double.PositiveInfinity).Request.Width > 0 && Measure(double.PositiveInfinity, double.PositiveInfinity).Request.Height > 0 && Measure(double.PositiveInfinity, double.PositiveInfinity).Request.Height < height)
                     {
                         base.FontSize += 0.5;
                     }

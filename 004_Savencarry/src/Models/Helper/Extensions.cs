@@ -58,7 +58,7 @@ namespace Save_n_carry.Models.Helper
             return ConfigResult.allDone;
         }
 
-        public static async Task UpdateDatabaseForDevice(bt_device_table BT_DeviceSettings)
+        public static async Task UpdateDatabaseForDevice(this bt_device_table BT_DeviceSettings)
         {
             await BTKonfiguration.UpdateDeviceInDataBase(BT_DeviceSettings);
         }
@@ -134,7 +134,7 @@ namespace Save_n_carry.Models.Helper
             var ConfigResult = await ShowConfigurationPage(Pages, BLEDevice.BLEDeviceStruct, BLEDevice, false);
             // The PIN is returned even when the pages did not finish, so callers must check
             // success first.
-            return (ConfigResult.allDone, ConfigResult.Current_Device.PinCode);
+            return (ConfigResult.ConfigFinished, ConfigResult.deviceKonfiguration.PinCode);
 
         }
 

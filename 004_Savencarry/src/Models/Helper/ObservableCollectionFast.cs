@@ -66,7 +66,7 @@ namespace Save_n_carry.Models.Helper
             }
             this.OnPropertyChanged(new PropertyChangedEventArgs(nameof(this.Count)));
             // Binding.IndexerName tells bindings on the indexer, such as Item[], to refresh.
-            this.OnPropertyChanged(new PropertyChangedEventArgs(Binding.IndexerName));
+            this.OnPropertyChanged(new PropertyChangedEventArgs("Item[]"));
             // A Reset event carries no item list, so listeners must reread the whole collection.
             this.OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
         }

@@ -228,7 +228,7 @@ namespace Save_n_carry.Models.NFC
             {
                 if (CrossOS_Version.Current.OS == OSEnumClass.OSEnum.IOS)
                 {
-                    await DisplayActionModel.DisplayActionModel.CreateAlertPopUpPageAsync(return_translation: false, Message: NFCDialog.Demonstration, headLine: "NFC");
+                    await DisplayActionModel.DisplayActionModel.CreateAlertPopUpPageAsync(AlertMessage: NFCDialog.Demonstration, Titel: "NFC");
                 }
                 ReadResult.Payload = new List<byte>();
                 return ReadResult;
@@ -237,14 +237,14 @@ namespace Save_n_carry.Models.NFC
             {
                 if (!CrossNFC.Current.IsEnabled)
                 {
-                    await DisplayActionModel.DisplayActionModel.CreateAlertPopUpPageAsync(return_translation: false, Message: Notifications.Localization.ActivateBluetooth.Replace("Bluetooth", "NFC"), headLine: "NFC");
+                    await DisplayActionModel.DisplayActionModel.CreateAlertPopUpPageAsync(AlertMessage: Notifications.Localization.ActivateBluetooth.Replace("Bluetooth", "NFC"), Titel: "NFC");
                     ReadResult.Payload = new List<byte>();
                     return (ReadResult);
                 }                                
                 switch (CrossOS_Version.Current.OS)
                 {
                     case OSEnumClass.OSEnum.Android:                        
-                        NFCPopUpPage.SetClosePageAfterRead(closepage:CloseSession);                        
+                        NFCPopUpPage.SetClosePageAfterRead(value:CloseSession);                        
                         break;
                     case OSEnumClass.OSEnum.IOS:                        
                         break;
@@ -343,7 +343,7 @@ namespace Save_n_carry.Models.NFC
             {
                 if (CrossOS_Version.Current.OS == OSEnumClass.OSEnum.IOS)
                 {
-                    await DisplayActionModel.DisplayActionModel.CreateAlertPopUpPageAsync(return_translation: false, Message: NFCDialog.Demonstration, headLine: "NFC");
+                    await DisplayActionModel.DisplayActionModel.CreateAlertPopUpPageAsync(AlertMessage: NFCDialog.Demonstration, Titel: "NFC");
                 }
                 return false;
             }
@@ -351,7 +351,7 @@ namespace Save_n_carry.Models.NFC
             {
                 if (!CrossNFC.Current.IsEnabled)
                 {
-                    await DisplayActionModel.DisplayActionModel.CreateAlertPopUpPageAsync(return_translation: false, Message: Notifications.Localization.ActivateBluetooth.Replace("Bluetooth", "NFC"), headLine: "NFC");
+                    await DisplayActionModel.DisplayActionModel.CreateAlertPopUpPageAsync(AlertMessage: Notifications.Localization.ActivateBluetooth.Replace("Bluetooth", "NFC"), Titel: "NFC");
                     return (false);
                 }
                 // The device is read first with the session kept open, so the write can use the

@@ -1,4 +1,3 @@
-using Plugin.Clocks.TransferTechnology.Parameters;
 using System.Collections.Generic;
 using System.Linq;
 using Plugin.Clocks;

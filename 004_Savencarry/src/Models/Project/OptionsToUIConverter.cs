@@ -6,9 +6,7 @@ using OptionsLocalization = AppLanguages.AppResources.Options.Localization;
 using AppLanguages.AppResources;
 using Plugin.Clocks;
 using static Save_n_carry.Models.Astro.PLZKoordinatenDatenbank;
-using OEM_DeviceType = Plugin.BLE_ProductDefines.BLEProductDefines.OEM_DeviceType;
 using en_HybridDeviceTypes = Plugin.BLE_ProductDefines.BLEProductDefines.en_Hybrid_DeviceType;
-using en_RemoteDeviceTypes = Plugin.BLE_ProductDefines.BLEProductDefines.en_RemoteDeviceType;
 using BLE_UART_COMMANDS = BLE_Commands.BLE_UART_Commands;
 
 namespace Save_n_carry.Models.Project
@@ -446,21 +444,21 @@ namespace Save_n_carry.Models.Project
                 case en_HybridDeviceTypes.Climate:
                     // Climate, thermostat and hygrostat entries are offered only when a known
                     // clock reports the same hybrid type; otherwise the list stays empty.
-                    if (ViewModels.Clocks.AvailableClocks.FirstOrDefault(x => x.transferTechnology.OEM_Hybrid_ClockType == (int)en_HybridDeviceTypes.Climate) != null)
+                    if (Clocks.AvailableClocks.FirstOrDefault(x => x.transferTechnology.OEM_Hybrid_ClockType == (int)en_HybridDeviceTypes.Climate) != null)
                     {
                         OutputString = $"{Localization.Climate}";
                         outList.Add(new HybridDeviceTypeResult() { Label = OutputString, DescriptionLabel = $"{Localization.Climate_Description}", IntEnum = ((int)clockTypes.DeviceType << 8) });
                     }
                         break;
                 case en_HybridDeviceTypes.Thermostat:
-                    if (ViewModels.Clocks.AvailableClocks.FirstOrDefault(x => x.transferTechnology.OEM_Hybrid_ClockType == (int)en_HybridDeviceTypes.Thermostat) != null)
+                    if (Clocks.AvailableClocks.FirstOrDefault(x => x.transferTechnology.OEM_Hybrid_ClockType == (int)en_HybridDeviceTypes.Thermostat) != null)
                     {
                         OutputString = $"{Localization.ClockThermostat}";
                         outList.Add(new HybridDeviceTypeResult() { Label = OutputString, DescriptionLabel = $"{Localization.ClockThermostatDescription}", IntEnum = ((int)clockTypes.DeviceType << 8) });
                     }
                     break;
                 case en_HybridDeviceTypes.Hygrostat:
-                    if (ViewModels.Clocks.AvailableClocks.FirstOrDefault(x => x.transferTechnology.OEM_Hybrid_ClockType == (int)en_HybridDeviceTypes.Hygrostat) != null)
+                    if (Clocks.AvailableClocks.FirstOrDefault(x => x.transferTechnology.OEM_Hybrid_ClockType == (int)en_HybridDeviceTypes.Hygrostat) != null)
                     {
                         OutputString = $"{Localization.Hygrostat}";
                         outList.Add(new HybridDeviceTypeResult() { Label = OutputString, DescriptionLabel = $"{Localization.HygrostatDescription}", IntEnum = ((int)clockTypes.DeviceType << 8) });

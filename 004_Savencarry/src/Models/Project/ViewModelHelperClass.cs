@@ -1,6 +1,6 @@
 using Save_n_carry.Models.BluetoothLE;
 using Xamarin.Forms;
-using static Save_n_carry.ViewModels.ClockTypeCheckerClass;
+using static Save_n_carry.Models.Project.ClockTypeCheckerClass;
 
 namespace Save_n_carry.Models.Project
 {
@@ -55,7 +55,7 @@ namespace Save_n_carry.Models.Project
                     outProjectUI = ProjectUITyp.en_Shutter;
                     break;
                 case (Plugin.BLE_ProductDefines.BLEProductDefines.en_Clock_type.Hybride_Uhr):
-                    if (ViewModels.ClockTypeCheckerClass.CheckForHybridRC(project))
+                    if (ClockTypeCheckerClass.CheckForHybridRC(project))
                         outProjectUI = ProjectUITyp.en_Shutter;
                     break;
                 case (Plugin.BLE_ProductDefines.BLEProductDefines.en_Clock_type.Schaltuhr):

@@ -356,7 +356,10 @@ namespace Save_n_carry.Models.RemoteSettings
             en_ClimateTempOffsetValue,
             en_ClimateHumidityOffsetValue,
             en_ChannelFriendlyNameCombined,
-            en_AstroDataPage
+            en_AstroDataPage,
+            // Other names the app uses for the members above.
+            en_ChannelName = en_ChannelFriendlyName,
+            en_ChannelName_All = en_ChannelFriendlyNameCombined
         }
 
         /// <summary>

@@ -15,7 +15,7 @@ using Rg.Plugins.Popup.Extensions;
 using Rg.Plugins.Popup.Pages;
 using Plugin.OS_Version;
 using Save_n_carry.Models.BluetoothLE;
-using Save_n_carry.Models.BTDatabase.BT_Device_db;
+using static Save_n_carry.Models.BTDatabase.BT_Device_db;
 using Save_n_carry.Models.ClimateHelper;
 using Save_n_carry.Models.Converter;
 using Save_n_carry.Models.CustomElements;
@@ -627,7 +627,7 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
 
             var DevicePinCodeResult = await BTKonfiguration.ShowConfigurationPage(KonfigChooser, null, ConnectedDevice, true);
 
-            if (!DevicePinCodeResult.IsSuccessful)
+            if (!DevicePinCodeResult.ConfigFinished)
             {
                 return;
             }
@@ -638,14 +638,14 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
             EquipmentData.Add((byte)ConnectedEquipment.DeviceID);
             EquipmentData.Add(0x05);
 
-            System.Text.Encoding.ASCII.GetBytes(DevicePinCodeResult.BtDevice.PinCode).ToList().ForEach(x => EquipmentData.Add(x));
+            System.Text.Encoding.ASCII.GetBytes(DevicePinCodeResult.deviceKonfiguration.PinCode).ToList().ForEach(x => EquipmentData.Add(x));
 
             var Result = await ConnectedDevice.WriteEquipmentPincodeAsync(EquipmentData);
 
             // The row shows the new PIN only after the equipment accepted it.
             if (Result.IsSuccessful)
             {
-                UpdateUIItem(en_Settings.en_PinCode, DevicePinCodeResult.BtDevice.PinCode);
+                UpdateUIItem(en_Settings.en_PinCode, DevicePinCodeResult.deviceKonfiguration.PinCode);
             }
 
             return;
@@ -673,7 +673,7 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
 
             var DeviceNameResult = await BTKonfiguration.ShowConfigurationPage(KonfigChooser, null, ConnectedDevice, true);
 
-            if (!DeviceNameResult.IsSuccessful)
+            if (!DeviceNameResult.ConfigFinished)
             {
                 return;
             }
@@ -734,12 +734,12 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
 
             var DeviceNumberResult = await BTKonfiguration.ShowConfigurationPage(KonfigChooser, null, ConnectedDevice, true);
 
-            if (!DeviceNumberResult.IsSuccessful)
+            if (!DeviceNumberResult.ConfigFinished)
             {
                 return;
             }
 
-            bt_device_table DeviceNumberTable = DeviceNumberResult.BtDevice;
+            bt_device_table DeviceNumberTable = DeviceNumberResult.deviceKonfiguration;
 
             // The payload is device ID, then 0x01, then the ASCII bytes of the new name.
             // "LS30-0057" gives two header bytes plus 9 name bytes.

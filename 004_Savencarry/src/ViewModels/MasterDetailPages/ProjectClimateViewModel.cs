@@ -616,11 +616,11 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
 
                 switch (TempListItem.enWeekday)
                 {
-                    case ClimateListStructClass.ClimateWeekdays.MO:
-                    case ClimateListStructClass.ClimateWeekdays.DI:
-                    case ClimateListStructClass.ClimateWeekdays.MI:
-                    case ClimateListStructClass.ClimateWeekdays.DO:
-                    case ClimateListStructClass.ClimateWeekdays.FR:
+                    case ClimateListStructClass.ClimateWeekdays.en_Mo:
+                    case ClimateListStructClass.ClimateWeekdays.en_Di:
+                    case ClimateListStructClass.ClimateWeekdays.en_Mi:
+                    case ClimateListStructClass.ClimateWeekdays.en_Do:
+                    case ClimateListStructClass.ClimateWeekdays.en_Fr:
                     {
                         TempListItem.iOnTimeMorning = TempListItem.TemperaturWeekdayDefault_OnMorning;
                         TempListItem.iOffTimeMorning = TempListItem.TemperaturWeekdayDefault_OFFMorning;
@@ -633,8 +633,8 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
                           HumListItem.iOffTimeEvening = HumListItem.HumidityWeekdayDefault_OffEvening;
                     }
                     break;
-                    case ClimateListStructClass.ClimateWeekdays.SA:
-                    case ClimateListStructClass.ClimateWeekdays.SO:
+                    case ClimateListStructClass.ClimateWeekdays.en_Sa:
+                    case ClimateListStructClass.ClimateWeekdays.en_So:
                     {
                         TempListItem.iOnTimeMorning = TempListItem.TemperaturWeekendDefault_OnMorning;
                         TempListItem.iOffTimeMorning = TempListItem.TemperaturWeekendDefault_OffMorning;

@@ -8,7 +8,6 @@ using Plugin.NFCDataTransfer;
 using Save_n_carry.Models;
 using Save_n_carry.Models.Astro;
 using Save_n_carry.Models.BluetoothLE;
-using Save_n_carry.Models.BluetoothLE.UUIDs;
 using Save_n_carry.Models.ClimateHelper;
 using Save_n_carry.Models.DisplayActionModel;
 using Save_n_carry.Models.NFC;

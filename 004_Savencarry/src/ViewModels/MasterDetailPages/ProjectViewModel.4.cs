@@ -17,6 +17,7 @@ using Plugin.FileSystem;
 using Save_n_carry.Models.DisplayActionModel;
 using AppLanguages.AppResources.RC_Localization;
 using Plugin.Geolocator;
+using Plugin.BluetoothLE;
 
 namespace Save_n_carry.ViewModels.MasterDetailPages
 {
@@ -41,7 +42,7 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
                 (string ClockName, string ClockNumber) = HelperClass<string>.GetClockNameAndClockNumber(DeviceToConnectTo);
 
 
-                var result = await BTKonfiguration.CreateNewConfiguration(
+                (bool IsPinCorrect, BT_Device_db.bt_device_table BT_Device_PinCode) result = await BTKonfiguration.CreateNewConfiguration(
                              new List<BTKonfiguration.BTKonfigurations>()
                              { new BTKonfiguration.BTKonfigurations(){ConfigPage = BTKonfiguration.en_BTKonfigurations.en_PINCODE  , EntryHeadline = AppLanguages.AppResources.Localization.PinCode ?? "" },
                                new BTKonfiguration.BTKonfigurations(){ConfigPage = BTKonfiguration.en_BTKonfigurations.en_DEVICENUMBER,EntryPreFix = ClockName,EntryValue = ClockNumber },

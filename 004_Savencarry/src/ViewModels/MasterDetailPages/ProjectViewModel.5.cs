@@ -24,7 +24,6 @@ using Plugin.Geolocator.Abstractions;
 using Save_n_carry.Models.NFC;
 using Plugin.NFC;
 using System.Diagnostics.Tracing;
-using ImageConverter = Save_n_carry.Models.MediaStorage.ImageConverter;
 using Rg.Plugins.Popup.Pages;
 using System.Threading.Tasks;
 using Xamarin.Forms.PlatformConfiguration.AndroidSpecific;

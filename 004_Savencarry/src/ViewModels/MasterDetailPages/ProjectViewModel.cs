@@ -10,7 +10,7 @@ using Plugin.Clocks;
 using Save_n_carry.Models.RCHelper;
 using Save_n_carry.Models.DisplayActionModel;
 using Rg.Plugins.Popup.Services;
-using Save_n_carry.Models.RCHelper.Defines;
+using static Save_n_carry.Models.RCHelper.Defines;
 using Save_n_carry.Models.BluetoothLE;
 using Save_n_carry.Models.BTDatabase;
 using Localization = AppLanguages.AppResources.Localization;

@@ -9,7 +9,6 @@ using Save_n_carry.Models.TemplateSelector;
 
 namespace Save_n_carry.Views.ContentViews
 {
-    [XamlCompilation( XamlCompilationOptions.Compile )]
     public partial class MultiCopyListView : ContentView
 
     {

@@ -32,18 +32,18 @@ namespace Save_n_carry.Views.ContentViews
         private void InitializeComponent()
         {
             var resources = new ResourceDictionary();
-            resources.Add("_defaultView", new DataTemplate(LoadDefaultView));
-            resources.Add("_sc1813View", new DataTemplate(LoadSc1813View));
-            resources.Add("_permanentView", new DataTemplate(LoadPermanentView));
-            resources.Add("_defaultImpulsView", new DataTemplate(LoadDefaultImpulsView));
-            resources.Add("_zusatzImpulsView", new DataTemplate(LoadZusatzImpulsView));
+            resources.Add("_defaultView", new DataTemplate(CreateSwitchItemCell));
+            resources.Add("_sc1813View", new DataTemplate(CreateSwitchItemCell));
+            resources.Add("_permanentView", new DataTemplate(CreateSwitchItemCell));
+            resources.Add("_defaultImpulsView", CreateDefaultItemTemplate());
+            resources.Add("_zusatzImpulsView", LoadZusatzImpulsView());
             resources.Add("_aktivierungView", new DataTemplate(LoadAktivierungView));
-            resources.Add("_zusatzView", new DataTemplate(LoadZusatzView));
-            resources.Add("_astroView", new DataTemplate(LoadAstroView));
-            resources.Add("_extraView", new DataTemplate(LoadExtraView));
-            resources.Add("_rcView", new DataTemplate(LoadRcView));
-            resources.Add("_SPDefaultView", new DataTemplate(LoadSPDefaultView));
-            resources.Add("_SPImpulsView", new DataTemplate(LoadSPImpulsView));
+            resources.Add("_zusatzView", new DataTemplate(CreateSwitchItemCell));
+            resources.Add("_astroView", new DataTemplate(CreateSwitchItemCell));
+            resources.Add("_extraView", new DataTemplate(CreateSwitchItemCell));
+            resources.Add("_rcView", new DataTemplate(CreateSwitchItemCell));
+            resources.Add("_SPDefaultView", new DataTemplate(CreateItemCell));
+            resources.Add("_SPImpulsView", new DataTemplate(CreateItemCell));
 
             var listViewTemplateSelector = new ListViewTemplateSelector
             {

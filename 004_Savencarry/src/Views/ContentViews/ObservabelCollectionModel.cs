@@ -3,6 +3,7 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using System.Windows.Input;
+using Save_n_carry.Annotations;
 using Save_n_carry.Models.ClimateHelper;
 using Xamarin.Forms;
 

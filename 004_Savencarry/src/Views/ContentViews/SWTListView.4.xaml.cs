@@ -8,6 +8,7 @@ namespace Save_n_carry.Views.ContentViews
 	{
 		public SWTListView()
 		{
+			LoadResources();
 			InitializeComponent();
 		}
 

@@ -24,7 +24,7 @@ namespace Save_n_carry.Views.ContentViews
             }
         }
 
-        DataTemplate CreateItemTemplate()
+        DataTemplate CreateDefaultImpulsItemTemplate()
         {
             // The factory runs once per row, so every cell gets its own controls; nothing here is
             // shared between rows.

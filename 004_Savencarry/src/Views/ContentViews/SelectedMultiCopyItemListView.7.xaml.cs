@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Save_n_carry.Views.ContentViews
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SelectedMultiCopyItemListView : ContentView
     {
         private ViewCell CreateItemCell()

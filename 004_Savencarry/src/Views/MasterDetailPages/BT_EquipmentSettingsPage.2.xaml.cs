@@ -9,7 +9,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Save_n_carry.Views.MasterDetailPages
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class BT_EquipmentSettingsPage : ContentPage
     {
         private ListView SettingsListView;

@@ -2,7 +2,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace Save_n_carry.Views.MasterDetailPages {
-    [XamlCompilation (XamlCompilationOptions.Compile)]
     public partial class BT_EquipmentSettingsPage : ContentPage {
         /// <summary>
         /// Builds one row template: cell, stack with outer margin, framed card, two-column grid.

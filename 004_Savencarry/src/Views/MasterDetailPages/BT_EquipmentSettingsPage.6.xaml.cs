@@ -3,7 +3,6 @@ using Plugin.BLE_ProductDefines;
 using Rg.Plugins.Popup.Services;
 using Save_n_carry.Views.ContentViews;
 using Xamarin.Forms;
-using Xamarin.Forms.PlatformConfiguration.AndroidSpecific;
 using Xamarin.Forms.Xaml;
 
 namespace Save_n_carry.Views.MasterDetailPages
@@ -11,7 +10,6 @@ namespace Save_n_carry.Views.MasterDetailPages
     /// <summary>
     /// Page to display the settings of a BT device
     /// </summary>
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class BT_EquipmentSettingsPage : ContentPage
     {
         /// <summary>

@@ -3,7 +3,6 @@ using Save_n_carry.Interfaces;
 using Save_n_carry.Models;
 using Save_n_carry.ViewModels;
 using Save_n_carry.Views.MasterDetailPages;
-using System.Diagnostics;
 using Xamarin.Forms;
 
 namespace Save_n_carry.Views.MasterDetailPages

@@ -7,7 +7,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Save_n_carry.Views.MasterDetailPages
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class IndividualListViewPage : ContentPage
     {
         /// <summary>

@@ -2,14 +2,18 @@ using AppLanguages;
 using Microsoft.AppCenter.Analytics;
 using Save_n_carry.Interfaces;
 using Save_n_carry.Models;
+using Save_n_carry.Models.ClimateHelper;
 using Save_n_carry.Models.CommandParameter;
 using Save_n_carry.Models.Helper;
+using Save_n_carry.Models.Project;
 using Save_n_carry.ViewModels;
+using Save_n_carry.ViewModels.MasterDetailPages;
 using Save_n_carry.Views.ContentViews;
 using Save_n_carry.Views.ContentViews.Remote;
 using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 using Application = Xamarin.Forms.Application;
+using Cell = Xamarin.Forms.Cell;
 using Label = Xamarin.Forms.Label;
 using ListView = Xamarin.Forms.ListView;
 using TimePicker = Xamarin.Forms.TimePicker;
@@ -35,7 +39,23 @@ namespace Save_n_carry.Views.MasterDetailPages
 			InitializeComponent();
 			// Keeps the content inside the iPhone safe area so the header and bottom bars are not
 			// covered by the notch or home indicator.
-			On<Xamarin.Forms.PlatformConfiguration.iPhone>().SetUseSafeArea(true);
+			On<Xamarin.Forms.PlatformConfiguration.iOS>().SetUseSafeArea(true);
+		}
+
+		ProjectClimateViewModel ViewModel;
+
+		public MasterDetailClimateProjectView(ViewModelHelperClass ViewModelSettings, ClimateModesClass.ClimateModes Mode) : this()
+		{
+			ViewModel = new ProjectClimateViewModel(ViewModelSettings, Mode);
+			// The view model opens this page's hidden picker when a time slot is tapped.
+			ViewModel.SWTTimePicker = SWTTimePicker;
+			BindingContext = ViewModel;
+		}
+
+		protected override void OnAppearing()
+		{
+			base.OnAppearing();
+			ViewModel?.OnAppearing();
 		}
 
 		/// <summary>
@@ -69,7 +89,7 @@ namespace Save_n_carry.Views.MasterDetailPages
 				SelectionMode = ListViewSelectionMode.None,
 				VerticalOptions = LayoutOptions.StartAndExpand,
 				Footer = "",
-				ItemTemplate = new DataTemplate(CreateSwitchTimeCell)
+				ItemTemplate = new DataTemplate(CreateClimateTimeCell)
 			};
 			Grid.SetRow(SchaltzeitenEinträge, 3);
 			SchaltzeitenEinträge.SetBinding(ItemsView<Cell>.ItemsSourceProperty, "SWT_List");

@@ -4,7 +4,7 @@ using Plugin.Clocks;
 using Save_n_carry.Models;
 using Save_n_carry.Models.BaseClasses.Properties;
 using Save_n_carry.Models.BluetoothLE;
-using Save_n_carry.Models.DisplayActionModel.DisplayActionDefines;
+using static Save_n_carry.Models.DisplayActionModel.DisplayActionDefines;
 using Save_n_carry.Models.Helper;
 using Save_n_carry.Models.Project;
 using Save_n_carry.Views.RCPopUpPages;

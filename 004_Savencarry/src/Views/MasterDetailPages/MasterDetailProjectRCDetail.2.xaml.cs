@@ -18,18 +18,6 @@ namespace Save_n_carry.Views.MasterDetailPages
     public partial class MasterDetailProjectRCDetail : ContentPage, INotifyPropertyChanged
     {      
 
-        /// <summary>
-        /// All bindings on this page resolve against the shared theme settings view model.
-        /// </summary>
-        public MasterDetailProjectRCDetail()
-        {
-            //Liste der Themen
-            BindingContext = ThemenSettingsDataHandler.GetViewModel;
-            InitializeComponent();
-
-          
-        }
-
         /// <summary> Baut die Oberfläche der Seite auf.
         /// </summary>
         private void InitializeComponent()
@@ -285,7 +273,7 @@ namespace Save_n_carry.Views.MasterDetailPages
             };
             SchaltzeitenEinträge.SetBinding(ListView.ItemsSourceProperty, "SWT_List");
             SchaltzeitenEinträge.SetBinding(ListView.SelectedItemProperty, "SelectedRCItem");
-            var switchTimeTemplate = new SwitchTimeItemTemplate();
+            var switchTimeTemplate = new fh();
             switchTimeTemplate.root = this;
             SchaltzeitenEinträge.ItemTemplate = new DataTemplate(switchTimeTemplate.LoadDataTemplate);
             contentStack.Children.Add(SchaltzeitenEinträge);
@@ -337,57 +325,6 @@ namespace Save_n_carry.Views.MasterDetailPages
             var pageStack = new StackLayout();
             pageStack.Children.Add(mainGrid);
             Content = pageStack;
-        }
-
-        /// <summary> Startet den Infomodus, durch betätigen des Infoiconds.
-        /// </summary>
-        public void InfoButton_Clicked(object sender, EventArgs eventArgs)
-        {
-            var viewModel = VorbereitungView.GetViewModel;
-
-            // A tap while another UI action holds the shared flag is dropped, not queued.
-            if (!UiDisable.GetInstance().IsUiDisable)//Doppelte Aufrufe verhindern
-            {
-                StartInfoMode(viewModel);
-            }           
-        }
-
-        /// <summary> Öffnet die AnleitungPopUpDetailPage und gibt ihr die nötigen Infomationen mit.
-        /// </summary>
-        private async void StartInfoMode(VorbereitungViewModel viewModel)
-        {
-            UiDisable.GetInstance().IsUiDisable = true;
-            AnleitungViewModel anleitungViewModel = AnleitungViewModel.GetViewModel;
-
-            //AnleitungPopUpDetailPage
-            MasterDetailPage mdPage = Application.Current.MainPage as MasterDetailPage;
-            // The flag stays set until the help popup push has been awaited, so taps arriving in
-            // the meantime are ignored by InfoButton_Clicked and OperationModeTapped.
-            await mdPage.Detail.Navigation.PushPopupAsync(new AnleitungPopUpDetailPage(layoutPopUp: AlleAnleitung.GetGetAllLayoutBox(_page: AlleAnleitung.OpMode)));
-
-            // This line is reached only if the push completes, so an exception there leaves the
-            // flag set.
-            UiDisable.GetInstance().IsUiDisable = false;
-        }
-
-        /// <summary> Führt die Befehlsfolge zum Synchronisieren der Aktuellen Uhrzeit am Tag der Inbetriebnahme durch. 
-        /// </summary>
-        public async void OperationModeTapped(object sender, EventArgs eventArgs)
-        {
-            if (!UiDisable.GetInstance().IsUiDisable)//Doppelte Aufrufe verhindern
-            {
-                var viewModel = VorbereitungView.GetViewModel;
-                // Projects that have an operation mode return here without syncing.
-                if (viewModel.IsCurrentProjectWithOPMode)
-                {
-                    return;
-                }
-                // The cast requires this page to sit two parent levels below a MasterDetailPage,
-                // otherwise it throws. The sync command is invoked while the popup is built,
-                // before it is shown, and its result decides when the popup closes.
-                await ((MasterDetailPage)this.Parent.Parent).Detail.Navigation.PushPopupAsync(new LoadingPopUp(closeCondition: viewModel.SyncronizeOperationModeCommand()
-                                                                                                                              , errorText: AppResources.ShiftOperationMsg, finishedText: AppResources.OperationModeDefaultSet));
-            }    
         }
     }
 }

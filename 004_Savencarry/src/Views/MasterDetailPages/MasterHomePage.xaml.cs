@@ -146,7 +146,7 @@ namespace Save_n_carry.Views.MasterDetailPages
             // 4, which is greater than 3, so it wraps.
             if (cntValue > Enum.GetNames(typeof(OEMModel.StyleColors)).Length - 1)
             {
-                OEMModel.OEMColorStyle = OEMModel.StyleColors.en_HugoMueller;
+                OEMModel.OEMColorStyle = OEMModel.StyleColors.en_VelteNix;
             }
             else
             {

@@ -9,14 +9,9 @@ using Xamarin.Forms.Xaml;
 
 namespace Save_n_carry.Views.MasterDetailPages
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SettingsPage : ContentPage
     {
                
-        public SettingsPage ()
-		{
-			InitializeComponent ();
-        }
 
         /// <summary>
         /// Builds the whole page in code; the debug row's height follows

@@ -8,7 +8,6 @@ using Plugin.LocationSettingsPlugin;
 
 namespace Save_n_carry.Views.MasterDetailPages
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SettingsPage : ContentPage
     {
         /// <summary>

@@ -1,5 +1,4 @@
 using Save_n_carry.Models.BaseClasses.Properties;
-using Save_n_carry.Models.BaseClasses.ViewModels;
 using Save_n_carry.Models.BluetoothLE;
 using Save_n_carry.Models.Project;
 using Save_n_carry.Models.RemoteSettings;

@@ -1,4 +1,4 @@
-using Plugin.NFCDataTransfer.Shared.NFCData;
+using static Plugin.NFCDataTransfer.Shared.NFCData;
 using static Save_n_carry.Models.ScreenSize.ScreenSize;
 using System;
 using System.ComponentModel;

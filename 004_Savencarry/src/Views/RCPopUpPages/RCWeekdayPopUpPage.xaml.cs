@@ -85,7 +85,7 @@ namespace Save_n_carry.Views.RCPopUpPages
             }
         }
 
-        public Color ButtonTextColor { get; set; } = Project.OEMModel.GetColorFromString(Project.OEMModel.ButtonTextOEMColor);
+        public Color ButtonTextColor { get; set; } = Models.Project.OEMModel.GetColorFromString(Models.Project.OEMModel.ButtonTextOEMColor);
 
         public RelayCommand Command_Mo_So_Clicked { get; set; }
         public RelayCommand Command_Mo_Fr_Clicked { get; set; }

@@ -9,6 +9,7 @@ using Save_n_carry.Models.BaseClasses.Helper;
 using Save_n_carry.Models.BaseClasses.Properties;
 using Save_n_carry.Models.Project;
 using Save_n_carry.Models.RemoteSettings;
+using ExternalInputDefinition = Save_n_carry.Models.BaseClasses.Properties.ExternalInputDefinition;
 
 namespace Save_n_carry.Models.BaseClasses.Devices
 {

@@ -1,4 +1,4 @@
-using Save_n_carry.Models.BTDatabase.BT_Device_db;
+using static Save_n_carry.Models.BTDatabase.BT_Device_db;
 using Save_n_carry.Models.Project;
 
 namespace Save_n_carry.Models.BaseClasses.Properties
