@@ -113,13 +113,16 @@ namespace BLE_Commands.BLE_UART_Commands
     }
 
     /// <summary>
-    /// Set points, offsets and sensor values, each named by two ASCII letters (e.g. 'T','C' comfort temperature).
+    /// Remote control: set points, offsets and sensor values, each named by two ASCII letters (e.g. 'T','C' comfort
+    /// temperature), and the state of the output channels.
     /// </summary>
     public static class Remote_Commands
     {
         public const byte SetPoint_Write = 0x01;
         public const byte Offset_Write = 0x02;
         public const byte Value_Read = 0x03;
+        public const byte ChannelState_Write = 0x04;
+        public const byte ChannelState_Read = 0x05;
     }
 
     /// <summary>

@@ -1,6 +1,7 @@
 // Stand-in for the maker's BLE product defines, which the repo lacks. It holds only the members
 // that Plugin.Clocks and the app use. The real numeric ids are not known: members are numbered in
-// order, and a name that means the same as another is an alias of it.
+// order, except where the app compares them with numbers (see the enums' comments), and a name that
+// means the same as another is an alias of it.
 namespace Plugin.BLE_ProductDefines
 {
     public static class BLEProductDefines
@@ -99,20 +100,21 @@ namespace Plugin.BLE_ProductDefines
         }
 
         /// <summary>
-        /// Device type byte of the advertising (DeviceType).
+        /// Device type byte of the advertising (DeviceType). A hybrid device advertises the clock
+        /// type Hybrid (ClockTypeCheckerClass compares the same byte with en_Clock_type.Hybrid).
         /// </summary>
         public enum en_DeviceType
         {
-            Hybrid_Device
+            Hybrid_Device = en_Clock_type.Hybrid
         }
 
         /// <summary>
-        /// Bluetooth module types, compared with the same DeviceType byte as en_DeviceType, so they
+        /// Bluetooth module types, compared with the same DeviceType byte as en_Clock_type, so they
         /// continue its numbering.
         /// </summary>
         public enum en_BTModule_Type
         {
-            NX_PK100 = en_DeviceType.Hybrid_Device + 1,
+            NX_PK100 = en_Clock_type.termin_230 + 1,
             Clock_EA,
             NX_RW_S_TH
         }
@@ -133,28 +135,47 @@ namespace Plugin.BLE_ProductDefines
         }
 
         /// <summary>
-        /// Hybrid device (group) types. Temperature and Hyrostat come 4th and 5th: the app looks
-        /// for clocks whose OEM_Hybrid_ClockType equals (int)Thermostat or (int)Hygrostat, and the
+        /// Hybrid device (group) types. 0 to 5 are the byte a hybrid device advertises as its type
+        /// (AdvertisingDecoderClass reads it under the en_ names, CoreBLE keeps it as
+        /// Hybrid_DeviceType_ID): 0 an unconfigured device, then the roles an EA clock is set to,
+        /// which the app opens as typ1 switching clock, typ2 shutter, typ3 to typ5 climate
+        /// (StandardSettingsHelper). Temperature and Hyrostat are 4 and 5: the app also looks for
+        /// clocks whose OEM_Hybrid_ClockType equals (int)Thermostat or (int)Hygrostat, and the
         /// catalogue's temperature and hygrostat clocks carry 4 and 5.
         /// </summary>
         public enum en_Hybrid_DeviceType
         {
-            Blind,
-            Gate,
+            en_InvalidDevice = 0,
+            Blind = 1,
+            Gate = 2,
+            Climate = 3,
+            Temperature = 4,
+            Hyrostat = 5,
+            Thermostat = Temperature,
+            Hygrostat = Hyrostat,
+            typ1 = Blind,
+            typ2 = Gate,
+            typ3 = Climate,
+            typ4 = Temperature,
+            typ5 = Hyrostat,
+            // The climate roles under the names the climate project and the configuration use.
+            EA_46_T = Temperature,
+            EA46pro4 = Temperature,
+            URB = Temperature,
+            EA_56_T = Hyrostat,
+            EA46pro5 = Hyrostat,
+            UEB = Hyrostat,
+            en_SmartClock = 1,
+            en_Hybrid_DeviceType_SC_Clock_30 = en_SmartClock,
+            en_RadioClock = 2,
+            en_Hybrid_DeviceType_ReminderClock_5 = en_RadioClock,
+            en_EnOceanConfigurator = 3,
+            en_VoltageMeter = 4,
+            en_AdvertisingOnly = 5,
             Bluetooth_only,
             Meldanix_NFC,
-            Temperature,
-            Thermostat = Temperature,
-            Hyrostat,
-            Hygrostat = Hyrostat,
-            Climate,
             Clock,
             WindStormRain,
-            typ1,
-            typ2,
-            typ3,
-            typ4,
-            typ5,
             Defs_Design3622,
             Defs_Design3622_RC,
             EA36_R,
@@ -163,10 +184,6 @@ namespace Plugin.BLE_ProductDefines
             EA46_T3_VelnoLor,
             EA46_T4_SysaLia,
             EA46_T5_VelvoRa,
-            EA46pro4,
-            EA46pro5,
-            EA_46_T,
-            EA_56_T,
             HYBRID_DEVICE_TYPE_ANDROID_APP,
             HYBRID_DEVICE_TYPE_HYBRID_CLOCK,
             HYBRID_DEVICE_TYPE_HYBRID_MASTER,
@@ -175,18 +192,6 @@ namespace Plugin.BLE_ProductDefines
             Hybrid_universal,
             Hybrid_HeaterSS,
             Hybrid_BasicSS,
-            UEB,
-            URB,
-            en_InvalidDevice,
-            // The advertising decoder gives smart clocks the SC clock types and radio clocks the
-            // RC clock types; CoreBLE reads the same clock types under these names.
-            en_SmartClock,
-            en_Hybrid_DeviceType_SC_Clock_30 = en_SmartClock,
-            en_RadioClock,
-            en_Hybrid_DeviceType_ReminderClock_5 = en_RadioClock,
-            en_EnOceanConfigurator,
-            en_VoltageMeter,
-            en_AdvertisingOnly,
             en_Hybrid_DeviceType_Clock_4,
             hy_ea_RF,
             hy_ea_RF_Redlab_or_eMail
@@ -214,14 +219,19 @@ namespace Plugin.BLE_ProductDefines
             en_DuoT1_PLUS
         }
 
+        /// <summary>
+        /// The hardware of an EA clock: the catalogue's OEM_ClockID and the advertised Device_ID
+        /// (EA 36.22: 0, EA 46.22: 1, EA 16.11: 2). EA40 is the one-channel EA 16.11: the app reads
+        /// a single external input for it, and puts both climate modes on channel 0 (EA46pro4).
+        /// </summary>
         public enum en_Hybrid_Device
         {
-            EA46_T_oder_EA56_T,
-            EA_Universal,
-            EA46pro4,
             EA36,
             EA46,
-            EA40
+            EA40,
+            EA46_T_oder_EA56_T = EA46,
+            EA_Universal = EA40,
+            EA46pro4 = EA40
         }
 
         /// <summary>

@@ -107,6 +107,13 @@ namespace Plugin.Clocks
         TimeProcessOverNight,
         fn_Off,
         fn_NoMessage,
+        // Astro and random-off functions that SchaltzeitPage.3 names; no clock in the catalogue offers them.
+        SchlaltFunktionAstroFreeOnOff,
+        SchltFunktionAstroControlOnOff,
+        SchltFunktionPowerOnRandomOff,
+        SchltFunktionPowerOnRandomOff1M,
+        SchltFunktionPowerOnAstroDaAstroAb,
+        SchltFunktionPowerOnAstroDaAstroAbDa,
         /// <summary>
         /// Fixed at 255 so it stays outside the 0–18 range of the values above. Adding values
         /// before it does not move it.

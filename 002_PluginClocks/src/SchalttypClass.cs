@@ -81,6 +81,18 @@ namespace Plugin.Clocks
             EINSCHALTEN,
             Eigen24h,
             ts,
+            // Date and astro types that SchaltzeitPage.3 names; no clock in the catalogue offers them.
+            SchltTypAstroTageslaenge,
+            SchlatTypAstroTagUndMonatzeit,
+            SchltTypFixDate,
+            SchltTypWeekDaysAndMonthday,
+            SchlaltTypAstroDaAndAb,
+            SchlaltypAstroDa,
+            SchltTypAstroTagUndMonatdatum,
+            SchltTypDatumsspanne,
+            SchltTypAstroTageslaengeAndDatumsspanne,
+            SchltTypFixDateAndDatumsspanne,
+            SchltTypWeekDaysAndMonthdayAndDatumsspanne,
             // Other names the app uses for the types above.
             STANDARD = Standard,
             sofort = Standard,
@@ -112,7 +124,8 @@ namespace Plugin.Clocks
             PRIO_Sp9 = SP9,
             PRIO_Sp10 = SP10,
             extra = Extra,
-            PRIO_Extra = Extra
+            PRIO_Extra = Extra,
+            SchltTypRandom = Random
         }
         #endregion
     }

@@ -180,7 +180,12 @@ namespace PhoneHost
 
         public Ticker CreateTicker() => new FrameTicker(loop);
 
-        public Assembly[] GetAssemblies() => AppDomain.CurrentDomain.GetAssemblies();
+        /// <summary>
+        /// Forms' XAML assembly is counted even before it is loaded: it registers the loader that
+        /// merged resource dictionaries (ResourceDictionary Source=...) need.
+        /// </summary>
+        public Assembly[] GetAssemblies() =>
+            AppDomain.CurrentDomain.GetAssemblies().Union(new[] { typeof(Xamarin.Forms.Xaml.Extensions).Assembly }).ToArray();
 
         public string GetHash(string input) => GetMD5Hash(input);
 

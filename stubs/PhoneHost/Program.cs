@@ -2,11 +2,15 @@
 // typed or from a script: dotnet run --project stubs/PhoneHost [-- --home DIR] < script.txt
 using System;
 using System.IO;
+using Plugin.BLE_ProductDefines;
+using Save_n_carry;
+using Save_n_carry.Interfaces;
+using Save_n_carry.Models.Project;
 using Xamarin.Forms;
 
 namespace PhoneHost
 {
-    static class Program
+    public static class Program
     {
         /// <summary>
         /// --home DIR names the folder of the app's files (default: phone-home here).
@@ -22,9 +26,21 @@ namespace PhoneHost
         }
 
         // ===== StartApp: the app's start, what Android's MainActivity.OnCreate does, then new App(). =====
-        static Application StartApp()
+        public static Application StartApp()
         {
-            throw new NotSupportedException("The app's start is not written yet; until then an app runs through Phone.Run.");
+            new OEMModel(BLEProductDefines.en_oem_id.OBDAREX);
+
+            if (Clocks.AvailableClocks.Count == 0)
+            {
+                Plugin.Clocks.Clocks.Generate_Clock_Lists();
+                Clocks.SetNewClockList(Plugin.Clocks.Clocks.HM_SC_List);
+            }
+
+            Rg.Plugins.Popup.Popup.Init();
+            DependencyService.Register<ICloseApplication, AndroidServices.CloseApp>();
+            DependencyService.Register<IKeyboardHelper, AndroidServices.KeyboardHelper>();
+
+            return new App();
         }
     }
 }

@@ -11,7 +11,6 @@ using Save_n_carry.Models.Project;
 using Save_n_carry.ViewModels;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using static Plugin.BLE.ProductDefines;
 using static Plugin.Clocks.ClockFunctions;
 using static Plugin.Clocks.SchaltfunktionClass;
 using static Plugin.Clocks.SchaltfunktionClass.en_UsedSchaltfunktion;

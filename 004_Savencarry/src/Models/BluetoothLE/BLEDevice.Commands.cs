@@ -500,7 +500,7 @@ namespace Save_n_carry.Models.BluetoothLE
         }
         #endregion
 
-        #region Climate and sensor values
+        #region Remote control: climate, sensor values, channels
         /// <summary>
         /// ValueTarget, ValueType: the two letters of the value ('T','C' comfort temperature, 'H','S' humidity ...).
         /// </summary>
@@ -558,6 +558,22 @@ namespace Save_n_carry.Models.BluetoothLE
         public Task<UARTResponseClass> ClimateControl_SetSWTEnableAsync(byte ClimateTarget, bool IsEnabled)
         {
             return SendCommandAsync(Target.SWT, SWT_Commands.ClimateEnable_Write, new byte[] { ClimateTarget, Convert.ToByte(IsEnabled) });
+        }
+
+        /// <summary>
+        /// State: a switching channel 0 off, 1 on; a shutter 0 stop, 1 up, 2 down.
+        /// </summary>
+        public Task<UARTResponseClass> WriteRemoteChannelAsync(byte Channel, byte State)
+        {
+            return SendCommandAsync(Target.Remote, Remote_Commands.ChannelState_Write, new byte[] { Channel, State });
+        }
+
+        /// <summary>
+        /// ResultObject: the channel's state (byte).
+        /// </summary>
+        public Task<UARTResponseClass> ReadRemoteChannelAsync(byte Channel)
+        {
+            return ReadAsync(Target.Remote, Remote_Commands.ChannelState_Read, Data => Data[1], Channel);
         }
         #endregion
 

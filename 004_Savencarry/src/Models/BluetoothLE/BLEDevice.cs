@@ -30,7 +30,8 @@
 //   Position  Coordinates [latitude (2), longitude (2), GMT in minutes (2)]; PLZVersion_Read -> [version];
 //             PLZAndCountry [country, zip index from 0 (2)]; SystemAstro [channel, 0/1] (read: [channel]);
 //             BlockingTime [morning h, m, evening h, m].
-//   Remote    SetPoint, Offset [letter, letter, value (float, 4)]; Value_Read [letter, letter] -> [letter, letter, value].
+//   Remote    SetPoint, Offset [letter, letter, value (float, 4)]; Value_Read [letter, letter] -> [letter, letter, value];
+//             ChannelState [channel, state (switch 0 off/1 on, shutter 0 stop/1 up/2 down)] (read: [channel]).
 using Plugin.BluetoothLE;
 using Save_n_carry.Models.Helper;
 using System;

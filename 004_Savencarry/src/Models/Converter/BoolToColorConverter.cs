@@ -18,9 +18,9 @@ namespace Save_n_carry.Models.Converter
             if (value is bool)
             {
                 if ((bool)value)
-                    return App.ResMan.Resources["OEMSWTAktiveZeileFarbe"];
+                    return App.currentApplication.Resources["OEMSWTAktiveZeileFarbe"];
                 else
-                    return App.ResMan.Resources["OEMSWTInaktiveZeileFarbe"];
+                    return App.currentApplication.Resources["OEMSWTInaktiveZeileFarbe"];
             }
             else
                 return Color.Default;

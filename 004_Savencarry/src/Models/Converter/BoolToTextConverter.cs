@@ -18,9 +18,9 @@ namespace Save_n_carry.Models.Converter
             if (value is bool)
             {
                 if ((bool)value)
-                    return App.ResMan.Resources["OEMSWTAktiveZeileTextFarbe"];
+                    return App.currentApplication.Resources["OEMSWTAktiveZeileTextFarbe"];
                 else
-                    return App.ResMan.Resources["OEMSWTInaktiveZeileTextFarbe"];
+                    return App.currentApplication.Resources["OEMSWTInaktiveZeileTextFarbe"];
             }
             else
                 return Color.Default;

@@ -1198,7 +1198,7 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
             if(!response.OkClicked)
                 return;
 
-            using (var BLEPopUp = new BLETransceivePopUpPageV2(OverrideBackButton: true))
+            using (var BLEPopUp = new BLETransceivePopUpPageV2())
             {
                 try
                 {
@@ -1397,7 +1397,7 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
         }
         private async Task ReadRemoteProject()
         {
-            using (var BLEPopUp = new BLETransceivePopUpPageV2(OverrideBackButton: true))
+            using (var BLEPopUp = new BLETransceivePopUpPageV2())
             {
                 bool TransferFailed = false;
                 var tempList = new List<ClimateListStructClass>();
@@ -1672,7 +1672,7 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
                     }
                 };
 
-                var result = await BTKonfiguration.CreateNewConfiguration(ConfigData, DeviceToConnectTo, BLE, IsPinCodeValidWithoutTableEntry, project.ClockSettings.Channels, ShowConfigPage: true, OverrideDefaultName: true);
+                var result = await BTKonfiguration.CreateNewConfiguration(ConfigData, DeviceToConnectTo, BLE, IsPinCodeValidWithoutTableEntry, project.ClockSettings.Channels, CreateNewChannelSettings: true, SaveInDataBase: true);
 
                 // When configuration fails, the alert is shown only if no pin was entered, and the
                 // page always returns home.
@@ -1681,9 +1681,7 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
                     if (result.Item2.PinCode == null)
                     {
                         await DisplayActionModel.CreateAlertPopUpPageAsync(AppResources.Notifications.Localization.PinCode_User_Error_Headline,
-                                    AppResources.Notifications.Localization.PinCode_User_Error_Descr,
-                                    ShowAlwaysAnotherPageOutside: false,
-                                    OverrideBackButton: true);
+                                    AppResources.Notifications.Localization.PinCode_User_Error_Descr);
                     }
 
                     HomeButtonPressed(null);
@@ -1701,9 +1699,7 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
             if (!await BLE.UnlockDeviceWithPinCode(Pin, 3))
             {
                 await DisplayActionModel.CreateAlertPopUpPageAsync(AppResources.Notifications.Localization.PinCode_User_Error_Headline,
-                            AppResources.Notifications.Localization.PinCode_User_Error_Descr,
-                            ShowAlwaysAnotherPageOutside: false,
-                            OverrideBackButton: true);
+                            AppResources.Notifications.Localization.PinCode_User_Error_Descr);
                 HomeButtonPressed(null);
                 return;
             }
@@ -1877,7 +1873,7 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
             if (Target == 0xFF)
                 return;
  
-            using (var BLEPopUp = new BLETransceivePopUpPageV2(OverrideBackButton: true, ShowBackbutton: showUI))
+            using (var BLEPopUp = new BLETransceivePopUpPageV2(ShowBackbutton: showUI))
             {
                 bool TransferFailed = false;
 

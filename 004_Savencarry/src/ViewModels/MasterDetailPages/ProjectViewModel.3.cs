@@ -489,7 +489,7 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
                         {
                             IsAstroHelperClass resultIsAstro = (IsAstroHelperClass)result.ResultObject;
 
-                            ClockChannelFunctions isAstroChannel = project.ClockSettings.clockFunctions.ChannelFunctions.FirstOrDefault(f => f.Channel == ((ClockChannelFunctions.en_ChannelFunctions)i).ToString());
+                            ClockChannelFunctions isAstroChannel = project.ClockSettings.clockFunctions.ChannelFunctions.FirstOrDefault(f => f.Channel == (Channels)i);
                             if (isAstroChannel != null)
                                 isAstroChannel.CurrentFunction = resultIsAstro.IsAstro ? Available_Functions.Astro : Available_Functions.Normal;
                         }

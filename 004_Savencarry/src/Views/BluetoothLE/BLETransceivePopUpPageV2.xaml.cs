@@ -11,7 +11,7 @@ using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using AppLanguages;
-using Plugin.NFCDataTransfer.Shared.NFCData;
+using static Plugin.NFCDataTransfer.Shared.NFCData;
 using Rg.Plugins.Popup.Extensions;
 
 namespace Save_n_carry.Views.BluetoothLE
@@ -179,7 +179,7 @@ namespace Save_n_carry.Views.BluetoothLE
         CancelableTimer ClosePageTimer = new CancelableTimer();
 
 
-        public BLETransceivePopUpPageV2(bool IsBLEPopUp = true, bool OpenPopUpAtStart = true)
+        public BLETransceivePopUpPageV2(bool IsBLEPopUp = true, bool OpenPopUpAtStart = true, bool ShowBackbutton = true)
         {
 
             InitializeComponent();
@@ -192,6 +192,7 @@ namespace Save_n_carry.Views.BluetoothLE
             RunAnimation();
 
             CloseWhenBackgroundIsClicked = false;
+            CloseImage.IsVisible = ShowBackbutton;
 
 
             CancelClicked =

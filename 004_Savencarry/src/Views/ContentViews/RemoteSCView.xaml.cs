@@ -1,7 +1,6 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using static Save_n_carry.Models.CommandParameter.BLE_Commands;
 using Save_n_carry.Models.CommandParameter;
 
 namespace Save_n_carry.Views.ContentViews

@@ -2,22 +2,6 @@ using System.Collections.Generic;
 
 namespace Save_n_carry.Models.BaseClasses.Properties
 {
-    public enum ExternalInputModes
-    {
-        Button,
-        Switch,
-    }
-
-    public enum ExternalInputFunctions
-    {
-        Toggle,
-        Timer,
-        StairwayTimer,
-        Perm_On,
-        Perm_Off,
-        SP_Activate,
-    }
-
     /// <summary>
     /// Lists which functions may be chosen for an input mode, Button or Switch.
     /// </summary>

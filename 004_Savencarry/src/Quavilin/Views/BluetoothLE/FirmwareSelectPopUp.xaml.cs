@@ -1,5 +1,8 @@
 using Rg.Plugins.Popup.Extensions;
 using Rg.Plugins.Popup.Pages;
+using Save_n_carry.Models;
+using Save_n_carry.Models.BluetoothLE;
+using Save_n_carry.Models.PopupAnimations;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

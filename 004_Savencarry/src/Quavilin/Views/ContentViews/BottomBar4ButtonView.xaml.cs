@@ -1,7 +1,7 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-namespace Quavilin.Views.ContentViews
+namespace Save_n_carry.Views.ContentViews
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class BottomBar4ButtonView : ContentView
