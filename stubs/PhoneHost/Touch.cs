@@ -94,6 +94,14 @@ namespace PhoneHost
 
         static string Kind(object target) => "the " + (target is Row ? "row" : target is Item ? "item" : target is Action ? "dialog button" : target.GetType().Name);
 
+        static View TappableParent(Element element)
+        {
+            for (Element parent = element.Parent; parent != null; parent = parent.Parent)
+                if (parent is View view && view.GestureRecognizers.OfType<TapGestureRecognizer>().Any())
+                    return view;
+            return null;
+        }
+
         void Tap(object target)
         {
             switch (target)
@@ -133,6 +141,10 @@ namespace PhoneHost
                 case View view when view.GestureRecognizers.OfType<TapGestureRecognizer>().Any():
                     foreach (TapGestureRecognizer tap in view.GestureRecognizers.OfType<TapGestureRecognizer>().ToList())
                         tap.SendTapped(view);
+                    break;
+                case View view when TappableParent(view) is View parent:
+                    // A touch on a label lands on the tappable frame or row around it.
+                    Tap(parent);
                     break;
                 default:
                     throw new Refused(Kind(target) + " cannot be tapped");

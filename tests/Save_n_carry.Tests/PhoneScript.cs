@@ -3,6 +3,10 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text.RegularExpressions;
 using PhoneHost;
+using Xunit;
+
+// The app keeps its state in statics (clock lists, the current page, the culture): tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Save_n_carry.Tests
 {

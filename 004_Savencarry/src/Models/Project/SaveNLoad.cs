@@ -1218,7 +1218,7 @@ namespace Save_n_carry.Models.Project
         {
             // This is async void, so callers cannot await the write or see its exceptions. A
             // LoadConfig right after may still read the old text.
-            await CrossFileSystem.Current.WriteInternalFile(StaticPaths.InternalConfig_Path, FileName, Text, false, true);
+            await CrossFileSystem.Current.WriteInternalFile(StaticPaths.InternalConfig_Path, FileName, Text, true, false);
         }
         /// <summary>
         /// Lädt den Text einer Config Datei
