@@ -3,6 +3,8 @@
 using System;
 using System.IO;
 using Plugin.BLE_ProductDefines;
+using Plugin.NFC;
+using Plugin.OS_Version;
 using Save_n_carry;
 using Save_n_carry.Interfaces;
 using Save_n_carry.Models.Project;
@@ -37,10 +39,14 @@ namespace PhoneHost
             }
 
             Rg.Plugins.Popup.Popup.Init();
+            CrossNFC.Current = Phone.Reader;
             DependencyService.Register<ICloseApplication, AndroidServices.CloseApp>();
             DependencyService.Register<IKeyboardHelper, AndroidServices.KeyboardHelper>();
 
-            return new App();
+            App app = new App();
+            // The phone's radio is Android's: the app names its devices by their MAC address.
+            OEMModel.AppOs = OSEnumClass.OSEnum.Android;
+            return app;
         }
     }
 }

@@ -69,7 +69,9 @@ namespace PhoneHost
                     quitting = true;
                     break;
                 default:
-                    throw new Refused($"unknown command {Q(words[0])}; commands: {Commands}");
+                    if (!World(words[0].ToLowerInvariant(), rest))
+                        throw new Refused($"unknown command {Q(words[0])}; commands: {Commands}; {WorldCommands}");
+                    break;
             }
             return Grace;
         }
