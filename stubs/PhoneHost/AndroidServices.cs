@@ -1,4 +1,5 @@
 // PhoneHost, the phone's stand-in: the platform services that the Android head (005) gives the app, on this host.
+using System;
 using Save_n_carry.Interfaces;
 using Xamarin.Forms;
 
@@ -22,6 +23,15 @@ namespace PhoneHost
             public void HideKeyboard()
             {
             }
+        }
+
+        /// <summary>
+        /// Android's file provider makes a file readable for other apps under a content URI; on this host every
+        /// file is readable as it is, so its URI is the file's own.
+        /// </summary>
+        public class FileProvider : IFileProvider
+        {
+            public object GetUriWithFileProvider(string BundleID, string FilePath, string ItemFolder) => new Uri(FilePath);
         }
     }
 }

@@ -42,6 +42,7 @@ namespace PhoneHost
             CrossNFC.Current = Phone.Reader;
             DependencyService.Register<ICloseApplication, AndroidServices.CloseApp>();
             DependencyService.Register<IKeyboardHelper, AndroidServices.KeyboardHelper>();
+            DependencyService.Register<IFileProvider, AndroidServices.FileProvider>();
 
             App app = new App();
             // The phone's radio is Android's: the app names its devices by their MAC address.

@@ -609,9 +609,9 @@ namespace Save_n_carry.Models.PDFModel
                             case Plugin.Clocks.SchaltfunktionClass.en_UsedSchaltfunktion.Impuls:
                                 StandardImpulsRow(pdfGrid, SWT);
                                 break;
-                            case Plugin.Clocks.SchaltfunktionClass.en_UsedSchaltfunktion.Schaltzeitanfang:
+                            case Plugin.Clocks.SchaltfunktionClass.en_UsedSchaltfunktion.Ein:
                             case Plugin.Clocks.SchaltfunktionClass.en_UsedSchaltfunktion.Schaltzeitmitte:
-                            case Plugin.Clocks.SchaltfunktionClass.en_UsedSchaltfunktion.Schaltzeitende:
+                            case Plugin.Clocks.SchaltfunktionClass.en_UsedSchaltfunktion.Aus:
                             case Plugin.Clocks.SchaltfunktionClass.en_UsedSchaltfunktion.PWM:
                             case Plugin.Clocks.SchaltfunktionClass.en_UsedSchaltfunktion.Rampe_AUF:
                             case Plugin.Clocks.SchaltfunktionClass.en_UsedSchaltfunktion.Rampe_AB:

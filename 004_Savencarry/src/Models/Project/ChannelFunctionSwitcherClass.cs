@@ -103,7 +103,7 @@ namespace Save_n_carry.Models.Project
     {
         public void CheckAndOpen(string ProjectToLoad)
         {
-            UserProject x = new UserProject(null, 0, false);
+            UserProject x = null;
 
 
 

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Input;
+using Save_n_carry.Interfaces;
 using Save_n_carry.Models;
 using Save_n_carry.Models.CommandParameter;
 using Save_n_carry.Models.Helper;
@@ -74,6 +75,31 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
 
                         if (await Application.Current.MainPage.DisplayAlert(ProjectDeleteLabel, ProjectName, AppLanguages.AppResources.Localization.deleteText, AppLanguages.AppResources.Localization.PopUp_Cancel))
                             SaveNLoad.DeleteProject(ProjectName);
+                        break;
+                    }
+                case ProjectMenuItems.Share:
+                    {
+                        string ProjectName = await ChooseProject(ProjectShareLabel, AppLanguages.AppResources.Notifications.Localization.Öffnen_KeineProjekteVorhanden);
+                        if (ProjectName == null)
+                            return;
+
+                        // The phone's file provider gives the URI under which the app the user picks may read the file.
+                        object ProjectUri = DependencyService.Get<IFileProvider>().GetUriWithFileProvider(OEMModel.AndroidFileProvider, Path.Combine(StaticPaths.InternalProject_Path, ProjectName + Defines.cldxEndung), "Projects");
+                        Device.OpenUri(new System.Uri(ProjectUri.ToString()));
+                        break;
+                    }
+                case ProjectMenuItems.PDF:
+                    {
+                        string ProjectName = await ChooseProject(ProjectPDFLabel, AppLanguages.AppResources.Notifications.Localization.Öffnen_KeineProjekteVorhanden);
+                        if (ProjectName == null)
+                            return;
+
+                        // Off Android the report is drawn and written here (on Android the PDF plug-in draws it).
+                        UserProject Project = SaveNLoad.LoadProject(Path.Combine(StaticPaths.InternalProject_Path, ProjectName + Defines.cldxEndung));
+                        string PDFPath = Path.Combine(StaticPaths.InternalPDF_Path, ProjectName + ".pdf");
+                        new Models.PDFModel.PDFModel().CreateSfPDF(Project, PDFPath);
+                        if (File.Exists(PDFPath))
+                            await Application.Current.MainPage.DisplayAlert(ProjectPDFLabel, PDFPath, "Ok");
                         break;
                     }
             }
