@@ -89,6 +89,15 @@ namespace PhoneHost
             try
             {
                 app = createApp();
+                // A time picker that asks for focus opens the phone's time dialog, as Android's renderer does.
+                app.DescendantAdded += (_, added) =>
+                {
+                    if (added.Element is TimePicker picker)
+                    {
+                        picker.FocusChangeRequested -= OpenTimeDialog;
+                        picker.FocusChangeRequested += OpenTimeDialog;
+                    }
+                };
                 app.SendStart();
                 Settle(Grace);
                 string line;

@@ -108,6 +108,10 @@ namespace PhoneHost
                     Element(1, Answer(prompt, () => prompt.SetResult(prompt.InitialValue)), Q(prompt.Accept));
                     Element(1, Answer(prompt, () => prompt.SetResult(null)), Q(prompt.Cancel));
                     break;
+                case TimePicker picker:
+                    Line(0, "time dialog (pick N hh:mm sets the time; back cancels)");
+                    Element(1, picker, "TimePicker " + DateTime.Today.Add(picker.Time).ToString(picker.Format));
+                    break;
             }
         }
 
@@ -229,7 +233,11 @@ namespace PhoneHost
                 if (list.IsGroupingEnabled)
                     DrawCell(group.HeaderContent, "group", null, depth);
                 for (int i = 0; i < group.Count; i++)
-                    DrawCell(group[i], "row", new Row { List = list, Group = g, Index = i, Cell = group[i] }, depth);
+                {
+                    // A list that recycles its cells makes a new one at each look: the row keeps the one drawn.
+                    Cell cell = group[i];
+                    DrawCell(cell, "row", new Row { List = list, Group = g, Index = i, Cell = cell }, depth);
+                }
             }
             Draw(list.Footer as View, depth);
         }

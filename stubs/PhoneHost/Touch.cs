@@ -104,6 +104,27 @@ namespace PhoneHost
             return null;
         }
 
+        /// <summary>
+        /// The time dialog takes the focus until a time is picked or it is cancelled.
+        /// </summary>
+        void OpenTimeDialog(object sender, VisualElement.FocusRequestArgs request)
+        {
+            var picker = (TimePicker)sender;
+            if (!request.Focus || dialogs.Contains(picker))
+                return;
+            request.Result = true;
+            picker.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, true);
+            dialogs.Add(picker);
+        }
+
+        Row RowAround(Element element)
+        {
+            for (Element parent = element.Parent; parent != null; parent = parent.Parent)
+                if (parent is Cell cell)
+                    return targets.OfType<Row>().FirstOrDefault(row => row.Cell == cell);
+            return null;
+        }
+
         void Tap(object target)
         {
             switch (target)
@@ -147,6 +168,9 @@ namespace PhoneHost
                 case View view when TappableParent(view) is View parent:
                     // A touch on a label lands on the tappable frame or row around it.
                     Tap(parent);
+                    break;
+                case View view when RowAround(view) is Row row:
+                    Tap(row);
                     break;
                 default:
                     throw new Refused(Kind(target) + " cannot be tapped");
@@ -201,6 +225,8 @@ namespace PhoneHost
                     break;
                 case TimePicker time when TimeSpan.TryParseExact(value, @"h\:mm", invariant, out TimeSpan clock):
                     time.SetValueFromRenderer(TimePicker.TimeProperty, clock);
+                    if (dialogs.Remove(time))
+                        time.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, false);
                     break;
                 case Slider slider when double.TryParse(value, NumberStyles.Float, invariant, out double number):
                     slider.SetValueFromRenderer(Slider.ValueProperty, number);
@@ -247,6 +273,10 @@ namespace PhoneHost
                     return;
                 case PromptArguments prompt:
                     Answer(prompt, () => prompt.SetResult(null))();
+                    return;
+                case TimePicker picker:
+                    dialogs.Remove(picker);
+                    picker.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, false);
                     return;
             }
             var popups = PopupNavigation.Instance.PopupStack;

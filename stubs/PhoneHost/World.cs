@@ -7,6 +7,8 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using Plugin.BluetoothLE;
+using Plugin.Geolocator;
+using Plugin.Geolocator.Abstractions;
 using Plugin.NFC;
 using Save_n_carry.Models.Helper;
 using Save_n_carry.Models.Project;
@@ -21,7 +23,7 @@ namespace PhoneHost
         /// </summary>
         public static readonly NFCReader Reader = new NFCReader();
 
-        const string WorldCommands = "ble add NAME MAC [oem=N type=N id=N htype=N hclock=N pin=NNNN open], ble remove MAC, nfc tag PASSWORD, nfc remove, open FILE";
+        const string WorldCommands = "ble add NAME MAC [oem=N type=N id=N htype=N hclock=N pin=NNNN open], ble remove MAC, nfc tag PASSWORD, nfc remove, gps LATITUDE LONGITUDE, gps off, open FILE";
 
         /// <summary>
         /// Runs a command of the world around the phone; false when line is none.
@@ -46,6 +48,19 @@ namespace PhoneHost
                 case "nfc remove":
                     Reader.RemoveTag();
                     return true;
+                case "gps off":
+                    CrossGeolocator.Current.Fix = null;
+                    return true;
+            }
+            if (command == "gps" && words.Length == 2)
+            {
+                CrossGeolocator.Current.Fix = new Position
+                {
+                    Timestamp = DateTimeOffset.Now,
+                    Latitude = double.Parse(words[0], CultureInfo.InvariantCulture),
+                    Longitude = double.Parse(words[1], CultureInfo.InvariantCulture)
+                };
+                return true;
             }
             if (command != "open" || rest == "")
                 return false;

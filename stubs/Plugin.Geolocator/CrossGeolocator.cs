@@ -1,4 +1,4 @@
-// Stand-in for Xam.Plugin.Geolocator in this build: the phone stand-in has no GPS receiver, so there is never a position.
+// Stand-in for Xam.Plugin.Geolocator in this build: the phone stand-in's position is the one its host sets (Fix), none by default.
 using System;
 using System.Threading;
 using System.Threading.Tasks;
@@ -18,24 +18,23 @@ namespace Plugin.Geolocator
         /// </summary>
         public double DesiredAccuracy { get; set; } = 100;
 
-        public bool IsGeolocationAvailable => false;
-
-        public bool IsGeolocationEnabled => false;
-
         /// <summary>
-        /// No fix was ever taken: null.
+        /// The phone's position, set by the phone stand-in; null: no position.
         /// </summary>
+        public Position Fix { get; set; }
+
+        public bool IsGeolocationAvailable => Fix != null;
+
+        public bool IsGeolocationEnabled => Fix != null;
+
         public Task<Position> GetLastKnownLocationAsync()
         {
-            return Task.FromResult<Position>(null);
+            return Task.FromResult(Fix);
         }
 
-        /// <summary>
-        /// No receiver to ask: null.
-        /// </summary>
         public Task<Position> GetPositionAsync(TimeSpan? timeout = null, CancellationToken? token = null, bool includeHeading = false)
         {
-            return Task.FromResult<Position>(null);
+            return Task.FromResult(Fix);
         }
     }
 }

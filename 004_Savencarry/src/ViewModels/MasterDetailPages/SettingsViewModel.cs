@@ -284,6 +284,17 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
                     if (choice?.ObjectOfItem == null)
                         return false;
                     options.PosMethod = (ClockPosMethods.en_PosMethods)choice.ObjectOfItem;
+                    // GPS: the coordinates and time zone (half hours) of the phone's position.
+                    if (options.PosMethod == ClockPosMethods.en_PosMethods.Coordinates_GPS)
+                    {
+                        GPSData gps = await GPSHelper.GetGPSData();
+                        if (gps.IsVaild)
+                        {
+                            options.Latitude = gps.Latitude;
+                            options.Longitude = gps.Longitude;
+                            options.GMT = gps.GMT;
+                        }
+                    }
                     return true;
 
                 case en_Settings.en_PosMethod_Country:

@@ -1,0 +1,62 @@
+using System.IO;
+using Save_n_carry.Models.Astro;
+using Save_n_carry.Models.Helper;
+using Xunit;
+
+namespace Save_n_carry.Tests
+{
+    // Job 8: a project's settings and options (SettingsPage), changed (the position taken from the phone's GPS, then
+    // kept as manual coordinates), kept in the saved project and shown again when it is reopened.
+    public class SettingsTests
+    {
+        [Fact]
+        public void Settings_ChangedOnTheSettingsPage_AreKeptWhenTheProjectIsReopened()
+        {
+            string home = Directory.CreateTempSubdirectory().FullName;
+
+            PhoneScript.Run(home, string.Join("\nwait 1\n",
+                "wait 2", "menu", "tap {New}", "tap {SC 28.11 pro4}", "tap {Ok}", "tap {Ok}",
+                "tap {cogwheel}",
+                "tap {Summer/winter}", "tap {USA}", "tap {Ok}",
+                "tap {Clock language}", "tap {English}", "tap {Ok}",
+                "gps 52.5 13.4", "tap {Position method}", "tap {Coordinates (GPS)}", "tap {Ok}", "gps off",
+                "tap {Position method}", "tap {Coordinates (manual)}", "tap {Ok}",
+                "tap {Time zone}", "tap {\"1.5h\"}", "tap {Ok}",
+                "toggle {Switch off}"));
+
+            string screen = PhoneScript.Run(home, string.Join("\nwait 1\n",
+                "wait 2", "menu", "tap {Open}", "tap {SC 28.11 pro4  172}", "tap {Ok}", "tap {cogwheel}"));
+            screen = screen.Substring(screen.LastIndexOf("--- screen"));
+
+            Assert.Contains("SettingsPage", screen);
+            Assert.Contains("Label \"USA\"", screen);
+            Assert.Contains("Label \"English\"", screen);
+            Assert.Contains("Label \"Coordinates (manual)\"", screen);
+            Assert.Contains("Label \"52°\"", screen);
+            Assert.Contains("Label \"13°\"", screen);
+            Assert.Contains("Label \"1.5h\"", screen);
+            Assert.Contains("Switch on", screen);
+        }
+
+        // The time zone is chosen and kept in half hours: each entry of the choice shows as the same text in the
+        // settings row once it is taken.
+        [Fact]
+        public void TimeZoneChoice_IsShownAsChosen()
+        {
+            foreach (CustomListClass.CustomDisplayActionList zone in PLZKoordinatenDatenbank.GMTAuswahlList)
+                Assert.Equal(zone.DisplayText, StandardSettingsHelper.Create_TimeZone(zone.IntEnum).ItemValue);
+        }
+
+        // Manual coordinates: latitudes without the poles, longitudes from 180° to -180°.
+        [Fact]
+        public void CoordinateChoices_StayWithinTheirLimits()
+        {
+            Assert.Equal(179, PLZKoordinatenDatenbank.BreiteAuswahlList.Count);
+            Assert.Equal(89, PLZKoordinatenDatenbank.BreiteAuswahlList[0].IntEnum);
+            Assert.Equal(-89, PLZKoordinatenDatenbank.BreiteAuswahlList[178].IntEnum);
+            Assert.Equal(361, PLZKoordinatenDatenbank.LaengeAuswahlList.Count);
+            Assert.Equal(180, PLZKoordinatenDatenbank.LaengeAuswahlList[0].IntEnum);
+            Assert.Equal(-180, PLZKoordinatenDatenbank.LaengeAuswahlList[360].IntEnum);
+        }
+    }
+}
