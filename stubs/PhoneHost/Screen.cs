@@ -45,6 +45,11 @@ namespace PhoneHost
         StringBuilder screen;
 
         /// <summary>
+        /// The row whose context actions a long press opened, or null.
+        /// </summary>
+        Cell held;
+
+        /// <summary>
         /// An open dialog covers the screen. Else the popups, top first, over the page on top:
         /// the top modal page, or the main page.
         /// </summary>
@@ -57,6 +62,12 @@ namespace PhoneHost
                 DrawDialog(dialogs[dialogs.Count - 1]);
             else
             {
+                if (held != null)
+                {
+                    Line(0, "context actions:");
+                    foreach (MenuItem item in held.ContextActions)
+                        Element(1, item, "MenuItem " + Q(item.Text) + (item.IsEnabled ? "" : " (disabled)"));
+                }
                 IReadOnlyList<PopupPage> popups = PopupNavigation.Instance.PopupStack;
                 for (int i = popups.Count - 1; i >= 0; i--)
                 {

@@ -21,7 +21,7 @@ namespace PhoneHost
             }
         }
 
-        const string Commands = "tap N, type N text, pick N item, toggle N, back, menu, wait S, quit";
+        const string Commands = "tap N, hold N, type N text, pick N item, toggle N, back, menu, wait S, quit";
 
         /// <summary>
         /// Runs one command; returns how long the app then runs before the screen is printed.
@@ -32,10 +32,22 @@ namespace PhoneHost
             string rest = words.Length > 1 ? words[1].Trim() : "";
             object dialog = dialogs.LastOrDefault();
             string text;
+            // The row's menu closes with the next command (its items stay targets for it).
+            Cell menuOf = held;
+            held = null;
             switch (words[0].ToLowerInvariant())
             {
                 case "tap":
                     Tap(Target(rest, out _));
+                    break;
+                case "hold":
+                    // A long press on a row (or on what it shows) opens its context actions.
+                    held = RowOf(Target(rest, out _))?.Cell;
+                    if (held == null || held.ContextActions.Count == 0)
+                    {
+                        held = null;
+                        throw new Refused("only a row with context actions can be held");
+                    }
                     break;
                 case "type":
                     if (dialog is PromptArguments prompt)
@@ -53,7 +65,8 @@ namespace PhoneHost
                     Toggle(Target(rest, out _));
                     break;
                 case "back":
-                    Back(dialog);
+                    if (menuOf == null)
+                        Back(dialog);
                     break;
                 case "menu":
                     FlyoutPage flyout = shown.OfType<FlyoutPage>().FirstOrDefault();
@@ -117,11 +130,16 @@ namespace PhoneHost
             dialogs.Add(picker);
         }
 
-        Row RowAround(Element element)
+        /// <summary>
+        /// The row on the screen that target is, or that shows target.
+        /// </summary>
+        Row RowOf(object target)
         {
-            for (Element parent = element.Parent; parent != null; parent = parent.Parent)
-                if (parent is Cell cell)
-                    return targets.OfType<Row>().FirstOrDefault(row => row.Cell == cell);
+            if (target is Row row)
+                return row;
+            for (Element element = target as Element; element != null; element = element.Parent)
+                if (element is Cell cell)
+                    return targets.OfType<Row>().FirstOrDefault(r => r.Cell == cell);
             return null;
         }
 
@@ -146,7 +164,7 @@ namespace PhoneHost
                 case CheckBox _:
                     Toggle(target);
                     break;
-                case ToolbarItem item:
+                case MenuItem item:
                     ((IMenuItemController)item).Activate();
                     break;
                 case Row row:
@@ -169,7 +187,7 @@ namespace PhoneHost
                     // A touch on a label lands on the tappable frame or row around it.
                     Tap(parent);
                     break;
-                case View view when RowAround(view) is Row row:
+                case View view when RowOf(view) is Row row:
                     Tap(row);
                     break;
                 default:

@@ -265,7 +265,7 @@ namespace Save_n_carry.Views
         /// <summary>
         /// interne Listview
         /// </summary>
-        ObservableCollection<CheckItem> Items { get; set; } = new ObservableCollection<CheckItem>();
+        public ObservableCollection<CheckItem> Items { get; set; } = new ObservableCollection<CheckItem>();
 
         private void SetWeekdayView()
         {
@@ -309,7 +309,7 @@ namespace Save_n_carry.Views
             NewItem = new CheckItem() { ID = 6, Auswahltyp = enumTyp.Wochentage, Name = AppResources.Localization.Wochentage_Sonntag, Checked = SWT.Wochentage[6] };
             NewItem.CheckItemChangedstate += MyCheckItem_CheckItemChangedstate;
             Items.Add(NewItem);
-            // Setting ItemsSource directly replaces the XAML binding on this list view.
+            // The XAML binds ItemsSource to Items too (TwoWay, so the binding stays), hence Items is public.
             WeekdayListView.ItemsSource = Items;
         }
 
