@@ -78,7 +78,6 @@ namespace Plugin.Clocks
             Switch,
             UHRZEIT,
             DEAKTIVIERT,
-            EINSCHALTEN,
             Eigen24h,
             ts,
             // Date and astro types that SchaltzeitPage.3 names; no clock in the catalogue offers them.
@@ -125,7 +124,8 @@ namespace Plugin.Clocks
             PRIO_Sp10 = SP10,
             extra = Extra,
             PRIO_Extra = Extra,
-            SchltTypRandom = Random
+            SchltTypRandom = Random,
+            EINSCHALTEN = UHRZEIT
         }
         #endregion
     }

@@ -47,7 +47,7 @@ namespace Save_n_carry.Tests
         }
 
         // The shutter page: one up and one down time a weekday, set for several weekdays at once.
-        [Fact(Skip = "Plugin.Clocks: the shutter rows are written as EINSCHALTEN/EINMALIG and read as UHRZEIT/EIN, which are other members")]
+        [Fact]
         public void ShutterTimes_SetForSeveralWeekdays_KeptInTheSavedProject()
         {
             string home = Directory.CreateTempSubdirectory().FullName;
