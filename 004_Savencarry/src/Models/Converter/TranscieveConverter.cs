@@ -429,6 +429,22 @@ namespace Save_n_carry.Models.Converter
                     case SchalttypClass.en_UsedSchalttyp.PRIO_Extra:
                         switch (Schaltfunktion)
                         {
+                            // The weekly on and off of the Bluetooth clocks (read back by SWTDecoderClass).
+                            case SchaltfunktionClass.en_UsedSchaltfunktion.Ein:
+                            case SchaltfunktionClass.en_UsedSchaltfunktion.Aus:
+                                bool IsOn = Schaltfunktion == SchaltfunktionClass.en_UsedSchaltfunktion.Ein;
+                                if (schalttyp == SchalttypClass.en_UsedSchalttyp.PRIO_Perm)
+                                    Swt_typ = (int)(IsOn ? TransceiveDefines.SWT_TYPE.PermOn : TransceiveDefines.SWT_TYPE.PermOff);
+                                else
+                                    Swt_typ = (int)(IsOn ? TransceiveDefines.SWT_TYPE.NormalOn : TransceiveDefines.SWT_TYPE.NormalOff);
+                                impuls = 0;
+                                d_type_start = (int)TransceiveDefines.DTYP_START.NORMAL;
+                                d_type_end = (int)TransceiveDefines.DTYP_END.NORMAL;
+                                startTime = SchaltzeitenListe.ElementAt(i).Schaltzeit;
+                                startDate = SWTToUIConverter.DecodeWochentageForSQL(SchaltzeitenListe.ElementAt(i).Wochentage);
+                                prio = SetPriosSPxToNormal(schalttyp);
+                                break;
+
                             case SchaltfunktionClass.en_UsedSchaltfunktion.Datum_Uhrzeit:
                             case SchaltfunktionClass.en_UsedSchaltfunktion.Datum_Uhrzeit_A:
                             case SchaltfunktionClass.en_UsedSchaltfunktion.Datum_Uhrzeit_E:

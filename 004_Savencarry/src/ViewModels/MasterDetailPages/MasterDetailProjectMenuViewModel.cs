@@ -67,6 +67,20 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
                             MDPage.currentMDPage.ShowPage(new MDPageMenuItem(MDPage.GetPageEnum(Project), Project.ProjectName, ProjectHeadline), Project, false);
                         break;
                     }
+                case ProjectMenuItems.Read:
+                    {
+                        // A new project of the clock the user picks from the scan, read from it once it is named.
+                        Models.BluetoothLE.BLEDeviceStruct Device = await Models.DisplayActionModel.DisplayActionModel.CreateBLEScanPage(default);
+                        if (Device == null)
+                            return;
+                        (string ClockName, Plugin.Clocks.ClockFunctions.en_ClockfunctionType ClockType) = Models.BluetoothLE.HelperClass<string>.ConvertBLEDeviceStructToClock(Device);
+                        if (ClockName == null)
+                            return;
+
+                        UserProject Project = new UserProject(ClockName, (int)ClockType);
+                        MDPage.currentMDPage.ShowPage(new MDPageMenuItem(MDPage.GetPageEnum(Project), Project.ProjectName, ProjectHeadline), Project, true, Device);
+                        break;
+                    }
                 case ProjectMenuItems.Delete:
                     {
                         string ProjectName = await ChooseProject(ProjectDeleteLabel, AppLanguages.AppResources.Notifications.Localization.Löschen_KeineProjekteVorhanden);

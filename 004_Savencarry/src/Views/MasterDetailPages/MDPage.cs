@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Threading.Tasks;
 using Plugin.Clocks;
+using Save_n_carry.Models.BluetoothLE;
 using Save_n_carry.Models.ClimateHelper;
 using Save_n_carry.Models.CommandParameter;
 using Save_n_carry.Models.Project;
@@ -132,9 +133,9 @@ namespace Save_n_carry.Views.MasterDetailPages
 
         /// <summary>
         /// Opens the item's page. A project page gets the project, and asks for a new name first when
-        /// ShowChangeNameDialogAtStart is set.
+        /// ShowChangeNameDialogAtStart is set; given a device, the page reads the project from it.
         /// </summary>
-        public async void ShowPage(MDPageMenuItem item, UserProject project, bool ShowChangeNameDialogAtStart)
+        public async void ShowPage(MDPageMenuItem item, UserProject project, bool ShowChangeNameDialogAtStart, BLEDeviceStruct DeviceToRead = null)
         {
             IsPresented = false;
             if (project == null)
@@ -146,7 +147,9 @@ namespace Save_n_carry.Views.MasterDetailPages
             ViewModelHelperClass ViewModelHelper = new ViewModelHelperClass
             {
                 Project = project,
-                ShowChangeNameDialogAtStart = ShowChangeNameDialogAtStart
+                ShowChangeNameDialogAtStart = ShowChangeNameDialogAtStart,
+                BLEDeviceToConnectTo = DeviceToRead,
+                ReadDevieAtStart = DeviceToRead != null
             };
             Page ProjectPage;
             switch ((MDPageMenuItem.PageEnum)item.Id)
