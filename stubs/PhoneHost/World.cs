@@ -23,7 +23,7 @@ namespace PhoneHost
         /// </summary>
         public static readonly NFCReader Reader = new NFCReader();
 
-        const string WorldCommands = "ble add NAME MAC [oem=N type=N id=N htype=N hclock=N pin=NNNN open], ble remove MAC, nfc tag PASSWORD, nfc remove, gps LATITUDE LONGITUDE, gps off, open FILE";
+        const string WorldCommands = "ble add NAME MAC [oem=N type=N id=N htype=N hclock=N pin=NNNN open], ble remove MAC, ble sensor MAC ID NAME, nfc tag PASSWORD, nfc remove, gps LATITUDE LONGITUDE, gps off, open FILE";
 
         /// <summary>
         /// Runs a command of the world around the phone; false when line is none.
@@ -41,6 +41,9 @@ namespace PhoneHost
                     return true;
                 case "ble remove" when words.Length == 2:
                     CrossBleAdapter.Peripherals.Remove(CrossBleAdapter.Peripherals.First(p => p.Address == words[1]));
+                    return true;
+                case "ble sensor" when words.Length == 4:
+                    CrossBleAdapter.Peripherals.OfType<TimeSwitch>().First(p => p.Address == words[1]).AddSensor(byte.Parse(words[2], CultureInfo.InvariantCulture), words[3]);
                     return true;
                 case "nfc tag" when words.Length == 2:
                     Reader.PlaceTag(new TimeSwitchTag(int.Parse(words[1], CultureInfo.InvariantCulture)));

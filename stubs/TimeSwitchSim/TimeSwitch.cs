@@ -138,14 +138,43 @@ namespace TimeSwitchSim
         public byte[] BlockingTimes { get; } = new byte[4];
         /// <summary>
         /// Set points, offsets and sensor readings by their two letters ("TC" comfort temperature, "to" temperature
-        /// offset, "tf" a temperature reading ...); the host sets the readings.
+        /// offset, "tf" a temperature reading ...); the host sets the readings. The set points start at the factory's
+        /// 21 °C comfort temperature and 60 % humidity threshold.
         /// </summary>
-        public Dictionary<string, float> Values { get; } = new Dictionary<string, float>();
+        public Dictionary<string, float> Values { get; } = new Dictionary<string, float>() { { "TC", 21f }, { "HS", 60f } };
+        /// <summary>
+        /// The accessories (equipment, e.g. a light sensor) connected to the switch, by id 0-3: each DeviceDataType byte
+        /// of 004's Models/BluetoothLE/DeviceDataType.cs with its value, laid out as EquipmentDevices there reads it.
+        /// </summary>
+        public Dictionary<byte, Dictionary<byte, byte[]>> Equipment { get; } = new Dictionary<byte, Dictionary<byte, byte[]>>();
         /// <summary>
         /// The state of each output channel (switch 0 off, 1 on; shutter 0 stop, 1 up, 2 down).
         /// </summary>
         public Dictionary<byte, byte> ChannelStates { get; } = new Dictionary<byte, byte>();
         #endregion
+
+        /// <summary>
+        /// Connects a sensor with light, temperature and humidity measurement (sensor types 3, 0, 1 of BLE_Commands'
+        /// EquipmentFunctionType), dusk and sun protection off, and gives its readings.
+        /// </summary>
+        public void AddSensor(byte id, string sensorName)
+        {
+            Equipment[id] = new Dictionary<byte, byte[]>()
+            {
+                { 1, Encoding.ASCII.GetBytes(sensorName) },
+                { 2, new byte[] { 0xC0, 0xFF, 0xEE, 0x5E, 0x00, id } },
+                { 3, new byte[] { OemId, 0, 0 } },
+                { 4, new byte[] { 3, 0, 1 } },
+                { 5, Encoding.ASCII.GetBytes("0000") },
+                { 6, new byte[] { 0 }.Concat(BitConverter.GetBytes(10f)).ToArray() },
+                { 7, new byte[] { 0 }.Concat(BitConverter.GetBytes(20000f)).ToArray() },
+                { 8, Encoding.ASCII.GetBytes("0102") },
+                { 9, new byte[] { 1, 80 } }
+            };
+            Values["lo"] = 500f;
+            Values["tf"] = 20.5f;
+            Values["hr"] = 45f;
+        }
 
         #region UART
         protected override void OnConnectionChanged(bool connected)
@@ -289,7 +318,21 @@ namespace TimeSwitchSim
                         return Error(en_ErrorCodes.ERROR_NO_PERMISSION);
                     return Ok(target, command, Encoding.ASCII.GetBytes(PinCode));
 
-                // No equipment is connected to this switch.
+                case (Target.Bluetooh_Central, Bluetooh_Central_Commands.Connection_Write):
+                    return Equipment.ContainsKey(p[0]) ? Ok(target, command) : Error(en_ErrorCodes.ERROR_NOT_FOUND);
+                case (Target.Bluetooh_Central, Bluetooh_Central_Commands.Data_Write):
+                    if (!Equipment.TryGetValue(p[0], out Dictionary<byte, byte[]> written))
+                        return Error(en_ErrorCodes.ERROR_NOT_FOUND);
+                    written[p[1]] = p.Skip(2).ToArray();
+                    return Ok(target, command);
+                case (Target.Bluetooh_Central, Bluetooh_Central_Commands.Data_Read):
+                    if (!Equipment.TryGetValue(p[0], out Dictionary<byte, byte[]> data) || !data.TryGetValue(p[1], out byte[] item))
+                        return Error(en_ErrorCodes.ERROR_NOT_FOUND);
+                    return Ok(target, command, new[] { p[0], p[1] }.Concat(item).ToArray());
+                case (Target.Bluetooh_Central, Bluetooh_Central_Commands.Erase_Write):
+                    Equipment.Remove(p[0]);
+                    return Ok(target, command);
+                // No firmware update of equipment.
                 case (Target.Bluetooh_Central, _):
                     return Error(en_ErrorCodes.ERROR_NOT_FOUND);
 

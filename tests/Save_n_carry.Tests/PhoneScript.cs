@@ -12,7 +12,8 @@ namespace Save_n_carry.Tests
 {
     /// <summary>
     /// Runs the app on the phone stand-in from a script. A script line may name an element by its text in braces,
-    /// e.g. "tap {Clock language}": it becomes the element's number on the screen shown just before.
+    /// e.g. "tap {Clock language}": it becomes the element's number on the screen shown just before. While the
+    /// element is not shown yet (the app is still busy), the phone waits half a second at a time, up to 10 seconds.
     /// </summary>
     public class PhoneScript : TextReader
     {
@@ -32,21 +33,29 @@ namespace Save_n_carry.Tests
             return reader.screen.ToString();
         }
 
+        int waits;
+
         public override string ReadLine()
         {
             if (lines.Count == 0)
                 return null;
-            return Regex.Replace(lines.Dequeue().Trim(), @"\{(.+?)\}", m => Number(m.Groups[1].Value));
-        }
-
-        string Number(string text)
-        {
             string shown = screen.ToString();
             shown = shown.Substring(Math.Max(0, shown.LastIndexOf("--- screen", StringComparison.Ordinal)));
-            Match element = Regex.Match(shown, @"\[(\d+)\][^\n]*" + Regex.Escape(text));
-            if (!element.Success)
-                throw new InvalidOperationException($"\"{text}\" is not on the screen:\n{shown}");
-            return element.Groups[1].Value;
+            string missing = null;
+            string line = Regex.Replace(lines.Peek().Trim(), @"\{(.+?)\}", m =>
+            {
+                Match element = Regex.Match(shown, @"\[(\d+)\][^\n]*" + Regex.Escape(m.Groups[1].Value));
+                if (!element.Success)
+                    missing = m.Groups[1].Value;
+                return element.Groups[1].Value;
+            });
+            if (missing != null && waits++ < 20)
+                return "wait 0.5";
+            if (missing != null)
+                throw new InvalidOperationException($"\"{missing}\" is not on the screen:\n{shown}");
+            waits = 0;
+            lines.Dequeue();
+            return line;
         }
     }
 }

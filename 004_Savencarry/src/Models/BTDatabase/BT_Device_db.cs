@@ -59,9 +59,11 @@ namespace Save_n_carry.Models.BTDatabase
 
         private static async Task<SQLiteAsyncConnection> GetDataBaseAsync()
         {
-            if (DataBase == null)
+            // Opened in the app's config folder, again when a start has set another one.
+            string DataBasePath = Path.Combine(StaticPaths.InternalConfig_Path, DataBaseName);
+            if (DataBase == null || DataBase.DatabasePath != DataBasePath)
             {
-                DataBase = new SQLiteAsyncConnection(Path.Combine(StaticPaths.InternalConfig_Path, DataBaseName));
+                DataBase = new SQLiteAsyncConnection(DataBasePath);
                 await DataBase.CreateTableAsync<bt_device_table>();
             }
             return DataBase;

@@ -29,10 +29,14 @@ namespace Save_n_carry.Models.BluetoothLE
 
     public static class EquipmentDataDecoder
     {
+        /// <summary>
+        /// Data: the whole answer as BLEDevice.ReadConnectedEquipmentAsync gives it, [Target, Command, Length (2), id,
+        /// DeviceDataType, value...].
+        /// </summary>
         public static EquipmentDeviceFunctionType DeviceDataDecoder(byte[] Data)
         {
-            List<byte> value = Data.Skip(2).ToList();
-            EquipmentDeviceFunctionType result = new EquipmentDeviceFunctionType() { DataType = (DeviceDataType)Data[1], Values = value.ToArray() };
+            List<byte> value = Data.Skip(6).ToList();
+            EquipmentDeviceFunctionType result = new EquipmentDeviceFunctionType() { DataType = (DeviceDataType)Data[5], Values = value.ToArray() };
 
             switch (result.DataType)
             {

@@ -60,7 +60,8 @@ namespace Save_n_carry.Models.BluetoothLE
 
         /// <summary>
         /// A hybrid device is told by its hardware (Device_ID) and, when WithHybridType, by the role it is configured
-        /// for; any other device by its clock type and id.
+        /// for; any other device by its clock type and id. A climate device advertises no clock type (-1, as the climate
+        /// project's scan filter has it): its role alone tells it.
         /// </summary>
         private static bool IsClockOfDevice(IClockSettings Clock, BLEDeviceStruct Device, bool WithHybridType)
         {
@@ -69,7 +70,7 @@ namespace Save_n_carry.Models.BluetoothLE
             {
                 return Transfer.OEM_ClockType == BLEProductDefines.en_Clock_type.Hybrid
                     && Transfer.OEM_ClockID == Device.Device_ID
-                    && (!WithHybridType || ((int)Transfer.OEM_Hybrid_DeviceType == Device.Hybrid_DeviceType_ID && Transfer.OEM_Hybrid_ClockType == Device.Hybrid_ClockType));
+                    && (!WithHybridType || ((int)Transfer.OEM_Hybrid_DeviceType == Device.Hybrid_DeviceType_ID && (Device.Hybrid_ClockType == -1 || Transfer.OEM_Hybrid_ClockType == Device.Hybrid_ClockType)));
             }
             return (int)Transfer.OEM_ClockType == Device.DeviceType && Transfer.OEM_ClockID == Device.Device_ID;
         }

@@ -115,9 +115,13 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
             StartScan();
         }
 
+        /// <summary>
+        /// The scan page, once opened, runs its own scan: a stop here would end it.
+        /// </summary>
         public void OnPageDisappearing()
         {
-            StopScan();
+            if (!IsScanPageVisible)
+                StopScan();
         }
         #endregion Page Events
 
