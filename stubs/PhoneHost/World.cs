@@ -23,12 +23,18 @@ namespace PhoneHost
         /// </summary>
         public static readonly NFCReader Reader = new NFCReader();
 
+        /// <summary>
+        /// The time switches whose tags have been held to the phone in this run, by password: a tag held again keeps
+        /// its memory.
+        /// </summary>
+        readonly Dictionary<int, TimeSwitchTag> Tags = new Dictionary<int, TimeSwitchTag>();
+
         const string WorldCommands = "ble add NAME MAC [oem=N type=N id=N htype=N hclock=N pin=NNNN open], ble remove MAC, ble sensor MAC ID NAME, nfc tag PASSWORD, nfc remove, gps LATITUDE LONGITUDE, gps off, open FILE";
 
         /// <summary>
         /// Runs a command of the world around the phone; false when line is none.
         /// </summary>
-        static bool World(string command, string rest)
+        bool World(string command, string rest)
         {
             string[] words = rest.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
             switch (command + " " + words.FirstOrDefault())
@@ -46,7 +52,10 @@ namespace PhoneHost
                     CrossBleAdapter.Peripherals.OfType<TimeSwitch>().First(p => p.Address == words[1]).AddSensor(byte.Parse(words[2], CultureInfo.InvariantCulture), words[3]);
                     return true;
                 case "nfc tag" when words.Length == 2:
-                    Reader.PlaceTag(new TimeSwitchTag(int.Parse(words[1], CultureInfo.InvariantCulture)));
+                    int password = int.Parse(words[1], CultureInfo.InvariantCulture);
+                    if (!Tags.TryGetValue(password, out TimeSwitchTag tag))
+                        Tags[password] = tag = new TimeSwitchTag(password);
+                    Reader.PlaceTag(tag);
                     return true;
                 case "nfc remove":
                     Reader.RemoveTag();

@@ -44,7 +44,7 @@ namespace Save_n_carry.Tests
                 Assert.Equal(1, Switch.Random);
 
                 PhoneScript.Run(home, string.Join("\n",
-                    "wait 2", "menu", "tap {read}", "wait 2", "tap { row}", "wait 1", "type {Entry} Back1", "tap {Ok}", "wait 5"));
+                    "wait 2", "menu", "tap {read}", "tap {Bluetooth devices}", "tap {Ok}", "wait 2", "tap { row}", "wait 1", "type {Entry} Back1", "tap {Ok}", "wait 5"));
 
                 UserProject Week = SaveNLoad.LoadProject(Path.Combine(home, "Projects", "Week1.cldx"));
                 UserProject Back = SaveNLoad.LoadProject(Path.Combine(home, "Projects", "Back1.cldx"));

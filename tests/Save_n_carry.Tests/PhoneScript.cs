@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Text.RegularExpressions;
 using PhoneHost;
@@ -28,6 +29,8 @@ namespace Save_n_carry.Tests
         public static string Run(string home, string script)
         {
             Environment.SetEnvironmentVariable(Phone.HomeVariable, home);
+            // Each run is a new start of the app: no culture is left from an earlier one.
+            CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = null;
             var reader = new PhoneScript(script);
             Phone.Run(Program.StartApp, reader, reader.screen);
             return reader.screen.ToString();

@@ -12,7 +12,6 @@ namespace Save_n_carry.Tests
         public void Start_ShowsHomeAndMenu_AndKeepsTheChosenLanguage()
         {
             string home = Directory.CreateTempSubdirectory().FullName;
-            CultureInfo.DefaultThreadCurrentUICulture = null;
 
             string screen = PhoneScript.Run(home, "wait 2\nmenu\ntap {Clock language}\ntap {Deutsch}\ntap {Ok}\nwait 1");
 
@@ -20,11 +19,11 @@ namespace Save_n_carry.Tests
             Assert.Contains("Label \"Impressum\"", screen);
             Assert.Equal("de-DE", CultureInfo.DefaultThreadCurrentUICulture.Name);
 
-            CultureInfo.DefaultThreadCurrentUICulture = null;
             PhoneScript.Run(home, "wait 2");
             Assert.Equal("de-DE", CultureInfo.DefaultThreadCurrentUICulture.Name);
             string saved = File.ReadAllText(Path.Combine(home, "HM App", "Config", "Config.txt"));
             Assert.Equal("de-DE", saved);
+            CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = null;
         }
     }
 }

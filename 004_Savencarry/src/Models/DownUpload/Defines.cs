@@ -33,7 +33,10 @@ namespace Save_n_carry.Models.DownUpload
 
         public static string FTPUsername { get; } = "<ftp-username>";
 
-        public static string FTPAdress { get; } = "ftp://www.downloads.example//";
+        /// <summary>
+        /// The download server; the setting SAVE_N_CARRY_FTP (an ftp:// address ending in "//") points it elsewhere.
+        /// </summary>
+        public static string FTPAdress => Environment.GetEnvironmentVariable("SAVE_N_CARRY_FTP") ?? "ftp://www.downloads.example//";
 
         public static string FTPDevelopmentFolder { get; } = "Development";
 

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -69,6 +70,19 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
                     }
                 case ProjectMenuItems.Read:
                     {
+                        // The user picks the transfer technology first: a clock read over NFC tells by its password which
+                        // clock it is.
+                        Item Technology = await UserChoiceActions<object>.WaitForUserChooseTransfertechnology(ProjectReadLabel);
+                        if (Technology?.ObjectOfItem == null)
+                            return;
+                        if (Convert.ToInt32(Technology.ObjectOfItem) == (int)Plugin.Clocks.TransferTechnology.en_Transfertechnology.NFC)
+                        {
+                            UserProject ReadProject = await new Models.NFC.NFCTransActionClass().ReadNFCAsync();
+                            if (ReadProject != null)
+                                MDPage.currentMDPage.ShowPage(new MDPageMenuItem(MDPage.GetPageEnum(ReadProject), ReadProject.ProjectName, ProjectHeadline), ReadProject, true);
+                            return;
+                        }
+
                         // A new project of the clock the user picks from the scan, read from it once it is named.
                         Models.BluetoothLE.BLEDeviceStruct Device = await Models.DisplayActionModel.DisplayActionModel.CreateBLEScanPage(default);
                         if (Device == null)

@@ -573,10 +573,19 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
 
         /// <summary>
         /// A connected device gets the project at once. Otherwise the device is looked for first, and the
-        /// project is written once it is connected and unlocked (UART_IsReadyEvent).
+        /// project is written once it is connected and unlocked (UART_IsReadyEvent). An NFC clock gets the chosen
+        /// items over NFC.
         /// </summary>
         private async void SendButtonPressed(object obj)
         {
+            if (project.ClockSettings.transferTechnology.Technology == TransferTechnology.en_Transfertechnology.NFC)
+            {
+                TransferSeletionHelperClass listItems = await Models.DisplayActionModel.DisplayActionModel.createTransferSelectionPage(project, ClosePopUpPageToken.Token);
+                if (listItems.OkClicked)
+                    await new Models.NFC.NFCTransActionClass().WriteNFCAsync(project, listItems.TransferItems);
+                return;
+            }
+
             if ((BLE != null) && BLE.IsConnected)
             {
                 await WriteProjectToBLEDevice();

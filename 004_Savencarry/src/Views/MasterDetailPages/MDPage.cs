@@ -67,6 +67,7 @@ namespace Save_n_carry.Views.MasterDetailPages
             OnTapped(master.ImpressumLayout, () => ShowMenuPage(MDPageMenuItem.PageEnum.ImpressumPage, master.ImpressumLabel.Text));
             OnTapped(master.DatenschutzLayout, () => ShowMenuPage(MDPageMenuItem.PageEnum.DataProtectionPage, master.DatenschutzLabel.Text));
             OnTapped(master.EinstellungenLayout, ChooseAppLanguage);
+            MDPageMaster.DebugWindowToggleEvent += (sender, e) => DebugHelper.ToggleDebugWindow((bool)sender);
 
             ShowStaticNavigationPage(en_Navigations.HOMEPAGE);
         }
