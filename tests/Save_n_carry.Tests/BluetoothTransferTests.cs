@@ -32,8 +32,8 @@ namespace Save_n_carry.Tests
                     "menu", "tap {New}", "tap {SC 28.11 pro4}", "tap {Ok}", "type {Entry} Week1", "tap {Ok}",
                     "tap {\"+\"}", "tap {Basic control function}", "tap {ON}", "tap {Ok}", "pick {TimePicker} 06:30", "tap {Ok}",
                     "tap {CustomCheckbox}",
-                    "tap {ic_phonelink_ring}", "wait 4", "tap { row}", "wait 3",
-                    "tap {ic_phonelink_ring}", "tap {Ok}", "wait 3"));
+                    "tap {ic_phonelink_ring}", "wait 4", "tap { row}", "await Device found",
+                    "tap {ic_phonelink_ring}", "tap {Ok}", "await Transfer successful"));
 
                 // The scan lists only the switch of the project's clock (the other one has another device id).
                 Assert.Contains("Label \"SC2811\"", sent);

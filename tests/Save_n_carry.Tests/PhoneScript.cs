@@ -14,7 +14,8 @@ namespace Save_n_carry.Tests
     /// <summary>
     /// Runs the app on the phone stand-in from a script. A script line may name an element by its text in braces,
     /// e.g. "tap {Clock language}": it becomes the element's number on the screen shown just before. While the
-    /// element is not shown yet (the app is still busy), the phone waits half a second at a time, up to 10 seconds.
+    /// element is not shown yet (the app is still busy), the phone waits half a second at a time, up to 10 seconds;
+    /// "await TEXT" waits the same way until TEXT is shown.
     /// </summary>
     public class PhoneScript : TextReader
     {
@@ -45,7 +46,13 @@ namespace Save_n_carry.Tests
             string shown = screen.ToString();
             shown = shown.Substring(Math.Max(0, shown.LastIndexOf("--- screen", StringComparison.Ordinal)));
             string missing = null;
-            string line = Regex.Replace(lines.Peek().Trim(), @"\{(.+?)\}", m =>
+            string line = lines.Peek().Trim();
+            if (line.StartsWith("await "))
+            {
+                missing = shown.Contains(line.Substring(6)) ? null : line.Substring(6);
+                line = "wait 0";
+            }
+            else line = Regex.Replace(line, @"\{(.+?)\}", m =>
             {
                 Match element = Regex.Match(shown, @"\[(\d+)\][^\n]*" + Regex.Escape(m.Groups[1].Value));
                 if (!element.Success)
