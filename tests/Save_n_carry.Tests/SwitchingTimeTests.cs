@@ -31,8 +31,8 @@ namespace Save_n_carry.Tests
 
             string edited = PhoneScript.Run(home, string.Join("\n",
                 "wait 2", "menu", "tap {New}", "tap {SC 28.11 pro4}", "tap {Ok}", "type {Entry} Week", "tap {Ok}", "wait 1",
-                "tap {\"+\"}", "tap {Basic control function}", "tap {\"ON\"}", "tap {Ok}",
-                "tap {Weekdays}", "tap {Mon - Fri}", "tap {Ok}", "tap {Timing}", "pick {TimePicker} 7:30", "tap {Ok}", "wait 1",
+                "tap {\"+\"}", "tap {Basic control function}", "tap {\"ON\"}", "tap {Ok}", "wait 1",
+                "tap {Weekdays}", "tap {Mon - Fri}", "tap {Ok}", "wait 1", "tap {Timing}", "pick {TimePicker} 7:30", "tap {Ok}", "wait 1",
                 "tap {\"+\"}", "tap {Basic control function}", "tap {\"OFF\"}", "tap {Ok}", "pick {TimePicker} 22:00", "tap {Ok}", "wait 1",
                 "tap {07:30}", "pick {TimePicker} 6:45", "tap {Ok}", "wait 1",
                 "hold {06:45}", "tap {\"Copy\"}", "wait 1",
