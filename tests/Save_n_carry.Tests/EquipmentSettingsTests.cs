@@ -10,8 +10,8 @@ using Xunit;
 namespace Save_n_carry.Tests
 {
     // Job 17: the accessory (equipment) settings of a device, opened from the climate remote's sensor button. The
-    // simulated sensor is found on the switch; its device number, sun protection threshold and switch are written to it
-    // and read back when the page opens again.
+    // simulated sensor is found on the switch; its device number, sun protection threshold and switch, temperature and
+    // humidity offsets are written to it and read back when the page opens again.
     public class EquipmentSettingsTests
     {
         [Fact]
@@ -27,9 +27,12 @@ namespace Save_n_carry.Tests
                     + "tap {plus_icon.png}\nwait 2\ntap 4\nwait 3\ntype 3 1111\ntap 6\nwait 1\ntap 7\nwait 1\ntype 3 Living room\ntap 6\nwait 2\n"
                     + "tap {Connect sensor}\nwait 3\n"
                     // device number row, its page
-                    + "tap 24\nwait 1\ntype 4 0057\ntap 7\nwait 2\n"
+                    + "tap {Device-Number}\nwait 1\ntype 4 0057\ntap 7\nwait 2\n"
                     // sun protection threshold (slider popup), then its switch
                     + "tap 6\nwait 1\npick 2 3000\ntap 5\nwait 2\ntoggle 11\nwait 2\n"
+                    // temperature and humidity offsets (list popups)
+                    + "tap {measured and climate}\nwait 1\ntap {Label \"2\"}\ntap {Ok}\nwait 1\n"
+                    + "tap {measured humidity}\nwait 1\ntap {Label \"3\"}\ntap {Ok}\nwait 2\n"
                     + "back\nwait 1\ntap {Connect sensor}\nwait 3");
 
                 Assert.Matches("Label \"20[.,]5 °C\"", screen);
@@ -37,12 +40,16 @@ namespace Save_n_carry.Tests
                 byte[] sunProtection = thermostat.Equipment[0][(byte)DeviceDataType.en_SunProtection];
                 Assert.Equal(1, sunProtection[0]);
                 Assert.Equal(42000f, BitConverter.ToSingle(sunProtection, 1));
+                Assert.Equal(2f, thermostat.Values["to"]);
+                Assert.Equal(3f, thermostat.Values["ho"]);
 
                 // Opened again: read back from the sensor.
                 string reopened = screen.Substring(screen.LastIndexOf("> tap", StringComparison.Ordinal));
                 Assert.Contains("Label \"LS30-0057\"", reopened);
                 Assert.Contains("Label \"42000 Lux\"", reopened);
                 Assert.Contains("Switch on", reopened);
+                Assert.Contains("Label \"2 °C\"", reopened);
+                Assert.Contains("Label \"3 %\"", reopened);
             }
             finally
             {

@@ -1547,6 +1547,7 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
         private void CreateAndAddTemperaturSensorItems(RemoteSettingsList RemoteGroup)
         {
             RemoteGroup.Add(CreateTemperatureValue_Outside());
+            RemoteGroup.Add(CreateOffsetItem(AppLanguages.AppResources.Localization.TemperaturOffset, en_Settings.en_ClimateTempOffsetValue, 116, "°C"));
         }
 
         private RemoteSettings CreateTemperatureValue_Outside()
@@ -1579,6 +1580,35 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
         private void CreateAndAddHumiditySensorItems(RemoteSettingsList RemoteGroup)
         {
             RemoteGroup.Add(CreateHumidityValue_Outside());
+            RemoteGroup.Add(CreateOffsetItem(AppLanguages.AppResources.Localization.HumidityOffset, en_Settings.en_ClimateHumidityOffsetValue, 104, "%"));
+        }
+
+        /// <summary>
+        /// Offset row of the temperature (116, 't') or humidity (104, 'h') sensor: it shows the offset ('o') the device
+        /// reports, in the "value unit" form the offset actions parse and write back.
+        /// </summary>
+        private RemoteSettings CreateOffsetItem(string ItemLabel, en_Settings ItemSettings, byte ValueTarget, string Postfix)
+        {
+            RemoteSettings OffsetItem = new RemoteSettings
+            {
+                ItemLabel = ItemLabel ?? "",
+                ItemValue = string.Format("{0} {1}", 0, Postfix),
+                ViewItem = en_RemoteSettingsViews.en_MyTextCellView,
+                ItemSettings = ItemSettings,
+            };
+
+            ReadOffsetValue(OffsetItem, ValueTarget, Postfix);
+
+            return OffsetItem;
+        }
+
+        private async void ReadOffsetValue(RemoteSettings OffsetItem, byte ValueTarget, string Postfix)
+        {
+            var UIUpdated = await ConnectedDevice.ReadSensorValueAsync(ValueTarget, 111);
+            if (UIUpdated.IsSuccessful)
+            {
+                OffsetItem.ItemValue = string.Format("{0} {1}", (float)UIUpdated.ResultObject, Postfix);
+            }
         }
 
         private RemoteSettings CreateHumidityValue_Outside()

@@ -5,14 +5,8 @@ using Xamarin.Forms.Xaml;
 
 namespace Save_n_carry.Views.MasterDetailPages
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class BT_EquipmentSettingsPage : ContentPage
     {
-        public BT_EquipmentSettingsPage()
-        {
-            InitializeComponent();
-        }
-
         // Header cell shown above each group of settings
         private DataTemplate CreateGroupHeaderTemplate()
         {

@@ -23,13 +23,13 @@ namespace Save_n_carry.Views.MasterDetailPages
         /// </summary>
         private void InitializeComponent()
         {
-            var textCellTemplate = new DataTemplate(CreateTextCellTemplate);
-            var twoValuesTextCellTemplate = new DataTemplate(CreateTwoValuesTextCellTemplate);
-            var operatingModeCellTemplate = new DataTemplate(CreateOperatingModeCellTemplate);
-            var randomCellTemplate = new DataTemplate(CreateRandomCellTemplate);
-            var switchCellTemplate = new DataTemplate(CreateSwitchCellTemplate);
-            var batteryCellTemplate = new DataTemplate(CreateBatteryCellTemplate);
-            var softwareValuesTextCellTemplate = new DataTemplate(CreateSoftwareValuesTextCellTemplate);
+            var textCellTemplate = new DataTemplate(CreateSettingsItemCell);
+            var twoValuesTextCellTemplate = new DataTemplate(CreateItemCell);
+            var operatingModeCellTemplate = new DataTemplate(SettingsPage.CreateOperatingModeCell);
+            var randomCellTemplate = CreateSettingItemTemplate();
+            var switchCellTemplate = LoadDataTemplate();
+            var batteryCellTemplate = CreateEquipmentSettingItemTemplate();
+            var softwareValuesTextCellTemplate = new DataTemplate(CreateItemCell);
 
             var pageResources = new ResourceDictionary
             {
@@ -149,7 +149,7 @@ namespace Save_n_carry.Views.MasterDetailPages
             SettingsListView.SeparatorColor = Color.Transparent;
             SettingsListView.Footer = "";
             SettingsListView.VerticalOptions = LayoutOptions.FillAndExpand;
-            SettingsListView.GroupHeaderTemplate = new DataTemplate(CreateGroupHeaderTemplate);
+            SettingsListView.GroupHeaderTemplate = CreateGroupHeaderTemplate();
             settingsGrid.Children.Add(SettingsListView);
 
             firstRowGrid.Children.Add(settingsGrid);

@@ -3,14 +3,8 @@ using Xamarin.Forms.Xaml;
 
 namespace Save_n_carry.Views.MasterDetailPages
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class BT_EquipmentSettingsPage : ContentPage
 	{
-		public BT_EquipmentSettingsPage ()
-		{
-			InitializeComponent ();
-		}
-
 		/// <summary>
 		/// Builds one row template: a bold caption on the left and up to two bound values, framed
 		/// and padded.
@@ -91,17 +85,6 @@ namespace Save_n_carry.Views.MasterDetailPages
 			stack.Children.Add (frame);
 
 			return new ViewCell { View = stack };
-		}
-
-		/// <summary>
-		/// Looks in the page's own resources first, then falls back to the application's; the
-		/// fallback indexer throws if the key exists in neither.
-		/// </summary>
-		private object FindResource (string key)
-		{
-			if (Resources != null && Resources.TryGetValue (key, out var value))
-				return value;
-			return Application.Current.Resources[key];
 		}
 	}
 }

@@ -13,7 +13,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Save_n_carry.Views.MasterDetailPages
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class BT_EquipmentSettingsPage : ContentPage
     {
         private DataTemplate CreateEquipmentSettingItemTemplate()
@@ -110,20 +109,6 @@ namespace Save_n_carry.Views.MasterDetailPages
                     View = itemLayout
                 };
             });
-        }
-
-        private object FindStaticResource(string key)
-        {
-            // Checks the page's own resources first, so a page-level entry overrides the
-            // application entry with the same key.
-            if (Resources != null && Resources.TryGetValue(key, out var value))
-            {
-                return value;
-            }
-
-            // Falls back to the application-wide dictionary only when this page has no entry. The
-            // indexer throws KeyNotFoundException when neither dictionary holds the key.
-            return Application.Current.Resources[key];
         }
     }
 }
