@@ -29,7 +29,7 @@ namespace PhoneHost
         /// </summary>
         readonly Dictionary<int, TimeSwitchTag> Tags = new Dictionary<int, TimeSwitchTag>();
 
-        const string WorldCommands = "ble add NAME MAC [oem=N type=N id=N htype=N hclock=N pin=NNNN open], ble remove MAC, ble sensor MAC ID NAME, nfc tag PASSWORD, nfc remove, gps LATITUDE LONGITUDE, gps off, open FILE";
+        const string WorldCommands = "ble add NAME MAC [oem=N type=N id=N htype=N hclock=N pin=NNNN open], ble load FILE (a line per switch: NAME MAC [...]), ble remove MAC, ble sensor MAC ID NAME, nfc tag PASSWORD, nfc remove, gps LATITUDE LONGITUDE, gps off, open FILE";
 
         /// <summary>
         /// Runs a command of the world around the phone; false when line is none.
@@ -44,6 +44,10 @@ namespace PhoneHost
                     foreach (string setting in words.Skip(3))
                         Set(Switch, setting);
                     CrossBleAdapter.Peripherals.Add(Switch);
+                    return true;
+                case "ble load" when words.Length == 2:
+                    foreach (string line in File.ReadLines(words[1]))
+                        World(command, "add " + line);
                     return true;
                 case "ble remove" when words.Length == 2:
                     CrossBleAdapter.Peripherals.Remove(CrossBleAdapter.Peripherals.First(p => p.Address == words[1]));

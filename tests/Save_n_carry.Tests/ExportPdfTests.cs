@@ -19,8 +19,8 @@ namespace Save_n_carry.Tests
         internal static void SaveGarden(string home)
         {
             PhoneScript.Run(home, "wait 2\nmenu\ntap {\"New\"}\ntap {SC 28.11 pro4 //}\ntap {\"Ok\"}\nwait 1\ntype {Entry} Garden\ntap {\"Ok\"}\nwait 1\n"
-                + "tap {\"+\"}\nwait 1\ntap {Basic control function:}\ntap {\"ON\"}\ntap {\"Ok\"}\npick {TimePicker} 07:30\ntap {\"Ok\"}\nwait 1\n"
-                + "tap {\"+\"}\nwait 1\ntap {Basic control function:}\ntap {\"OFF\"}\ntap {\"Ok\"}\npick {TimePicker} 18:15\ntap {\"Ok\"}\nwait 1\n"
+                + "tap {\"+\"}\nwait 1\ntap {Basic control function:}\ntap {\"ON\"}\ntap {\"Ok\"}\nwait 1\npick {TimePicker} 07:30\ntap {\"Ok\"}\nwait 1\n"
+                + "tap {\"+\"}\nwait 1\ntap {Basic control function:}\ntap {\"OFF\"}\ntap {\"Ok\"}\nwait 1\npick {TimePicker} 18:15\ntap {\"Ok\"}\nwait 1\n"
                 + "tap {home_icon}\nwait 1");
         }
 

@@ -18,7 +18,7 @@ namespace Save_n_carry.Tests
             string home = Directory.CreateTempSubdirectory().FullName;
 
             string screen = PhoneScript.Run(home, "wait 2\nmenu\ntap {New}\ntap {SC 18.10 easy}\ntap {Ok}\ntype 2 nfc1\ntap {Ok}\nwait 1\n"
-                + "tap {\"+\"}\ntap {Basic control function}\ntap {\"IMPULS\"}\ntap {Ok}\npick {TimePicker} 6:30\ntap {Ok}\nwait 2\n"
+                + "tap {\"+\"}\ntap {Basic control function}\ntap {\"IMPULS\"}\ntap {Ok}\nwait 1\npick {TimePicker} 6:30\ntap {Ok}\nwait 2\n"
                 + "tap {ic_phonelink_ring}\ntap {Ok}\nwait 1\nnfc tag 1181000\n" + WatchTheResult + "wait 3\nnfc remove\ntap {home_icon}\nwait 1\n"
                 + ReadOverNFC + "nfc tag 1181000\n" + WatchTheResult + "wait 1\ntype 2 nfc2\ntap {Ok}\nwait 1");
 

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Save_n_carry.Tests
 {
-    // Job 11: a saved project file is handed to the phone to share, under the URI its file provider gives.
+    // Job 11: a saved project file is handed to the phone to share: its file provider puts it in the outbox.
     public class ShareProjectTests
     {
         [Fact]
@@ -15,7 +15,9 @@ namespace Save_n_carry.Tests
 
             string screen = PhoneScript.Run(home, "wait 2\nmenu\ntap {\"Share\"}\ntap {\"Garden\"}\ntap {\"Ok\"}");
 
-            Assert.Contains($"(the phone opens {new Uri(Path.Combine(home, "Projects", "Garden.cldx"))})", screen);
+            string shared = Path.Combine(home, "Outbox", "Garden.cldx");
+            Assert.Contains($"(the phone opens {new Uri(shared)})", screen);
+            Assert.Equal(File.ReadAllBytes(Path.Combine(home, "Projects", "Garden.cldx")), File.ReadAllBytes(shared));
         }
     }
 }
