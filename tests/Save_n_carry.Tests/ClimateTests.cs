@@ -4,11 +4,13 @@ using System.Linq;
 using Save_n_carry.Models.ClimateHelper;
 using Save_n_carry.Models.Converter;
 using Xunit;
+using static Save_n_carry.Models.BluetoothLE.AdvertisingResultClasses;
+using static Save_n_carry.Models.ClimateState;
 
 namespace Save_n_carry.Tests
 {
-    // Job 9: a climate project (thermostat), its comfort and eco switching times changed on its page, kept in the
-    // saved project and shown again when it is reopened.
+    // Job 9: a climate project (thermostat), its comfort and eco switching times changed on its page and a setting
+    // on its settings page, kept in the saved project and shown again when it is reopened.
     public class ClimateTests
     {
         [Fact]
@@ -21,16 +23,34 @@ namespace Save_n_carry.Tests
                 "tap {Overwrite}",
                 "tap {\"06:00\"}", "tap {Ok}", "tap {\"Time\"}", "tap {Ok}",
                 "pick {TimePicker} 07:15",
-                "tap {\"16:00\"}", "tap {Ok}", "tap {\"Time\"}", "tap {Ok}",
-                "pick {TimePicker} 17:30"));
+                "tap {\"09:00\"}", "tap {Ok}", "tap {\"Time\"}", "tap {Ok}",
+                "pick {TimePicker} 09:45",
+                "tap {cogwheel}", "tap {Summer/winter}", "tap {None}", "tap {Ok}", "wait 1"));
 
             string screen = PhoneScript.Run(home, string.Join("\nwait 1\n",
-                "wait 2", "menu", "tap {Open}", "tap {Temperature}", "tap {Ok}"));
-            screen = screen.Substring(screen.LastIndexOf("--- screen"));
+                "wait 2", "menu", "tap {Open}", "tap {Temperature}", "tap {Ok}", "tap {cogwheel}"));
 
             Assert.Contains("MasterDetailClimateProjectView", screen);
             Assert.Contains("Label \"07:15\"", screen);
-            Assert.Contains("Label \"17:30\"", screen);
+            Assert.Contains("Label \"09:45\"", screen);
+            Assert.Contains("Label \"None\"", screen.Substring(screen.LastIndexOf("--- screen")));
+        }
+
+        // The set points offered stay within the limits of their mode, listed from the highest: the thermostat's
+        // 10 to 30 degrees in tenths, the hygrostat's 40 to 95 % in whole percent. A thermostat in building
+        // protection or boost reports the lowest or the highest set point, in error none.
+        [Fact]
+        public void SetPoints_StayWithinTheLimitsOfTheirMode()
+        {
+            List<string> temperature = ClimateMinMaxValues.TemperaturChooseList, humidity = ClimateMinMaxValues.HumidityChooseList;
+            Assert.Equal((201, "30", "10"), (temperature.Count, temperature.First(), temperature.Last()));
+            Assert.Equal((56, "95", "40"), (humidity.Count, humidity.First(), humidity.Last()));
+            // The offsets: -9.9 to 9.9 °C and -9 to 9 % in tenths, the ends included.
+            Assert.Equal((199, 181), (ClimateMinMaxValues.TemperaturOffsetChooseList.Count, ClimateMinMaxValues.HumidityOffsetChooseList.Count));
+
+            Assert.Equal(10f, new DynAdvDataTS { State = TS_States.en_BuildingProtection }.SetPoint);
+            Assert.Equal(30f, new DynAdvDataTS { State = TS_States.en_Boost }.SetPoint);
+            Assert.True(float.IsNaN(new DynAdvDataTS { SetPoint = 21f, State = TS_States.en_Error }.SetPoint));
         }
 
         // The device's climate program: four records a weekday (comfort on, eco, comfort on, eco), unset times as

@@ -67,7 +67,7 @@ namespace Save_n_carry.Models.ClimateHelper
                     temperaturOffsetChooseList = new List<string>();
 
                     // -9.9 to 9.9 in 0.1 steps, 199 entries.
-                    for (double currenOffset = MinOffsetTemperaturValue; Math.Round(currenOffset, 1) <= MaxOffsetTemperaturValue; currenOffset += OffsetTemperaturStep)
+                    for (double currenOffset = MinOffsetTemperaturValue; Math.Round(currenOffset, 1) <= Math.Round(MaxOffsetTemperaturValue, 1); currenOffset += OffsetTemperaturStep)
                     {
                         temperaturOffsetChooseList.Add(Math.Round(currenOffset, 1).ToString());
                     }

@@ -534,7 +534,9 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
         }
         private async void SettingsButtonPressed(object obj)
         {
-            Page settings = new SettingsPage(project, null, false);
+            SettingsPage settings = new SettingsPage(project, null, false);
+            // A changed setting is kept in the saved project.
+            settings.SWTListHasToChangeEvent += async (s, e) => await SaveNLoad.SaveData(project);
             await Application.Current.MainPage.Navigation.PushAsync(settings);
         }
 
