@@ -8,6 +8,7 @@ using System.Runtime.CompilerServices;
 using System.Text;
 using Rg.Plugins.Popup.Pages;
 using Rg.Plugins.Popup.Services;
+using Calendar = Syncfusion.SfCalendar.XForms;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 
@@ -211,6 +212,10 @@ namespace PhoneHost
                 case Slider slider: text = $"Slider {N(slider.Value)} ({N(slider.Minimum)}..{N(slider.Maximum)})"; break;
                 case Stepper stepper: text = $"Stepper {N(stepper.Value)} ({N(stepper.Minimum)}..{N(stepper.Maximum)})"; break;
                 case DatePicker date: text = "DatePicker " + date.Date.ToString(date.Format); break;
+                case Calendar.SfCalendar calendar:
+                    text = "SfCalendar " + (calendar.SelectionMode == Calendar.SelectionMode.RangeSelection && calendar.SelectedRange != null
+                        ? $"{calendar.SelectedRange.StartDate:yyyy-MM-dd} - {calendar.SelectedRange.EndDate:yyyy-MM-dd}" : $"{calendar.SelectedDate:yyyy-MM-dd}");
+                    break;
                 case TimePicker time: text = "TimePicker " + DateTime.Today.Add(time.Time).ToString(time.Format); break;
                 case Image image: text = "Image " + Source(image.Source); break;
                 case ActivityIndicator indicator: text = "ActivityIndicator " + (indicator.IsRunning ? "running" : "stopped"); break;

@@ -4,6 +4,7 @@ using System;
 using System.Globalization;
 using System.Linq;
 using Rg.Plugins.Popup.Services;
+using Calendar = Syncfusion.SfCalendar.XForms;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 
@@ -246,6 +247,14 @@ namespace PhoneHost
                     if (dialogs.Remove(time))
                         time.SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, false);
                     break;
+                case Calendar.SfCalendar calendar when DateTime.TryParseExact(value.Split(' ')[0], "yyyy-MM-dd", invariant, DateTimeStyles.None, out DateTime first)
+                    && DateTime.TryParseExact(value.Split(' ').Last(), "yyyy-MM-dd", invariant, DateTimeStyles.None, out DateTime last):
+                    // The days tapped on the calendar: a range runs from the first to the last.
+                    if (calendar.SelectionMode == Calendar.SelectionMode.RangeSelection)
+                        calendar.SetValueFromRenderer(Calendar.SfCalendar.SelectedRangeProperty, new Calendar.SelectionRange { StartDate = first, EndDate = last });
+                    else
+                        calendar.SetValueFromRenderer(Calendar.SfCalendar.SelectedDateProperty, first);
+                    break;
                 case Slider slider when double.TryParse(value, NumberStyles.Float, invariant, out double number):
                     slider.SetValueFromRenderer(Slider.ValueProperty, number);
                     break;
@@ -253,7 +262,7 @@ namespace PhoneHost
                     stepper.SetValueFromRenderer(Stepper.ValueProperty, number);
                     break;
                 default:
-                    throw new Refused($"cannot pick {Q(value)} on {Kind(target)} (a Picker takes an item or its number, a DatePicker 2024-12-31, a TimePicker 14:30, a Slider or Stepper a number)");
+                    throw new Refused($"cannot pick {Q(value)} on {Kind(target)} (a Picker takes an item or its number, a DatePicker 2024-12-31, a calendar 2024-12-31 or a range 2024-12-31 2025-01-06, a TimePicker 14:30, a Slider or Stepper a number)");
             }
         }
 

@@ -62,6 +62,21 @@ namespace Save_n_carry.Tests
             Assert.Equal(5, Regex.Matches(reopened, "Label \"07:15\"").Count);
         }
 
+        // A special program (SP1) runs from a start day and time to a stop day and time, the days picked on the calendar.
+        [Fact]
+        public void SpecialProgram_DatesFromTheCalendar_KeptInTheSavedProject()
+        {
+            string home = Directory.CreateTempSubdirectory().FullName;
+
+            string screen = PhoneScript.Run(home, string.Join("\n",
+                "wait 2", "menu", "tap {New}", "tap {SC 98.10 pro4}", "tap {Ok}", "type {Entry} Special", "tap {Ok}", "wait 1",
+                "tap {\"+\"}", "wait 2", "tap {Time switch type}", "tap {\"SP1\"}", "tap {Ok}", "wait 1", "tap {Start-Date}",
+                "pick {SfCalendar} 2026-12-24 2027-01-06", "tap {Save}", "wait 1", "pick {TimePicker} 8:15", "pick {TimePicker 23:59} 20:30",
+                "tap {Ok}", "wait 1", "tap {home_icon}", "menu", "tap {Open}", "tap {Special}", "tap {Ok}", "wait 1"));
+
+            Assert.Matches("Label \"SP1\"\\s+\\[\\d+\\] Label \"ON\"\\s+\\[\\d+\\] Label \"24.12.\"\\s+\\[\\d+\\] Label \"08:15\"\\s+\\[\\d+\\] Label \"06.01.\"\\s+\\[\\d+\\] Label \"20:30\"", LastScreen(screen));
+        }
+
         // The limits the edit checks: no switching time beyond the clock's MaxSWTs, no weekday choice without a day.
         [Fact]
         public async Task SwitchingTimes_FullListAndEmptyWeekdayChoice_AreRefused()

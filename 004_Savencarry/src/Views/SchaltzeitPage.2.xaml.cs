@@ -75,6 +75,7 @@ namespace Save_n_carry.Views
                 switch (SWT.Schalttyp)
                 {
                     case SchalttypClass.en_UsedSchalttyp.Standard:
+                    case SchalttypClass.en_UsedSchalttyp.Zusatz:
                     case SchalttypClass.en_UsedSchalttyp.EindOAus:
                         KanalVisible = true;
                         SchalttypVisible = true;
@@ -116,6 +117,7 @@ namespace Save_n_carry.Views
                         }
                         break;
                     case SchalttypClass.en_UsedSchalttyp.DateController:
+                    case >= SchalttypClass.en_UsedSchalttyp.SP1 and <= SchalttypClass.en_UsedSchalttyp.SP10:
                         KanalVisible = true;
                         SchalttypVisible = true;
                         SchaltfunktionVisible = true;

@@ -232,6 +232,7 @@ namespace Save_n_carry.Views
 #pragma warning disable CS0618 // Typ oder Element ist veraltet
                     case SchlatTypAstroTagUndMonatzeit:
 #pragma warning restore CS0618 // Typ oder Element ist veraltet
+                    case >= SP1 and <= SP10:
                         SWT.Schaltzeit = (int)TimePicker_StartTime.TotalMinutes;
                         SWT.StopZeit = (int)TimePicker_StopTime.TotalMinutes;
                         break;

@@ -4,35 +4,10 @@ using Save_n_carry.Models;
 
 namespace Save_n_carry.Views.ContentViews
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class MultiCopyListView : ContentView
     {
 
-        public MultiCopyListView()
-        {
-            // The binding context is set before InitializeComponent, so bindings declared in the
-            // XAML resolve against this view model as soon as they are created.
-            BindingContext = new MultiCopyListViewModel();
-            InitializeComponent();
-        }
-
-
         #region Methods
-
-        /// <summary>
-        /// Looks up "colorconverter" in this view's own resources first, so a converter declared on
-        /// the view overrides the application-wide one. If neither dictionary has the key, the
-        /// application indexer throws instead of returning null.
-        /// </summary>
-        private IValueConverter GetColorConverter()
-        {
-            if (Resources != null && Resources.TryGetValue("colorconverter", out var localValue))
-            {
-                return (IValueConverter)localValue;
-            }
-
-            return (IValueConverter)Application.Current.Resources["colorconverter"];
-        }
 
         private DataTemplate CreateItemTemplate()
         {

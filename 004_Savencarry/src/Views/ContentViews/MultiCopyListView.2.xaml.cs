@@ -36,8 +36,8 @@ namespace Save_n_carry.Views.ContentViews
             resources.Add("_sc1813View", new DataTemplate(CreateSwitchItemCell));
             resources.Add("_permanentView", new DataTemplate(CreateSwitchItemCell));
             resources.Add("_defaultImpulsView", CreateDefaultItemTemplate());
-            resources.Add("_zusatzImpulsView", LoadZusatzImpulsView());
-            resources.Add("_aktivierungView", new DataTemplate(LoadAktivierungView));
+            resources.Add("_zusatzImpulsView", CreateItemTemplate());
+            resources.Add("_aktivierungView", new DataTemplate(LoadDataTemplate));
             resources.Add("_zusatzView", new DataTemplate(CreateSwitchItemCell));
             resources.Add("_astroView", new DataTemplate(CreateSwitchItemCell));
             resources.Add("_extraView", new DataTemplate(CreateSwitchItemCell));

@@ -4,14 +4,8 @@ using Xamarin.Forms.Xaml;
 
 namespace Save_n_carry.Views.ContentViews
 {
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class MultiCopyListView : ContentView
 	{
-        public MultiCopyListView ()
-		{
-			InitializeComponent ();
-		}
-
         private object FindResource(string key)
         {
             // A key in this view's own resources takes precedence over the application-wide one.

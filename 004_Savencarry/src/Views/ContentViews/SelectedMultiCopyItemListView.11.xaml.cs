@@ -6,10 +6,9 @@ using Xamarin.Forms.Internals;
 namespace Save_n_carry.Views.ContentViews
 {
     [XamlFilePath("Views\\ContentViews\\SelectedMultiCopyItemListView.xaml")]
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SelectedMultiCopyItemListView : global::Xamarin.Forms.ContentView
     {
-        private DataTemplate CreateItemTemplate()
+        private DataTemplate CreateSwitchItemTemplate()
         {
             // The factory runs once per created cell, so each row gets its own views and converter
             // lookups.
@@ -128,21 +127,6 @@ namespace Save_n_carry.Views.ContentViews
             Grid.SetRow(label, row);
             Grid.SetColumn(label, 2);
             return label;
-        }
-
-        private IValueConverter FindColorConverter()
-        {
-            object converter;
-            // The view's own resources are checked before the application's, so a local
-            // "colorconverter" overrides the global one. If neither has one, or the entry is not
-            // an IValueConverter, null is returned and the bindings pass the raw property value
-            // through unconverted.
-            if (Resources != null && Resources.TryGetValue("colorconverter", out converter))
-                return converter as IValueConverter;
-            if (Application.Current != null && Application.Current.Resources != null
-                && Application.Current.Resources.TryGetValue("colorconverter", out converter))
-                return converter as IValueConverter;
-            return null;
         }
     }
 }

@@ -24,25 +24,25 @@ namespace Save_n_carry.Views.ContentViews
 			var resources = new ResourceDictionary();
 			Resources = resources;
 
-			var defaultView = new DataTemplate(new DefaultViewTemplate { root = this }.LoadDataTemplate);
+			var defaultView = CreateItemTemplate();
 			resources.Add("_defaultView", defaultView);
-			var sc1813View = new DataTemplate(new SC1813ViewTemplate { root = this }.LoadDataTemplate);
+			var sc1813View = CreateItemTemplate();
 			resources.Add("_sc1813View", sc1813View);
-			var permanentView = new DataTemplate(new PermanentViewTemplate { root = this }.LoadDataTemplate);
+			var permanentView = CreateSwitchItemTemplate();
 			resources.Add("_permanentView", permanentView);
-			var defaultImpulsView = new DataTemplate(new DefaultImpulsViewTemplate { root = this }.LoadDataTemplate);
+			var defaultImpulsView = CreateDefaultImpulsItemTemplate();
 			resources.Add("_defaultImpulsView", defaultImpulsView);
-			var zusatzImpulsView = new DataTemplate(new ZusatzImpulsViewTemplate { root = this }.LoadDataTemplate);
+			var zusatzImpulsView = CreateSwitchItemTemplate();
 			resources.Add("_zusatzImpulsView", zusatzImpulsView);
-			var aktivierungView = new DataTemplate(new AktivierungViewTemplate { root = this }.LoadDataTemplate);
+			var aktivierungView = new DataTemplate(CreateItemCell);
 			resources.Add("_aktivierungView", aktivierungView);
-			var zusatzView = new DataTemplate(new ZusatzViewTemplate { root = this }.LoadDataTemplate);
+			var zusatzView = CreateSwitchItemTemplate();
 			resources.Add("_zusatzView", zusatzView);
-			var astroView = new DataTemplate(new AstroViewTemplate { root = this }.LoadDataTemplate);
+			var astroView = CreateSwitchItemTemplate();
 			resources.Add("_astroView", astroView);
-			var extraView = new DataTemplate(new ExtraViewTemplate { root = this }.LoadDataTemplate);
+			var extraView = CreateSwitchItemTemplate();
 			resources.Add("_extraView", extraView);
-			var rcView = new DataTemplate(new RCViewTemplate { root = this }.LoadDataTemplate);
+			var rcView = CreateItemTemplate();
 			resources.Add("_rcView", rcView);
 
 			var listViewTemplateSelector = new ListViewTemplateSelector
