@@ -22,7 +22,7 @@ namespace PhoneHost
             }
         }
 
-        const string Commands = "tap N, hold N, type N text, pick N item, toggle N, back, menu, wait S, quit";
+        const string Commands = "tap N, hold N, type N text, pick N item, toggle N, back, menu, sleep, resume, wait S, quit";
 
         /// <summary>
         /// Runs one command; returns how long the app then runs before the screen is printed.
@@ -75,6 +75,16 @@ namespace PhoneHost
                         throw new Refused("no menu on this screen");
                     flyout.SetValueFromRenderer(FlyoutPage.IsPresentedProperty, !flyout.IsPresented);
                     break;
+                case "sleep":
+                    // The app switch, as Android's activity and Forms pass it on: the page shown disappears
+                    // (paused), then the app sleeps (stopped); on return the app resumes, then the page appears.
+                    ShownPage().SendDisappearing();
+                    app.SendSleep();
+                    break;
+                case "resume":
+                    app.SendResume();
+                    ShownPage().SendAppearing();
+                    break;
                 case "wait":
                     if (!double.TryParse(rest, NumberStyles.Float, CultureInfo.InvariantCulture, out double seconds) || seconds < 0)
                         throw new Refused("wait takes seconds, e.g. wait 1.5");
@@ -107,6 +117,12 @@ namespace PhoneHost
                 throw new Refused($"{number} is disabled");
             return target;
         }
+
+        /// <summary>
+        /// The page Android's lifecycle events go to: the flyout's detail or the navigation's current page.
+        /// </summary>
+        Page ShownPage() => app.MainPage is FlyoutPage flyout ? flyout.Detail
+            : app.MainPage is IPageContainer<Page> container ? container.CurrentPage : app.MainPage;
 
         static string Kind(object target) => "the " + (target is Row ? "row" : target is Item ? "item" : target is Action ? "dialog button" : target.GetType().Name);
 

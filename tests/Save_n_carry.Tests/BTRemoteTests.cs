@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Plugin.BluetoothLE;
 using TimeSwitchSim;
 using Xunit;
@@ -19,6 +21,24 @@ namespace Save_n_carry.Tests
         {
             CrossBleAdapter.Peripherals.Add(Switch);
             return Switch;
+        }
+
+        /// <summary>
+        /// A switch that notes each connection (true) and disconnection (false).
+        /// </summary>
+        sealed class WatchedSwitch : TimeSwitch
+        {
+            public readonly List<bool> Connections = new List<bool>();
+
+            public WatchedSwitch(string Name, string Address) : base(Name, Address)
+            {
+            }
+
+            protected override void OnConnectionChanged(bool connected)
+            {
+                base.OnConnectionChanged(connected);
+                Connections.Add(connected);
+            }
         }
 
         [Fact]
@@ -53,6 +73,33 @@ namespace Save_n_carry.Tests
             {
                 CrossBleAdapter.Peripherals.Remove(shutter);
                 CrossBleAdapter.Peripherals.Remove(clock);
+            }
+        }
+
+        /// <summary>
+        /// The device page's settings (the names page) write a new PIN to the switch. The app switch drops the
+        /// connection; on return the page connects again, unlocks with the new PIN, and its commands reach the switch.
+        /// </summary>
+        [Fact]
+        public void Remote_NewPinFromItsSettingsReachesIt_SleepDisconnects_ResumeConnectsAgain()
+        {
+            string home = Directory.CreateTempSubdirectory().FullName;
+            var shutter = new WatchedSwitch("EA36RC0012", "C0:FF:EE:00:16:04") { DeviceType = 4, DeviceId = 0, HybridDeviceType = 2, PinCode = "1234" };
+            InRange(shutter);
+            try
+            {
+                PhoneScript.Run(home, "wait 2\nmenu\ntap {Remote control}\nwait 1\n" + AddDevice("1234", "Kitchen blind")
+                    + "tap {cogwheel_icon.png}\ntap {Pincode}\ntype 3 5678\ntap {Save}\nawait Label \"5678\"\nback\nwait 1\n"
+                    // away and back, then down
+                    + "sleep\nwait 1\nresume\nwait 5\ntap 7\nwait 1");
+
+                Assert.Equal("5678", shutter.PinCode);
+                Assert.Equal(new[] { true, false, true }, shutter.Connections.Take(3));
+                Assert.Equal(2, shutter.ChannelStates[0]);
+            }
+            finally
+            {
+                CrossBleAdapter.Peripherals.Remove(shutter);
             }
         }
 

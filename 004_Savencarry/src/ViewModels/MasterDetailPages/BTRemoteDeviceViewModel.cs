@@ -325,6 +325,8 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
             BLEDevice ConnectedDevice = BLE;
             Detach_BLEEvents();
             BLE = null;
+            // A new connection (the page appearing again after the app slept) starts from here.
+            BLEConnectionStatus = ConnectionStatus.Disconnected;
             await ConnectedDevice.DisconnectAndClear();
         }
 
