@@ -22,7 +22,7 @@ namespace Save_n_carry.Tests
                 "gps 52.5 13.4", "tap {Position method}", "tap {Coordinates (GPS)}", "tap {Ok}", "gps off",
                 "tap {Position method}", "tap {Coordinates (manual)}", "tap {Ok}",
                 "tap {Time zone}", "tap {\"1.5h\"}", "tap {Ok}",
-                "toggle {Switch off}"));
+                "toggle {Switch off}", "tap {CustomCheckbox}"));
 
             string screen = PhoneScript.Run(home, string.Join("\nwait 1\n",
                 "wait 2", "menu", "tap {Open}", "tap {SC 28.11 pro4  172}", "tap {Ok}", "tap {cogwheel}"));
@@ -36,6 +36,34 @@ namespace Save_n_carry.Tests
             Assert.Contains("Label \"13°\"", screen);
             Assert.Contains("Label \"1.5h\"", screen);
             Assert.Contains("Switch on", screen);
+            Assert.Contains("Label \"✓\"", screen);
+        }
+
+        // Astro, shutter and climate projects keep their settings too: the postcode picked from the app's postcode
+        // table, the output mode, the summer time. The back key on a choice cancels it and leaves the rows usable.
+        [Fact]
+        public void Settings_OfAstroShutterAndClimateProjects_AreKept()
+        {
+            string home = Directory.CreateTempSubdirectory().FullName;
+
+            PhoneScript.Run(home, string.Join("\nwait 1\n",
+                "wait 2", "menu", "tap {New}", "tap {SC 28.13 pro4}", "tap {Ok}", "tap {Ok}", "tap {cogwheel}",
+                "tap {\"Postcode\"}", "tap {\"80\"}", "tap {Ok}", "tap {\"Country\"}", "back",
+                "tap {Summer/winter}", "tap {USA}", "tap {Ok}", "tap {home_icon}",
+                "menu", "tap {New}", "tap {EA 36.22 pro4 [RC]}", "tap {Ok}", "tap {Ok}", "tap {cogwheel}",
+                "tap {Output mode}", "tap {Blinds}", "tap {Ok}", "tap {home_icon}",
+                "menu", "tap {New}", "tap {EA 16.11 pro4 [Klima] Temperature}", "tap {Ok}", "tap {Ok}", "tap {cogwheel}",
+                "tap {Summer/winter}", "tap {None}", "tap {Ok}"));
+
+            string screens = PhoneScript.Run(home, string.Join("\nwait 1\n",
+                "wait 2", "menu", "tap {Open}", "tap {SC 28.13 pro4  172}", "tap {Ok}", "tap {cogwheel}", "tap {home_icon}",
+                "menu", "tap {Open}", "tap {EA 36.22 pro4 [RC]}", "tap {Ok}", "tap {cogwheel}", "tap {home_icon}",
+                "menu", "tap {Open}", "tap {EA 16.11 pro4 [Klima]}", "tap {Ok}", "tap {cogwheel}"));
+
+            Assert.Contains("Label \"80\"", screens);
+            Assert.Contains("Label \"USA\"", screens);
+            Assert.Contains("Label \"Blinds\"", screens);
+            Assert.Contains("Label \"None\"", screens);
         }
 
         // The time zone is chosen and kept in half hours: each entry of the choice shows as the same text in the

@@ -431,6 +431,15 @@ namespace Save_n_carry.Views
             await CloseCustomDisplayAction();
         }
 
+        /// <summary>
+        /// The back key cancels as Cancel does, so whoever awaits the choice is told.
+        /// </summary>
+        protected override bool OnBackButtonPressed()
+        {
+            CancelButton_Clicked();
+            return true;
+        }
+
         async private void OKButton_Clicked()
         {
             DependencyService.Get<IKeyboardHelper>().HideKeyboard();

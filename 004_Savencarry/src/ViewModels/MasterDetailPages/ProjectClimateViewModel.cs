@@ -535,8 +535,8 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
         private async void SettingsButtonPressed(object obj)
         {
             SettingsPage settings = new SettingsPage(project, null, false);
-            // A changed setting is kept in the saved project.
-            settings.SWTListHasToChangeEvent += async (s, e) => await SaveNLoad.SaveData(project);
+            // A changed setting is saved with the lists.
+            settings.SWTListHasToChangeEvent += (s, e) => ConvertSWTListToProjectSWTs();
             await Application.Current.MainPage.Navigation.PushAsync(settings);
         }
 

@@ -278,6 +278,9 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
             {
                 case ProjectUITyp.en_Shutter:
                     Init_RC_List();
+                    // The SC list saves in its update task; the shutter list has none.
+                    if (SaveToDataBase)
+                        _ = SaveNLoad.SaveData(project);
                     break;
                 default:
                     Init_SC_List(SaveToDataBase);

@@ -305,6 +305,9 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
                     return true;
 
                 case en_Settings.en_PosMethod_Zip:
+                    // The app's own table, unless a device's was read.
+                    if (PLZKoordinatenDatenbank.CurrentPLZLanderList == null)
+                        PLZKoordinatenDatenbank.LoadPLZTable();
                     var zipList = PLZKoordinatenDatenbank.GetPLZKoordinatenListeforLand(options.Country);
                     choice = await UserChoiceActions<PLZKoordinatenDatenbank.PLZKoordinaten>.WaitForItemChoose(Item.ItemLabel, zipList, x => x.PLZ, Item.ItemValue);
                     var zip = zipList.FirstOrDefault(x => x.PLZ == choice?.ItemText);

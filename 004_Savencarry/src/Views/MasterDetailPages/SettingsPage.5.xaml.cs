@@ -75,7 +75,7 @@ namespace Save_n_carry.Views.MasterDetailPages
             // These binding paths are looked up by name on each row's binding context and must
             // match its property names exactly as spelled, or the checkbox silently keeps its
             // default state.
-            itemCheckbox.SetBinding(CustomCheckbox.CheckedProperty, "IsSwitchToggeld");
+            itemCheckbox.SetBinding(CustomCheckbox.CheckedProperty, "IsSwitchToggeld", BindingMode.TwoWay);
             itemCheckbox.SetBinding(VisualElement.IsEnabledProperty, "IsSwitchEnabled");
 
             var itemStack = new StackLayout
