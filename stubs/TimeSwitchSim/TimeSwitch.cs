@@ -2,7 +2,7 @@
 // decodes it), has the Nordic UART service and the device information service, and answers the app's UART requests
 // (framing and payloads: 004's Models/BluetoothLE/BLEDevice.cs) from its memory, which lives as long as the object.
 // The host places it in range with CrossBleAdapter.Peripherals.Add(new TimeSwitch("EA36RC0012", "C0:FF:EE:00:00:01")
-// { DeviceType = ..., DeviceId = ..., PinCode = "1234" }).
+// { DeviceType = ..., DeviceId = ..., PinCode = "1234" }). Its firmware update: TimeSwitch.DFU.cs.
 using BLE_Commands.BLE_UART_Commands;
 using Plugin.BluetoothLE;
 using System;
@@ -12,7 +12,7 @@ using System.Text;
 
 namespace TimeSwitchSim
 {
-    public class TimeSwitch : Peripheral
+    public partial class TimeSwitch : Peripheral
     {
         static readonly Guid UARTService = new Guid("6e400001-b5a3-f393-e0a9-e50e24dcca9e");
         /// <summary>
@@ -52,7 +52,7 @@ namespace TimeSwitchSim
         /// <summary>
         /// The technical name (the app writes a new one over UART).
         /// </summary>
-        public override string Name => name;
+        public override string Name => IsInBootloader ? bootloaderName : name;
         public override string Address { get; }
         public byte OemId { get; set; }
         public byte DeviceType { get; set; }
@@ -66,8 +66,9 @@ namespace TimeSwitchSim
         /// </summary>
         public override byte[] ManufacturerData => new byte[] { 0x32, 0x06, OemId, DeviceType, DeviceId, 0, HybridDeviceType, HybridClockType };
 
-        public override IDictionary<Guid, Guid[]> Services => new Dictionary<Guid, Guid[]>()
+        public override IDictionary<Guid, Guid[]> Services => IsInBootloader ? BootloaderServices : new Dictionary<Guid, Guid[]>()
         {
+            { DFUService, new[] { DFUButtonless } },
             { UARTService, new[] { UART_TX, UART_RX } },
             { DeviceInformationService, new[] { SoftwareRevisionString, HardwareRevisionString, SerialNumberString } }
         };
@@ -181,11 +182,12 @@ namespace TimeSwitchSim
         {
             request.Clear();
             isUnlocked = IsOpen;
+            OnConnectionChangedDFU(connected);
         }
 
         public override void Write(Guid characteristic, byte[] data)
         {
-            if (characteristic != UART_TX)
+            if (WriteDFU(characteristic, data) || characteristic != UART_TX)
                 return;
             request.AddRange(data);
             while (request.Count >= HeaderLength && request.Count >= HeaderLength + (request[2] | (request[3] << 8)))

@@ -252,7 +252,7 @@ namespace Save_n_carry.Models.BluetoothLE
             MTUChanged += async (s, e) =>
             {
                 int newMTU = (int)s;
-                switch (CrossOS_Version.Current.OS)
+                switch (Models.Project.OEMModel.AppOs)
                 {
                     case Plugin.OS_Version.OSEnumClass.OSEnum.iOS:
                         {
@@ -915,8 +915,10 @@ namespace Save_n_carry.Models.BluetoothLE
                 myBLEDevice = bLEDevice;
 
                 Attach_BLE_Events();
+                // The wait listens before the discovery starts, so an early discovery is not missed.
+                Task<bool> ServicesTimedOut = WaitForNeededServices(5);
                 DiscoverAndSubscribeServicesAndGatt();
-                if (await WaitForNeededServices(5))
+                if (await ServicesTimedOut)
                     return false;
 
                 return await PerformDFU();
@@ -1006,7 +1008,7 @@ namespace Save_n_carry.Models.BluetoothLE
 
                     if ((myBLEDevice.DFU_CONTROL_POINT_GATTCharacteristic != null) && (myBLEDevice.DFU_PACKET_GATTCharacteristic != null))
                     {
-                        switch (CrossOS_Version.Current.OS)
+                        switch (Models.Project.OEMModel.AppOs)
                         {
                             // On Android the MTU is assumed to be 183 without requesting it. On
                             // iOS a request is made, and failing to get a valid size aborts the

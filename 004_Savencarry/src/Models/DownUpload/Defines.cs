@@ -31,10 +31,11 @@ namespace Save_n_carry.Models.DownUpload
 
         public static string Username { get; } = null;
 
-        public static string FTPUsername { get; } = "<ftp-username>";
+        public static string FTPUsername => Environment.GetEnvironmentVariable("SAVE_N_CARRY_FTP_USER") ?? "<ftp-username>";
 
         /// <summary>
-        /// The download server; the setting SAVE_N_CARRY_FTP (an ftp:// address ending in "//") points it elsewhere.
+        /// The download server; the setting SAVE_N_CARRY_FTP (an ftp:// address ending in "//") points it elsewhere,
+        /// SAVE_N_CARRY_FTP_USER names its user (e.g. anonymous).
         /// </summary>
         public static string FTPAdress => Environment.GetEnvironmentVariable("SAVE_N_CARRY_FTP") ?? "ftp://www.downloads.example//";
 

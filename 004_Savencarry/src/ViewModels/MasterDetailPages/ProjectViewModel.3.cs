@@ -282,7 +282,7 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
                 // connection counts as a cancel.
                 BLE.ConnectionStateChanged += (sender, args) =>
                 {
-                    if (BLE.IsConnected == false)
+                    if (BLE?.IsConnected != true)
                     {
                         IsTransferCanceled = true;
 

@@ -457,7 +457,7 @@ namespace Save_n_carry.Views.BluetoothLE
 		private bool CheckIfDFUBootloaderFound(string DeviceName, IAdvertisementData AdvertismentData)
 		{
 			bool status = false;
-			switch (Plugin.OS_Version.CrossOS_Version.Current.OS)
+			switch (OEMModel.AppOs)
 			{
 				case Plugin.OS_Version.OSEnumClass.OSEnum.Android:
 					// On Android a match is the expected name, the expected name plus one trailing
