@@ -117,6 +117,10 @@ namespace TimeSwitchSim
         public List<byte[]> SwitchingTimes { get; } = new List<byte[]>();
         public byte SwitchingTimesCrc { get; set; }
         /// <summary>
+        /// The switch finds the switching times' checksum wrong (answers Crc_Write with ERROR_CRC).
+        /// </summary>
+        public bool CrcMismatch { get; set; }
+        /// <summary>
         /// The climate switching times per target ('T', 'H'), 8-byte records one after another.
         /// </summary>
         public Dictionary<byte, List<byte>> ClimateSwitchingTimes { get; } = new Dictionary<byte, List<byte>>();
@@ -229,8 +233,9 @@ namespace TimeSwitchSim
                 case (Target.System, System_Commands.Random_Write):
                     Random = p[0];
                     return Ok(target, command);
+                // Operation mode 2 is switching times with random (the app sends it so to the shutter clocks).
                 case (Target.System, System_Commands.Random_Read):
-                    return Ok(target, command, Random);
+                    return Ok(target, command, OperationMode == 2 ? (byte)1 : Random);
                 case (Target.System, System_Commands.Cycle_Write):
                     Cycles[p[0]] = p.Skip(1).Take(7).ToArray();
                     return Ok(target, command);
@@ -284,6 +289,8 @@ namespace TimeSwitchSim
                     swtIndex += records.Length;
                     return Ok(target, command, records.SelectMany(r => r).ToArray());
                 case (Target.SWT, SWT_Commands.Crc_Write):
+                    if (CrcMismatch)
+                        return Error(en_ErrorCodes.ERROR_CRC);
                     SwitchingTimesCrc = p[0];
                     return Ok(target, command);
                 case (Target.SWT, SWT_Commands.Climate_Write):

@@ -30,7 +30,7 @@ namespace Save_n_carry.Tests
                     "ble add SC2811 C0:FF:EE:00:00:01 oem=2 type=5 id=0",
                     "ble add SC2821 C0:FF:EE:00:00:02 oem=2 type=5 id=1",
                     "menu", "tap {New}", "tap {SC 28.11 pro4}", "tap {Ok}", "type {Entry} Week1", "tap {Ok}",
-                    "tap {\"+\"}", "tap {Basic control function}", "tap {ON}", "tap {Ok}", "pick {TimePicker} 06:30", "tap {Ok}",
+                    "tap {\"+\"}", "tap {Basic control function}", "tap {ON}", "tap {Ok}", "wait 1", "pick {TimePicker} 06:30", "tap {Ok}", "wait 1",
                     "tap {CustomCheckbox}",
                     "tap {ic_phonelink_ring}", "wait 4", "tap { row}", "await Device found",
                     "tap {ic_phonelink_ring}", "tap {Ok}", "await Transfer successful"));
@@ -60,6 +60,83 @@ namespace Save_n_carry.Tests
             {
                 foreach (Peripheral Switch in CrossBleAdapter.Peripherals.ToList())
                     CrossBleAdapter.Peripherals.Remove(Switch);
+            }
+        }
+
+        [Fact]
+        public void ShutterClock_SendThenReadAfterHome_TheReadProjectEqualsTheSentOne()
+        {
+            string home = Directory.CreateTempSubdirectory().FullName;
+            // The switch stands at the app's default position (DE 78: country 5, postcode index 466 - 1), which the
+            // read looks up in the app's postcode table.
+            CrossBleAdapter.Peripherals.Add(new TimeSwitch("EA36RC", "C0:FF:EE:00:00:11") { OemId = 2, DeviceType = 4, HybridDeviceType = 2, Country = 5, ZipIndex = 465 });
+            try
+            {
+                string shown = PhoneScript.Run(home, string.Join("\n",
+                    "wait 2", "menu", "tap {New}", "tap {EA 36.22 pro4 [RC]}", "tap {Ok}", "type {Entry} Shut1", "tap {Ok}",
+                    "tap {--:--}", "tap {Mon - Fri}", "tap {Ok}", "wait 1", "tap {Time}", "tap {Ok}", "wait 1", "pick {TimePicker} 07:15", "tap {Ok}", "wait 1",
+                    "tap {--:--}", "tap {Ok}", "wait 1", "tap {Time}", "tap {Ok}", "wait 1", "pick {TimePicker} 20:45", "tap {Ok}", "wait 1",
+                    "tap {CustomCheckbox}",
+                    "tap {ic_phonelink_ring}", "wait 4", "tap { row}", "await Invalid time", "tap {Ok}", "await Device found",
+                    "tap {ic_phonelink_ring}", "tap {Ok}", "await Transfer successful", "wait 2", "tap {home_icon}",
+                    "menu", "tap {read}", "tap {Bluetooth devices}", "tap {Ok}", "wait 2", "tap { row}", "wait 1", "type {Entry} Back1", "tap {Ok}", "wait 5"));
+
+                Assert.DoesNotContain("Transfer failed", shown);
+                UserProject Shutter = SaveNLoad.LoadProject(Path.Combine(home, "Projects", "Shut1.cldx"));
+                UserProject Back = SaveNLoad.LoadProject(Path.Combine(home, "Projects", "Back1.cldx"));
+                Assert.Equal("EA 36.22 pro4 [RC]", Back.ClockName);
+                Assert.True(Back.ClockOptions.Random);
+                Func<SchaltzeitStructClass, string> Key = s => $"{s.Schaltzeit} {s.Schaltfunktion} {s.Schalttyp} {string.Join(",", s.Kanal)} {string.Join(",", s.Wochentage)}";
+                Assert.Contains(Shutter.UserSWTList, s => s.Schaltzeit == 20 * 60 + 45);
+                Assert.Equal(Shutter.UserSWTList.Select(Key), Back.UserSWTList.Select(Key));
+            }
+            finally
+            {
+                foreach (Peripheral Switch in CrossBleAdapter.Peripherals.ToList())
+                    CrossBleAdapter.Peripherals.Remove(Switch);
+            }
+        }
+
+        [Fact]
+        public void ClimateClock_SendThenRead_TheReadProjectShowsTheSentTimes()
+        {
+            try
+            {
+                string shown = PhoneScript.Run(Directory.CreateTempSubdirectory().FullName, string.Join("\n",
+                    "wait 2", "ble add EA46T C0:FF:EE:00:00:21 oem=2 type=4 id=1 htype=4 hclock=4",
+                    "menu", "tap {New}", "tap {EA 46.22 pro4 [Klima] Temperature}", "tap {Ok}", "wait 1", "tap {Overwrite}", "wait 1",
+                    "tap {\"06:00\"}", "wait 1", "tap {Ok}", "wait 1", "tap {\"Time\"}", "wait 1", "tap {Ok}", "wait 1", "pick {TimePicker} 07:15", "wait 1",
+                    "tap {ic_phonelink_ring}", "wait 4", "tap { row}", "wait 4", "tap {ic_phonelink_ring}", "wait 2", "tap {Ok}", "await Transfer successful", "wait 4",
+                    "menu", "tap {read}", "tap {Bluetooth devices}", "tap {Ok}", "wait 2", "tap { row}", "wait 2", "type {Entry} Back2", "wait 1", "tap {Ok}", "wait 5"));
+
+                string read = shown.Substring(shown.LastIndexOf("--- screen"));
+                Assert.Contains("Label \"Back2\"", read);
+                Assert.Contains("Label \"07:15\"", read);
+            }
+            finally
+            {
+                foreach (Peripheral Switch in CrossBleAdapter.Peripherals.ToList())
+                    CrossBleAdapter.Peripherals.Remove(Switch);
+            }
+        }
+
+        [Fact]
+        public void SwitchFindsTheChecksumWrong_TheTransferEndsFailed()
+        {
+            var Switch = new TimeSwitch("SC2811", "C0:FF:EE:00:00:03") { OemId = 2, DeviceType = 5, CrcMismatch = true };
+            CrossBleAdapter.Peripherals.Add(Switch);
+            try
+            {
+                string sent = PhoneScript.Run(Directory.CreateTempSubdirectory().FullName, string.Join("\n",
+                    "wait 2", "menu", "tap {New}", "tap {SC 28.11 pro4}", "tap {Ok}", "type {Entry} Week1", "tap {Ok}",
+                    "tap {ic_phonelink_ring}", "wait 4", "tap { row}", "await Device found",
+                    "tap {ic_phonelink_ring}", "tap {Ok}", "await Transfer failed"));
+
+                Assert.DoesNotContain("Transfer successful", sent);
+            }
+            finally
+            {
+                CrossBleAdapter.Peripherals.Remove(Switch);
             }
         }
 

@@ -427,6 +427,8 @@ namespace Save_n_carry.Models.Converter
                     case SchalttypClass.en_UsedSchalttyp.PRIO_Sp9:
                     case SchalttypClass.en_UsedSchalttyp.PRIO_Sp10:
                     case SchalttypClass.en_UsedSchalttyp.PRIO_Extra:
+                    // The shutter clocks' up and down times (fixed or deactivated) are sent as on and off.
+                    case SchalttypClass.en_UsedSchalttyp.UHRZEIT:
                         switch (Schaltfunktion)
                         {
                             // The weekly on and off of the Bluetooth clocks (read back by SWTDecoderClass).
@@ -1726,6 +1728,8 @@ namespace Save_n_carry.Models.Converter
             }
 
             decodedSwtStruct.Kanal = channelArray;
+            if (userProject.ClockSettings.clockFunctions.IsRCClock)
+                decodedSwtStruct.Schalttyp = SchalttypClass.en_UsedSchalttyp.UHRZEIT;
 
             return Task.FromResult(decodedSwtStruct);
         }

@@ -7,10 +7,11 @@ namespace Save_n_carry.Models.Project
     public static class GoBackToHomePageClass
     {
         /// <summary>
-        /// Closes the pushed pages and shows the home page.
+        /// Closes the pushed pages and their Bluetooth connection (MDPage.CloseBLEConnectionChanged) and shows the home page.
         /// </summary>
         public static async void GoBackToHomePage()
         {
+            MDPage.currentMDPage.CreateDisconnect();
             await Application.Current.MainPage.Navigation.PopToRootAsync();
             MDPage.currentMDPage.StartseiteClicked();
         }

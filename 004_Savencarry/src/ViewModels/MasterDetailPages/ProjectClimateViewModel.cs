@@ -475,12 +475,11 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
             }
             IsRenameAtStartNewProject = false;
 
-            // The device is connected once per start. The flag is reset after the connection
-            // attempt, so a later rename does not reconnect.
+            // The device is connected once per start. The flag is reset when the connected device
+            // is read (UART_IsReadyEvent), so a later rename does not reconnect.
             if(Remote.ReadDevieAtStart)
             {
                 await ConenctToDevice();
-                Remote.ReadDevieAtStart = false;
             }
         }
         private async Task<Item> ChangeProjektNameAsync(string ItemToScrollTo = null)
@@ -1622,20 +1621,23 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
                 if (BTKonfiguration.CheckIfKonfigurationIsNecessary(BLE.BLEDeviceStruct))
                 {                  
                     await InitDevicesWithPinCode(BLE.BLEDeviceStruct, false);
-
-                    // After the pin step, the connection becomes RemoteDevice with IsRemoteProject
-                    // false. Send then opens the transfer selection instead of writing times
-                    // directly, and ReadRemoteProject below has a device to use.
-                    Remote.RemoteDevice = new RemoteDeviceProjectClass()
-                    {
-                        CurrentBLEDevice = BLE,
-                        CurrentBLEDeviceStruct = BLE.BLEDeviceStruct,
-                        IsRemoteProject = false
-                    };
                 }
 
+                // After the pin step (if any), the connection becomes RemoteDevice with IsRemoteProject
+                // false. Send then opens the transfer selection instead of writing times
+                // directly, and ReadRemoteProject below has a device to use.
+                Remote.RemoteDevice = new RemoteDeviceProjectClass()
+                {
+                    CurrentBLEDevice = BLE,
+                    CurrentBLEDeviceStruct = BLE.BLEDeviceStruct,
+                    IsRemoteProject = false
+                };
+
                 if (Remote.ReadDevieAtStart)
+                {
+                    Remote.ReadDevieAtStart = false;
                     await ReadRemoteProject();
+                }
             });/**ENDMAINTHREAD*/
         }
 
@@ -1917,7 +1919,8 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
                 {
                     BLEPopUp.BLEResult = AppResources.Notifications.NFC.NFCDialog.cb_Result_Successfull ?? "";
                     await BLEPopUp.ClosePageAfter(3, true);
-                    // On success the popup closes and the page is left.
+                    // On success the popup closes and the page is left (with its connection).
+                    MDPage.currentMDPage.CreateDisconnect();
                     await Application.Current.MainPage.Navigation.PopAsync();
                 }
             }
