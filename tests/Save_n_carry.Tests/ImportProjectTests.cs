@@ -24,6 +24,30 @@ namespace Save_n_carry.Tests
             Assert.Equal(new[] { Path.Combine(home, "Projects", "Imported.cldx") }, Directory.GetFiles(Path.Combine(home, "Projects")));
         }
 
+        // A file with more switching times than its clock holds opens with those the clock holds; the rest is listed
+        // on the blocked-import page.
+        [Fact]
+        public async Task Open_AFileWithMoreTimesThanTheClockHolds_ListsTheRestAsBlocked()
+        {
+            string sender = Directory.CreateTempSubdirectory().FullName;
+            PhoneScript.Run(sender, "wait 2");
+            var project = new UserProject("SC 28.11 pro4 // 172 411 pro4") { ProjectName = "Full" };
+            for (int minute = 0; minute <= project.ClockSettings.MaxSWTs; minute++)
+            {
+                var swt = SWTModel.CreateDefaultSWT(project);
+                swt.Schaltzeit = minute;
+                project.UserSWTList.Add(swt);
+            }
+            await SaveNLoad.SaveData(project);
+
+            string screen = PhoneScript.Run(Directory.CreateTempSubdirectory().FullName, $"wait 2\nopen {Path.Combine(sender, "Projects", "Full.cldx")}\nwait 2\ntap {{Overwrite}}\nwait 1\nback\nwait 1");
+
+            Assert.Matches("BlockedImportPage(.|\n)*\\[15\\] row(.|\n)*Label \"01:40\"\n> tap", screen);
+            string projectPage = screen.Substring(screen.LastIndexOf("--- screen"));
+            Assert.Contains("stack: MDPage > MasterDetailProjectDetail\n", projectPage);
+            Assert.Contains("Label \"100/100\"", projectPage);
+        }
+
         // A project file keeps each switching time whole: the channel (stored decoded with the clock's channel
         // count), the weekdays, the function, the time and the year-extension flag.
         [Fact]

@@ -117,8 +117,13 @@ namespace Save_n_carry.Models.Project
                 if (temp != null)
                 {
                     x = SaveNLoad.LoadProject(temp);
+                    // What the clock cannot hold stays out of the project and is listed on the blocked-import page.
+                    List<SchaltzeitStructClass> blocked = x.UserSWTList.Skip(x.ClockSettings.MaxSWTs).ToList();
+                    x.UserSWTList.RemoveAll(blocked.Contains);
                     Views.MasterDetailPages.MDPageMenuItem MDPageItem = new Views.MasterDetailPages.MDPageMenuItem(Views.MasterDetailPages.MDPage.GetPageEnum(x), x.ProjectName, AppLanguages.AppResources.Notifications.Localization.Projekt_Headline);
                     Views.MasterDetailPages.MDPage.currentMDPage.ShowPage(MDPageItem, x, true);
+                    if (blocked.Count > 0)
+                        _ = DisplayActionModel.DisplayActionModel.CreateBlockedImportListPageAsync(x.ProjectName, blocked);
 
                 // The import file is deleted only after a project was found and shown; on failure
                 // it stays in place.
