@@ -66,6 +66,39 @@ namespace Save_n_carry.Tests
             Assert.Contains("Label \"None\"", screens);
         }
 
+        // What the page refuses is not kept: a cycle time that its entry refuses (over 09:59:59, 00:00:00) while the
+        // accepted one is; a country without a row in the postcode table; GPS without a fix. A country that is
+        // taken brings its own first postcode and position.
+        [Fact]
+        public void Settings_RefusedOnTheSettingsPage_AreNotKept()
+        {
+            string home = Directory.CreateTempSubdirectory().FullName;
+
+            PhoneScript.Run(home, string.Join("\nwait 1\n",
+                "wait 2", "menu", "tap {New}", "tap {EA 16.11 pro4 [SC Week]}", "tap {Ok}", "tap {Ok}", "tap {cogwheel}",
+                "toggle {Switch off}", "type {Entry \"00:00:01\"} 12:00:00", "type {Entry \"12:00:00\"} 00:00:50",
+                "type {Entry \"00:00:01\"} 00:00:00",
+                "tap {Position method}", "tap {Coordinates (manual)}", "tap {Ok}",
+                "tap {Position method}", "tap {Coordinates (GPS)}", "tap {Ok}", "wait 2", "tap {Ok}", "tap {home_icon}",
+                "menu", "tap {New}", "tap {SC 28.23 pro4}", "tap {Ok}", "tap {Ok}", "tap {cogwheel}",
+                "tap {\"Postcode\"}", "tap {\"80\"}", "tap {Ok}",
+                "tap {\"Country\"}", "tap {FR - France}", "tap {Ok}",
+                "tap {\"Country\"}", "tap {ES - }", "tap {Ok}"));
+
+            string screens = PhoneScript.Run(home, string.Join("\nwait 1\n",
+                "wait 2", "menu", "tap {Open}", "tap {EA 16.11 pro4 [SC Week]}", "tap {Ok}", "tap {cogwheel}", "tap {home_icon}",
+                "menu", "tap {Open}", "tap {SC 28.23 pro4}", "tap {Ok}", "tap {cogwheel}",
+                "tap {Position method}", "tap {Coordinates (manual)}", "tap {Ok}"));
+
+            Assert.Contains("Entry \"00:00:50\"", screens);
+            Assert.Contains("Entry \"00:00:01\"", screens);
+            Assert.Contains("Label \"Coordinates (manual)\"", screens);
+            Assert.DoesNotContain("FR - France\"", screens);
+            Assert.Contains("Label \"ES - España\"", screens);
+            Assert.Contains("Label \"20\"", screens);
+            Assert.Contains("Label \"43°\"", screens);
+        }
+
         // The time zone is chosen and kept in half hours: each entry of the choice shows as the same text in the
         // settings row once it is taken.
         [Fact]

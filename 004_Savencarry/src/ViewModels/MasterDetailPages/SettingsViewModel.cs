@@ -189,11 +189,20 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
         }
 
         /// <summary>
-        /// A typed value is taken once the entry's behavior reports it valid.
+        /// A typed value is taken once the entry's behavior reports it valid. The entry's binding sets ItemValue
+        /// before the behavior judges the text, so the value is looked at once that is done.
         /// </summary>
         private void CycleEntryChanged(RemoteSettings Item, int CycleNo, bool IsPulse, PropertyChangedEventArgs e)
         {
-            if (e.PropertyName != nameof(RemoteSettings.ItemValue) || !Item.IsEntryValid || !TimeSpan.TryParse(Item.ItemValue, out TimeSpan time))
+            if (e.PropertyName == nameof(RemoteSettings.ItemValue))
+            {
+                Device.BeginInvokeOnMainThread(() => SaveCycleEntry(Item, CycleNo, IsPulse));
+            }
+        }
+
+        private void SaveCycleEntry(RemoteSettings Item, int CycleNo, bool IsPulse)
+        {
+            if (!Item.IsEntryValid || !TimeSpan.TryParse(Item.ItemValue, out TimeSpan time))
             {
                 return;
             }
@@ -256,6 +265,21 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
             }
         }
 
+        /// <summary>
+        /// The postcode's index, coordinates and time zone; false without one.
+        /// </summary>
+        private static bool TakeZip(Optionen options, PLZKoordinatenDatenbank.PLZKoordinaten zip)
+        {
+            if (zip == null)
+                return false;
+            options.ZIPString = zip.PLZ;
+            options.ZIPIndex = zip.PLZIndex;
+            options.Latitude = zip.Breite;
+            options.Longitude = zip.Laenge;
+            options.GMT = zip.GMT;
+            return true;
+        }
+
         private async Task<bool> ChangeSetting(RemoteSettings Item)
         {
             ClockOptions clockOptions = project.ClockSettings.clockOptions;
@@ -283,23 +307,29 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
                     choice = await UserChoiceActions<ClockPosMethods.en_PosMethods>.WaitForItemChoose(Item.ItemLabel, clockOptions.posMethods, OptionsToUIConverter.DecodeEnumPosMethodToString, Item.ItemValue);
                     if (choice?.ObjectOfItem == null)
                         return false;
-                    options.PosMethod = (ClockPosMethods.en_PosMethods)choice.ObjectOfItem;
-                    // GPS: the coordinates and time zone (half hours) of the phone's position.
-                    if (options.PosMethod == ClockPosMethods.en_PosMethods.Coordinates_GPS)
+                    // GPS: the coordinates and time zone (half hours) of the phone's position; without a fix the
+                    // method stays.
+                    if ((ClockPosMethods.en_PosMethods)choice.ObjectOfItem == ClockPosMethods.en_PosMethods.Coordinates_GPS)
                     {
                         GPSData gps = await GPSHelper.GetGPSData();
-                        if (gps.IsVaild)
-                        {
-                            options.Latitude = gps.Latitude;
-                            options.Longitude = gps.Longitude;
-                            options.GMT = gps.GMT;
-                        }
+                        if (!gps.IsVaild)
+                            return false;
+                        options.Latitude = gps.Latitude;
+                        options.Longitude = gps.Longitude;
+                        options.GMT = gps.GMT;
                     }
+                    options.PosMethod = (ClockPosMethods.en_PosMethods)choice.ObjectOfItem;
                     return true;
 
                 case en_Settings.en_PosMethod_Country:
                     choice = await UserChoiceActions<string>.WaitForItemChoose(Item.ItemLabel, PLZKoordinatenDatenbank.CurrentPLZLanderList ?? PLZKoordinatenDatenbank.PLZLaenderV19.PLZLaenderV19List, x => x, Item.ItemValue);
                     if (choice?.ItemText == null)
+                        return false;
+                    // The new country's first postcode, as the Postcode list offers it; a country without one is
+                    // not taken.
+                    if (PLZKoordinatenDatenbank.CurrentPLZLanderList == null)
+                        PLZKoordinatenDatenbank.LoadPLZTable();
+                    if (!TakeZip(options, PLZKoordinatenDatenbank.GetPLZKoordinatenListeforLand(choice.ItemText).FirstOrDefault()))
                         return false;
                     options.Country = choice.ItemText;
                     return true;
@@ -310,15 +340,7 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
                         PLZKoordinatenDatenbank.LoadPLZTable();
                     var zipList = PLZKoordinatenDatenbank.GetPLZKoordinatenListeforLand(options.Country);
                     choice = await UserChoiceActions<PLZKoordinatenDatenbank.PLZKoordinaten>.WaitForItemChoose(Item.ItemLabel, zipList, x => x.PLZ, Item.ItemValue);
-                    var zip = zipList.FirstOrDefault(x => x.PLZ == choice?.ItemText);
-                    if (zip == null)
-                        return false;
-                    options.ZIPString = zip.PLZ;
-                    options.ZIPIndex = zip.PLZIndex;
-                    options.Latitude = zip.Breite;
-                    options.Longitude = zip.Laenge;
-                    options.GMT = zip.GMT;
-                    return true;
+                    return TakeZip(options, zipList.FirstOrDefault(x => x.PLZ == choice?.ItemText));
 
                 case en_Settings.en_PosMethod_Latitude:
                     choice = await UserChoiceActions<CustomDisplayActionList>.AwaitForUserChoice(Item.ItemLabel, PLZKoordinatenDatenbank.BreiteAuswahlList, new CustomDisplayActionList() { IntEnum = options.Latitude });
