@@ -17,6 +17,9 @@ namespace Plugin.BluetoothLE
         /// </summary>
         const int DefaultMtu = 23;
 
+        static readonly TimeSpan DiscoveryTime = TimeSpan.FromSeconds(1);
+        bool servicesDiscovered;
+
         readonly Peripheral peripheral;
         readonly EventLoopScheduler radio = new EventLoopScheduler(start => new Thread(start) { IsBackground = true, Name = "BLE radio" });
         readonly Subject<ConnectionStatus> statusChanged = new Subject<ConnectionStatus>();
@@ -59,8 +62,15 @@ namespace Plugin.BluetoothLE
 
         public IObservable<ConnectionStatus> WhenStatusChanged() => Observable.Defer(() => statusChanged.StartWith(Status));
 
+        /// <summary>
+        /// As on a phone, the first service discovery of a connection takes a while; later ones answer from what it found.
+        /// </summary>
         public IObservable<IGattService> DiscoverServices()
-            => Gatt(() => peripheral.Services.Select(s => (IGattService)new GattService(this, s.Key, s.Value)));
+            => Observable.Timer(servicesDiscovered ? TimeSpan.Zero : DiscoveryTime, radio).SelectMany(_ => Gatt(() =>
+            {
+                servicesDiscovered = true;
+                return peripheral.Services.Select(s => (IGattService)new GattService(this, s.Key, s.Value));
+            }));
 
         public IObservable<IGattService> GetKnownService(Guid serviceUuid)
             => DiscoverServices().Where(s => s.Uuid == serviceUuid).Take(1);
@@ -141,6 +151,7 @@ namespace Plugin.BluetoothLE
         void SetConnected()
         {
             MtuSize = DefaultMtu;
+            servicesDiscovered = false;
             SetStatus(ConnectionStatus.Connected);
             peripheral.OnConnectionChanged(true);
         }
