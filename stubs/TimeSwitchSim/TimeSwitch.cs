@@ -130,12 +130,16 @@ namespace TimeSwitchSim
         /// </summary>
         public Dictionary<byte, byte[]> ExtInputConfigurations { get; } = new Dictionary<byte, byte[]>();
         public Dictionary<byte, bool> ExtInputsActive { get; } = new Dictionary<byte, bool>();
-        public short Latitude { get; set; }
-        public short Longitude { get; set; }
-        public short GMTMinutes { get; set; }
+        /// <summary>
+        /// From the factory: the position of DE 78 (the OEM default), country 5 of the V19 country list, postcode
+        /// index 466 kept from 0.
+        /// </summary>
+        public short Latitude { get; set; } = 48;
+        public short Longitude { get; set; } = 8;
+        public short GMTMinutes { get; set; } = 120;
         public byte PLZVersion { get; set; } = 0x13;
-        public byte Country { get; set; }
-        public short ZipIndex { get; set; }
+        public byte Country { get; set; } = 5;
+        public short ZipIndex { get; set; } = 465;
         public Dictionary<byte, bool> AstroChannels { get; } = new Dictionary<byte, bool>();
         /// <summary>
         /// Morning hour, minute, evening hour, minute.

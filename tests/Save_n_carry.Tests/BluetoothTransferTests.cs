@@ -67,9 +67,7 @@ namespace Save_n_carry.Tests
         public void ShutterClock_SendThenReadAfterHome_TheReadProjectEqualsTheSentOne()
         {
             string home = Directory.CreateTempSubdirectory().FullName;
-            // The switch stands at the app's default position (DE 78: country 5, postcode index 466 - 1), which the
-            // read looks up in the app's postcode table.
-            CrossBleAdapter.Peripherals.Add(new TimeSwitch("EA36RC", "C0:FF:EE:00:00:11") { OemId = 2, DeviceType = 4, HybridDeviceType = 2, Country = 5, ZipIndex = 465 });
+            CrossBleAdapter.Peripherals.Add(new TimeSwitch("EA36RC", "C0:FF:EE:00:00:11") { OemId = 2, DeviceType = 4, HybridDeviceType = 2 });
             try
             {
                 string shown = PhoneScript.Run(home, string.Join("\n",
@@ -89,6 +87,35 @@ namespace Save_n_carry.Tests
                 Func<SchaltzeitStructClass, string> Key = s => $"{s.Schaltzeit} {s.Schaltfunktion} {s.Schalttyp} {string.Join(",", s.Kanal)} {string.Join(",", s.Wochentage)}";
                 Assert.Contains(Shutter.UserSWTList, s => s.Schaltzeit == 20 * 60 + 45);
                 Assert.Equal(Shutter.UserSWTList.Select(Key), Back.UserSWTList.Select(Key));
+            }
+            finally
+            {
+                foreach (Peripheral Switch in CrossBleAdapter.Peripherals.ToList())
+                    CrossBleAdapter.Peripherals.Remove(Switch);
+            }
+        }
+
+        // An astro switch from the factory stands at DE 78, which the read finds in the app's postcode table; the
+        // postcode changed to 80 is sent and read back with its table index.
+        [Fact]
+        public void AstroClock_ReadFromTheFactory_ThenSendThenRead_KeepsThePostcode()
+        {
+            string home = Directory.CreateTempSubdirectory().FullName;
+            try
+            {
+                string shown = PhoneScript.Run(home, string.Join("\n",
+                    "wait 2", "ble add SC2813 C0:FF:EE:00:00:31 oem=2 type=5 id=2",
+                    "menu", "tap {read}", "tap {Bluetooth devices}", "tap {Ok}", "wait 2", "tap { row}", "wait 1", "type {Entry} Yard", "tap {Ok}", "wait 6",
+                    "tap {cogwheel}", "wait 1", "tap {\"Postcode\"}", "tap {\"80\"}", "tap {Ok}", "wait 1", "back", "wait 1",
+                    "tap {ic_phonelink_ring}", "wait 1", "toggle {Switch off}", "toggle {Switch off}", "tap {Ok}", "await Transfer successful", "wait 2",
+                    "tap {home_icon}", "wait 1",
+                    "menu", "tap {read}", "tap {Bluetooth devices}", "tap {Ok}", "wait 2", "tap { row}", "wait 1", "type {Entry} Back", "tap {Ok}", "wait 6"));
+
+                Assert.DoesNotContain("Transfer failed", shown);
+                Assert.Contains("Label \"DE - Deutschland\"", shown);
+                Assert.Contains("Label \"78\"", shown);
+                UserProject Back = SaveNLoad.LoadProject(Path.Combine(home, "Projects", "Back.cldx"));
+                Assert.Equal(("80", 468, 48, 11), (Back.ClockOptions.ZIPString, Back.ClockOptions.ZIPIndex, Back.ClockOptions.Latitude, Back.ClockOptions.Longitude));
             }
             finally
             {

@@ -324,6 +324,7 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
                         // latitude and GMT, so with Astro the stored position method always ends
                         // as ZIP, not Coordinates.
                         project.ClockOptions.ZIPString = current_cords.PLZ;
+                        project.ClockOptions.ZIPIndex = current_cords.PLZIndex;
                         project.ClockOptions.Country = current_cords.Land;
                         project.ClockOptions.Longitude = current_cords.Laenge;
                         project.ClockOptions.Latitude = current_cords.Breite;

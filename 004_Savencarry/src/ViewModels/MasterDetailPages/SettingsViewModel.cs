@@ -92,7 +92,9 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
                 settings.Add(StandardSettingsHelper.Create_PosMethod(options.PosMethod));
                 if (options.PosMethod == ClockPosMethods.en_PosMethods.CountryAndZip)
                 {
-                    settings.Add(CreateItem(AppLanguages.AppResources.Options.Localization.Options_TextLand, en_Settings.en_PosMethod_Country, options.Country, en_RemoteSettingsViews.en_MySecondaryTextCell));
+                    // A read keeps the table's two-letter code; it is shown by its name.
+                    string country = options.Country?.Length == 2 ? PLZKoordinatenDatenbank.SetLandFromLaenderKuerzel(options.Country) : options.Country;
+                    settings.Add(CreateItem(AppLanguages.AppResources.Options.Localization.Options_TextLand, en_Settings.en_PosMethod_Country, country, en_RemoteSettingsViews.en_MySecondaryTextCell));
                     settings.Add(CreateItem(AppLanguages.AppResources.Options.Localization.Options_TextPLZ, en_Settings.en_PosMethod_Zip, options.ZIPString, en_RemoteSettingsViews.en_MySecondaryTextCell));
                 }
                 else
