@@ -32,7 +32,7 @@ namespace Save_n_carry.Tests
                     "menu", "tap {New}", "tap {SC 28.11 pro4}", "tap {Ok}", "type {Entry} Week1", "tap {Ok}",
                     "tap {\"+\"}", "tap {Basic control function}", "tap {ON}", "tap {Ok}", "wait 1", "pick {TimePicker} 06:30", "tap {Ok}", "wait 1",
                     "tap {CustomCheckbox}",
-                    "tap {ic_phonelink_ring}", "wait 4", "tap { row}", "await Device found",
+                    "tap {ic_phonelink_ring}", "wait 4", "tap { row}", "await Device found", "wait 2",
                     "tap {ic_phonelink_ring}", "tap {Ok}", "await Transfer successful"));
 
                 // The scan lists only the switch of the project's clock (the other one has another device id).
@@ -75,7 +75,7 @@ namespace Save_n_carry.Tests
                     "tap {--:--}", "tap {Mon - Fri}", "tap {Ok}", "wait 1", "tap {Time}", "tap {Ok}", "wait 1", "pick {TimePicker} 07:15", "tap {Ok}", "wait 1",
                     "tap {--:--}", "tap {Ok}", "wait 1", "tap {Time}", "tap {Ok}", "wait 1", "pick {TimePicker} 20:45", "tap {Ok}", "wait 1",
                     "tap {CustomCheckbox}",
-                    "tap {ic_phonelink_ring}", "wait 4", "tap { row}", "await Invalid time", "tap {Ok}", "await Device found",
+                    "tap {ic_phonelink_ring}", "wait 4", "tap { row}", "await Invalid time", "tap {Ok}", "await Device found", "wait 2",
                     "tap {ic_phonelink_ring}", "tap {Ok}", "await Transfer successful", "wait 2", "tap {home_icon}",
                     "menu", "tap {read}", "tap {Bluetooth devices}", "tap {Ok}", "wait 2", "tap { row}", "wait 1", "type {Entry} Back1", "tap {Ok}", "wait 5"));
 
@@ -156,7 +156,7 @@ namespace Save_n_carry.Tests
             {
                 string sent = PhoneScript.Run(Directory.CreateTempSubdirectory().FullName, string.Join("\n",
                     "wait 2", "menu", "tap {New}", "tap {SC 28.11 pro4}", "tap {Ok}", "type {Entry} Week1", "tap {Ok}",
-                    "tap {ic_phonelink_ring}", "wait 4", "tap { row}", "await Device found",
+                    "tap {ic_phonelink_ring}", "wait 4", "tap { row}", "await Device found", "wait 2",
                     "tap {ic_phonelink_ring}", "tap {Ok}", "await Transfer failed"));
 
                 Assert.DoesNotContain("Transfer successful", sent);
