@@ -139,6 +139,8 @@ namespace Plugin.NFC
         public void StartWriting(byte[] payload, string Description = null)
         {
             DataToWrite = payload;
+            DataToWriteWithCMD = new byte[0];
+            ReadData = new byte[0];
             IsReading = false;
             Create_NFC_Action();
             StartListening(Description);
@@ -278,6 +280,10 @@ namespace Plugin.NFC
                     // The first pass compares DataToWrite against the ReadData the caller
                     // supplied.
                     byte[] status = SendWriteMultipleBlockCommand(AndroidTag, DataToWrite);
+                    if (IsError(status))
+                    {
+                        break;
+                    }
                     //after writing raw data, complete this saved ordre
                     ReadData = DataToWrite;
                     status = SendWriteMultipleBlockCommand(AndroidTag, DataToWriteWithCMD);
@@ -430,8 +436,7 @@ namespace Plugin.NFC
                     }
                     else
                     {
-                        // Any NfcV exception ends the write with {10}, and a nonzero status
-                        // retries the same block.
+                        // Any NfcV exception or nonzero status ends the write with {10}.
                         nfcVTag.Close();
                         try
                         {
@@ -441,6 +446,10 @@ namespace Plugin.NFC
                             if ((errorCode[0] == 0))
                             {
                                 b = 0;
+                            }
+                            else
+                            {
+                                return new byte[] { 10 };
                             }
                         }
                         catch (System.Exception)
@@ -454,7 +463,7 @@ namespace Plugin.NFC
                 catch (System.Exception)
                 {
 
-                    continue;
+                    return new byte[] { 10 };
                 }
             }
             while (b != 0);
@@ -620,10 +629,16 @@ namespace Plugin.NFC
                         }
                         errorCode = nfcVTag.Transceive(readSingleBlockCmd);
 
-                        // On NfcV a nonzero status repeats the read with no retry limit.
+                        // On NfcV a nonzero status raises READ_FAILED and returns {10}.
                         if ((errorCode[0] == 0))
                         {
                             b = 0;
+                        }
+                        else
+                        {
+                            CustomEventHandler _OnEventAppeared = OnEventAppeared;
+                            _OnEventAppeared?.Invoke(Event_Names.READ_FAILED, false, null);
+                            return new byte[] { 10 };
                         }
                     }
 
