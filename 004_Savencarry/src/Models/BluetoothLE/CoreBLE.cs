@@ -118,7 +118,7 @@ namespace Save_n_carry.Models.BluetoothLE
 
                     ScanResultEvent?.Invoke(scanResult, EventArgs.Empty);
 
-                }));
+                }, scanError => { }));
 
                 IsScanning = true;
 
@@ -444,7 +444,7 @@ namespace Save_n_carry.Models.BluetoothLE
 
                 ScanResultEvent?.Invoke(scanResult, EventArgs.Empty);
 
-            }));
+            }, scanError => { }));
             IsScanning = true;
             IsPeriodicScan = IsPeriodic;
 

@@ -38,7 +38,7 @@ namespace Save_n_carry.Models.BaseClasses.Bluetooth
             ScanDisposable = CrossBleAdapter.Current.Scan().Subscribe(scanResult =>
             {
                 ScanResultEvent?.Invoke(scanResult, EventArgs.Empty);
-            });
+            }, scanError => { });
         }
 
         public static bool IsAdapterAlreadyScanning() => CrossBleAdapter.Current.IsScanning;
