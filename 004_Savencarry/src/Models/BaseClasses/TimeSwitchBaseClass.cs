@@ -98,7 +98,8 @@ namespace Save_n_carry.Models.BaseClasses
             // string, which callers take as "no change".
             if (value.ItemSettings == en_Settings.en_SummerWinter)
             {
-                sNewValue = await OpenPopUpOrPageOnce(OpenSummertimesPage());
+                if (IsUserChoicePopAlreadyOpen != true)
+                    sNewValue = await OpenPopUpOrPageOnce(OpenSummertimesPage());
             }
             return sNewValue;
         }
