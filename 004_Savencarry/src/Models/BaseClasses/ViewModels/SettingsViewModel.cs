@@ -126,6 +126,7 @@ namespace Save_n_carry.Models.BaseClasses.ViewModels
         async Task DoChangeItemForUserSelection(RemoteSettings Item)
         {
             RemoteItemChanger itemChanger = new RemoteItemChanger();
+            itemChanger.ItemToChange = Item;
             itemChanger.BackupItem = project.TimeSwitch.GetSettingsItem(SettingsList, Item.ItemSettings);
             itemChanger.NewItemValue = await project.TimeSwitch.ChangeSettings(Item);
             // An empty string means cancelled, unhandled or already open; the list and the device
