@@ -72,12 +72,12 @@ namespace Save_n_carry.Models.Behaviors
         {
             bool isValid = false;
 
-            var newText = e.NewTextValue;
+            var newText = e.NewTextValue ?? string.Empty;
 
             if (newText.Length == 4)
             {
                 if (Regex.IsMatch(newText,
-                    @"^([0-9]?[0-9]?[0-9]?[0-9]|9999)"))
+                    @"^([0-9]?[0-9]?[0-9]?[0-9]|9999)$"))
                 {
                     isValid = true;
                     IsValid = true;
