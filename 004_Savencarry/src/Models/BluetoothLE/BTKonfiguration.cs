@@ -458,10 +458,9 @@ namespace Save_n_carry.Models.BluetoothLE
         public static (string NewPinCode, DisplayActionModel.DisplayActionDefines.DisplayActionEnum Result) CreatePinCodeSync()
         {
             (string NewPinCode, DisplayActionModel.DisplayActionDefines.DisplayActionEnum Result) Result = (string.Empty, DisplayActionModel.DisplayActionDefines.DisplayActionEnum.NOT_DEFINED);
-            // StartNew with an async lambda yields a Task that completes at the lambda's first
-            // await, so WaitAll can return before Result holds the pin code and this may return
-            // the initial empty tuple.
-            Task Task = Task.Factory.StartNew(async () => { Result = await CreatePinCodeAsync(); });
+            // Unwrap gives a Task that completes when the async lambda has finished, so WaitAll
+            // returns only once Result holds the pin code.
+            Task Task = Task.Factory.StartNew(async () => { Result = await CreatePinCodeAsync(); }).Unwrap();
             Task.WaitAll(new Task[] { Task });
             return Result;
         }
