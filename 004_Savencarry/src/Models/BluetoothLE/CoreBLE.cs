@@ -268,6 +268,7 @@ namespace Save_n_carry.Models.BluetoothLE
                                 if (!AdapterStatus)
                                 {
                                     OpenSettings();
+                                    adapterStatus = AdapterState;
                                     BLEActivatedAndReady = AdapterStatus;
                                     return;
                                 }
