@@ -195,7 +195,7 @@ namespace Save_n_carry.Models.BluetoothLE
 
         private static void ChangeVerboseInCFG(string VerboseLvl = "0")
         {
-            String _FilePath = Models.Helper.StaticPaths.PublicDebug_Path;
+            String _FilePath = Models.Helper.StaticPaths.InternalDebug_Path;
             string _FileName = "debug.cfg";
             using (StreamWriter writer = new StreamWriter(System.IO.Path.Combine(_FilePath, _FileName)))
             {
