@@ -29,18 +29,17 @@ namespace Save_n_carry.Models.Converter
                 return Color.Transparent;
             }
 
-            // Strings without '#' that start with "ff" get that prefix replaced by '#'. Replace
-            // swaps every occurrence, not just the leading one, so "ff00ff00" becomes "#00#00" and
-            // falls through to Transparent.
+            // Strings without '#' that start with "ff" get that prefix replaced by '#'. Only the
+            // leading prefix is replaced; the rest of the string is kept as it is.
             if ((!value.ToString().Contains("#")) && ((value.ToString().ToLower().StartsWith("ffff")) || (value.ToString().ToLower().StartsWith("ff"))))
             {
                 if (value.ToString().ToLower().StartsWith("ffff"))
                 {
-                    value = value.ToString().ToLower().Replace("ffff", "#");
+                    value = "#" + value.ToString().ToLower().Substring(4);
                 }
                 else
                 {
-                    value = value.ToString().ToLower().Replace("ff", "#");
+                    value = "#" + value.ToString().ToLower().Substring(2);
                 }
             }
 
