@@ -1,5 +1,7 @@
 using System.IO;
 using System.Linq;
+using Save_n_carry.Models.Converter;
+using Save_n_carry.Models.Project;
 using Xunit;
 
 namespace Save_n_carry.Tests
@@ -40,6 +42,24 @@ namespace Save_n_carry.Tests
             Assert.Contains("Label \"Wrong time switch\"", screen);
             Assert.Contains("Label \"Transfer failed\"", screen);
             Assert.DoesNotContain("MasterDetailProjectDetail", screen);
+        }
+
+        /// <summary>
+        /// The clock's memory as read from the tag keeps the time zone (half hours) as a signed byte at 52: a clock
+        /// west of Greenwich (-5 h: -10) reads back negative.
+        /// </summary>
+        [Fact]
+        public void DecodeOptions_AWesternTimeZoneStaysNegative()
+        {
+            if (Clocks.AvailableClocks.Count == 0)
+            {
+                Plugin.Clocks.Clocks.Generate_Clock_Lists();
+                Clocks.SetNewClockList(Plugin.Clocks.Clocks.HM_SC_List);
+            }
+            byte[] memory = Enumerable.Repeat((byte)0xFF, 512).ToArray();
+            memory[52] = unchecked((byte)-10);
+
+            Assert.Equal(-10, TranscieveConverter.DecodeEEPROMOptionsNFC(new UserProject("SC 18.14 easy // 170 414 easy", 0), memory).GMT);
         }
     }
 }

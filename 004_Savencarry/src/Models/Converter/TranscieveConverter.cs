@@ -261,7 +261,6 @@ namespace Save_n_carry.Models.Converter
                     switch (project.ClockSettings.transferTechnology.NFC_Password)
                     {
                         case en_NFCPasswords.en_used_SC18_SC1813:
-                        case en_NFCPasswords.en_used_000000:
 
                             for (int i = 0; i < SchaltzeitenListe.Count(); i++)
                             {
@@ -327,6 +326,7 @@ namespace Save_n_carry.Models.Converter
                             DataBuffer[75] = (byte)((checksum >> 8) & 0xFF);
                             break;
 
+                        case en_NFCPasswords.en_used_000000:
                         default:
                             DataBuffer = FillDataBuffer(DataBuffer, dataBufferIndex, SchaltzeitenListe, project, IsCRC16, EEPROM_INDIZES);
                             break;
@@ -2223,7 +2223,7 @@ namespace Save_n_carry.Models.Converter
             EEPROM_Data.PinCode = Databuffer[6] & 0x01;
             EEPROM_Data.PosMethod = Databuffer[48] & 0x01;
             EEPROM_Data.Uhrensprache = Databuffer[49];
-            EEPROM_Data.GMT_Offset = Convert.ToDouble(Databuffer[52]);
+            EEPROM_Data.GMT_Offset = Convert.ToDouble((sbyte)Databuffer[52]);
 
             EEPROM_Data.CAT_Index = Databuffer[53];
             // This is the ZIP index, stored little-endian and zero-based. The increment turns it
@@ -2258,7 +2258,7 @@ namespace Save_n_carry.Models.Converter
             EEPROM_Data.PinCode = Databuffer[128] & 0x01;
             EEPROM_Data.PosMethod = Databuffer[112] & 0x01;
             EEPROM_Data.Uhrensprache = 0;
-            EEPROM_Data.GMT_Offset = Databuffer[116];
+            EEPROM_Data.GMT_Offset = (sbyte)Databuffer[116];
 
             EEPROM_Data.CAT_Index = Databuffer[113];
             EEPROM_Data.LAT_Index = (Databuffer[115] << 8) | Databuffer[114];
@@ -2285,7 +2285,7 @@ namespace Save_n_carry.Models.Converter
 
             EEPROM_Data.PinCode = Databuffer[56] & 0x01;
             EEPROM_Data.PosMethod = Databuffer[32];
-            EEPROM_Data.GMT_Offset = Databuffer[36];
+            EEPROM_Data.GMT_Offset = (sbyte)Databuffer[36];
 
             EEPROM_Data.CAT_Index = Databuffer[33];
             // LAT_Index and Breite/Laenge read bytes 37 and 38 as two different fields, so the
