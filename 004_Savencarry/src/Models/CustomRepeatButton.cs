@@ -12,6 +12,7 @@ namespace Save_n_carry.Models
 		bool ButtonIsPressed = false;
 		int Intervall = 200;
 		int TimerCounter = 0;
+		int PressId = 0;
 		public event EventHandler StepAndRepeat;
 
 		public delegate void ChangedEventHandler(object sender, EventArgs args);
@@ -31,13 +32,14 @@ namespace Save_n_carry.Models
 		}
 		async void StartTimer()
 		{
+			int id = ++PressId;
 			// Hold delay before repeating starts; a release within 500 ms stops the timer on its
 			// first tick without firing.
 			await Task.Delay(500);
 			Device.StartTimer(TimeSpan.FromMilliseconds(10), () =>
 			{
 				bool returnValue = true;
-				if (ButtonIsPressed)
+				if (ButtonIsPressed && id == PressId)
 				{
 					TimerCounter++;
 					// Ticks are 10 ms, so with Intervall 200 the event fires every 20 ticks, about
