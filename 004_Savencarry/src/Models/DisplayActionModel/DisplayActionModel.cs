@@ -587,14 +587,13 @@ namespace Save_n_carry.Models.DisplayActionModel
         }
 
         /// <summary>
-        /// Callback form; it returns at once, and the page is disposed when this method returns,
-        /// which can be before the user has answered.
+        /// Callback form; it returns at once, and the page closes itself on Ok or Cancel.
         /// </summary>
         public static void CreateSliderPageAsync(string Headline, double SliderMinValue, double SliderMaxValue,
                                                                                                 int AnzeigeMinValue, int AnzeigeMaxValue, double Step, string SliderValue, double SliderWidthRequest, Action<AstroSliderHelperClass> Callback,
                                                                                                 bool isTime = true, string SecondHeadline = "", bool IsAstro = true, int RoundToDecimal = 0, string ValuePreFix = "", CancellationToken cancelToken = new CancellationToken())
         {
-            using (Views.RCPopUpPages.SliderPage _AstroPage = new Views.RCPopUpPages.SliderPage(Headline, SliderMinValue, SliderMaxValue, AnzeigeMinValue, AnzeigeMaxValue, Step, SliderValue, SliderWidthRequest, isTime, SecondHeadline, RoundToDecimal))
+            Views.RCPopUpPages.SliderPage _AstroPage = new Views.RCPopUpPages.SliderPage(Headline, SliderMinValue, SliderMaxValue, AnzeigeMinValue, AnzeigeMaxValue, Step, SliderValue, SliderWidthRequest, isTime, SecondHeadline, RoundToDecimal);
             {
                 Xamarin.Forms.Device.BeginInvokeOnMainThread(() =>
                 {
