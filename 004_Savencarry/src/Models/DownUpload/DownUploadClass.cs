@@ -84,7 +84,7 @@ namespace Save_n_carry.Models.DownUpload
                         loadingPopup.CancelDownload += new DownUploadPage.CancelEventHandler(delegate (object s, EventArgs e) { client.CancelAsync(); });
 
                         Device.BeginInvokeOnMainThread(() => { loadingPopup.DownloadFileName = item_curr.Name; });
-                        await client.DownloadFileTaskAsync(item_curr.BaseUri, DownloadDirectory + "/" + item_curr.Name);
+                        await client.DownloadFileTaskAsync(new Uri(item_curr.AbsolutePath), DownloadDirectory + "/" + item_curr.Name);
                     }
                 }
                 catch (Exception)
@@ -126,9 +126,10 @@ namespace Save_n_carry.Models.DownUpload
                                     while ((read = ftpStream.Read(buffer, 0, buffer.Length)) > 0)
                                     {
                                         fileStream.Write(buffer, 0, read);
+                                        long position = fileStream.Position;
                                         Device.BeginInvokeOnMainThread(() =>
                                         {
-                                            double prog = Math.Round(((double)fileStream.Position /
+                                            double prog = Math.Round(((double)position /
                                                         (double)size) * 100, 0);
                                             loadingPopup.ProgressChangedValue = prog;
                                         });
@@ -173,7 +174,7 @@ namespace Save_n_carry.Models.DownUpload
                             client.Credentials = new NetworkCredential(Username, Password);
                         }
 
-                        await client.DownloadFileTaskAsync(item.BaseUri, DownloadDirectory + "/" + item.Name);
+                        await client.DownloadFileTaskAsync(new Uri(item.AbsolutePath), DownloadDirectory + "/" + item.Name);
                     }
                 }
                 catch (Exception)
@@ -315,7 +316,7 @@ namespace Save_n_carry.Models.DownUpload
 
                         List<DirectoryItem> ListOfFilesToDownload = new List<DirectoryItem>();
 
-                        ServerList.ForEach(async x =>
+                        await Task.WhenAll(ServerList.Select(async x =>
                             {
                                 if (x.IsDirectory)
                                 {
@@ -332,13 +333,13 @@ namespace Save_n_carry.Models.DownUpload
                                         var FilesInDevelopmentFolder = await DownUploadClass.GetListOfFilesOnServer(Defines.FTPAdress + x.Name + "//");
                                         if (FilesInDevelopmentFolder != null)
                                         {
-                                            FilesInDevelopmentFolder.ForEach(file =>
+                                            await Task.WhenAll(FilesInDevelopmentFolder.Select(async file =>
                                             {
                                                 if (file.IsDirectory == false)
                                                 {
                                                     if (!FilesOnDevice.Contains(file.Name))
                                                     {
-                                                        DownUploadClass.DownloadMultipleFilesWithoutUIAsync(file, StaticPaths.InternalDFU_Path, false);
+                                                        await DownUploadClass.DownloadMultipleFilesWithoutUIAsync(file, StaticPaths.InternalDFU_Path, false);
                                                     }
                                                     else
                                                     {
@@ -351,7 +352,7 @@ namespace Save_n_carry.Models.DownUpload
                                                             if (DeviceSize != serverSize)
                                                             {
                                                                 System.IO.File.Delete(System.IO.Path.Combine(Device_DFUPath, file.Name));
-                                                                DownUploadClass.DownloadMultipleFilesWithoutUIAsync(file, StaticPaths.InternalDFU_Path, false);
+                                                                await DownUploadClass.DownloadMultipleFilesWithoutUIAsync(file, StaticPaths.InternalDFU_Path, false);
                                                             }
                                                         }
                                                         catch (Exception)
@@ -359,7 +360,7 @@ namespace Save_n_carry.Models.DownUpload
                                                         }
                                                     }
                                                 }
-                                            });
+                                            }));
                                         }
 
                                         if (ListOfFilesToDownload.Count > 0)
@@ -372,7 +373,7 @@ namespace Save_n_carry.Models.DownUpload
                                         }
                                     }
                                 }
-                            });
+                            }));
                         AllUpdatesChecked = true;
                     }
                 }
@@ -408,7 +409,7 @@ namespace Save_n_carry.Models.DownUpload
             {
                 List<string> FilesToDelete = new List<string>();
 
-                FilesToDelete = files.ToList().FindAll(name => name.Contains(file));
+                FilesToDelete = files.ToList().FindAll(name => TrimNameFromVersion(name) == file);
                 FilesToDelete.Sort();
 
                 FilesToDelete.Remove(FilesToDelete.Last());
