@@ -129,7 +129,7 @@ namespace Save_n_carry.Models.EMV
         {
             var logPath = Models.Helper.StaticPaths.InternalDebug_Path;
 
-            var fileName = string.Format("EMV_Test_{0}{1}.txt", EMVLogDeviceName, DateTime.Now);
+            var fileName = string.Format("EMV_Test_{0}{1}.txt", EMVLogDeviceName, DateTime.Now.ToString("yyyyMMdd_HHmmss", System.Globalization.CultureInfo.InvariantCulture));
             var logFile = System.IO.Path.Combine(logPath, fileName);
 
             using (var writer = new System.IO.StreamWriter(logFile))
@@ -139,6 +139,8 @@ namespace Save_n_carry.Models.EMV
                     writer.WriteLine(s);
                 });
             }
+
+            EMVLog.Clear();
         }
 
         #endregion
