@@ -180,11 +180,11 @@ namespace Save_n_carry.Models.Helper
                     {"Reading sensor time:", string.Format("{0} ms", ReadSensorStopWatch.ElapsedMilliseconds.RoundOff()) }
                 };
 
-                // Each channel number becomes its own key; Dictionary.Add throws if the same
-                // channel was timed twice in one run, or if a key equals one of the labels above.
+                // Each channel number becomes its own key; a channel timed twice in one run keeps
+                // its latest timing.
                 foreach (var ChannelStateTiming in ChannelStateTimings)
                 {
-                    ConnectionDictionary.Add($"{ChannelStateTiming.Item1}", $"{ChannelStateTiming.Item2}");
+                    ConnectionDictionary[$"{ChannelStateTiming.Item1}"] = $"{ChannelStateTiming.Item2}";
                 }
             }
 
