@@ -132,6 +132,7 @@ namespace Save_n_carry.Models.NFC
                     break;
                 case Plugin.NFC.Event_Names.WriteFinished:
                     NFCTagFound = false;
+                    NFCActionFinished?.Invoke(true, EventArgs.Empty);
                     break;
                 case Plugin.NFC.Event_Names.ReadSuccessfull:
                     NFC_ReadData = data.ToList<byte>();                                                        
@@ -451,6 +452,7 @@ namespace Save_n_carry.Models.NFC
                     } while (NFCIsInaction == true && !cts.IsCancellationRequested);
                 }, cts.Token);
 
+                WriteResult = !NFCErroFound && !cts.IsCancellationRequested;
                 CrossNFC.Current.StopListening();
                 if (CrossOS_Version.Current.OS == OSEnumClass.OSEnum.Android)
                 {
