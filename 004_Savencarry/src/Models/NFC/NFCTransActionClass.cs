@@ -33,12 +33,14 @@ namespace Save_n_carry.Models.NFC
         /// Cleared by any connection-state event or by cancel; ends the busy-wait behind the
         /// description popup.
         /// </summary>
-        private bool WaitingForNFCAction { get; set; } = true;
+        private bool WaitingForNFCAction { get => _waitingForNFCAction; set => _waitingForNFCAction = value; }
+        private volatile bool _waitingForNFCAction = true;
         /// <summary>
         /// Cleared when the plugin reports task completion or on cancel; ends the busy-wait behind
         /// the transfer popup.
         /// </summary>
-        private bool WaitingForTransferToComplete { get;set; } = true;
+        private bool WaitingForTransferToComplete { get => _waitingForTransferToComplete; set => _waitingForTransferToComplete = value; }
+        private volatile bool _waitingForTransferToComplete = true;
 
         /// <summary>
         /// Set only by CancelNFCPopUps; once true it skips the transfer popup and the result delay.
@@ -178,6 +180,31 @@ namespace Save_n_carry.Models.NFC
 
 
 
+                bool NFCTransferSuccessful = false;
+                bool WaitForResultUI = true;
+
+                myEvents.NFCTaskCompletedChanged += (s, e) =>
+                {
+                    if (s == null)
+                    {
+                        return;
+                    }
+
+                    // Only success with an accepted pin marks the write successful.
+                    // Completion always ends the wait, whatever the result.
+                    if (myEvents.NFCResult == TransferResult.Successful)
+                    {
+                        if (myEvents.NFCPinCode != PinCodeEnum.WrongPassword)
+                        {
+                            WaitForResultUI = true;
+                            NFCTransferSuccessful = true;
+                            WaitingForTransferToComplete = false;
+                        }
+                    }
+
+                    WaitingForTransferToComplete = false;
+                };
+
                 // Subscribed before starting so the clock name is known for the transfer popup.
                 myEvents.NFCClockChanged += ClockFoundFromPasswordEvent;
                 CrossNFCDataTransfer.Current.StartNFCWrite(OEMModel.myContext, WriteDataStruct);
@@ -215,8 +242,6 @@ namespace Save_n_carry.Models.NFC
                 {
                     using (BLETransceivePopUpPageV2 popup = new BLETransceivePopUpPageV2(false, true))
                     {
-                        bool NFCTransferSuccessful = false;
-                        bool WaitForResultUI = true;
                         // Seconds the result stays visible: 3 after success, doubled to 6 after
                         // failure.
                         int WaitTimeForResult = 3;
@@ -328,28 +353,6 @@ namespace Save_n_carry.Models.NFC
                             }
                         };
 
-                        myEvents.NFCTaskCompletedChanged += (s, e) =>
-                        {
-                            if (s == null)
-                            {
-                                return;
-                            }
-
-                            // Only success with an accepted pin marks the write successful.
-                            // Completion always ends the wait, whatever the result.
-                            if (myEvents.NFCResult == TransferResult.Successful)
-                            {
-                                if (myEvents.NFCPinCode != PinCodeEnum.WrongPassword)
-                                {
-                                    WaitForResultUI = true;
-                                    NFCTransferSuccessful = true;
-                                    WaitingForTransferToComplete = false;
-                                }
-                            }
-
-                            WaitingForTransferToComplete = false;
-                        };
-
                         myEvents.ErrorCodesChanged += (s, e) =>
                         {
                             if (s == null)
@@ -446,6 +449,27 @@ namespace Save_n_carry.Models.NFC
                 // Offers the passwords of every NFC clock so that the plugin can identify which
                 // model was touched.
                 NFCData.ListOfAvailablePasswords = GenerateListOfAvailableNFCClocksAndPasswords();
+
+                myEvents.NFCTaskCompletedChanged += (s, e) =>
+                {
+                    if (s == null)
+                    {
+                        return;
+                    }
+
+                    if (myEvents.NFCResult == TransferResult.Successful)
+                    {
+                        if (myEvents.NFCPinCode != PinCodeEnum.WrongPassword)
+                        {
+                            NFCTransferSuccessful = true;
+                        }
+                    }
+
+                    // Copies the plugin's shared read buffer before releasing the wait, so
+                    // it is already assigned when conversion starts.
+                    ReadResult = SharedCodeDataToRead;
+                    WaitingForTransferToComplete = false;
+                };
 
                 myEvents.NFCClockChanged += ClockFoundFromPasswordEvent;
                 CrossNFCDataTransfer.Current.StartNFCRead(OEMModel.myContext, ReadDataStruct);
@@ -569,27 +593,6 @@ namespace Save_n_carry.Models.NFC
                                 default:
                                     break;
                             }
-                        };
-
-                        myEvents.NFCTaskCompletedChanged += (s, e) =>
-                        {
-                            if (s == null)
-                            {
-                                return;
-                            }
-
-                            if (myEvents.NFCResult == TransferResult.Successful)
-                            {
-                                if (myEvents.NFCPinCode != PinCodeEnum.WrongPassword)
-                                {
-                                    NFCTransferSuccessful = true;
-                                }
-                            }
-
-                            // Copies the plugin's shared read buffer before releasing the wait, so
-                            // it is already assigned when conversion starts.
-                            ReadResult = SharedCodeDataToRead;
-                            WaitingForTransferToComplete = false;
                         };
 
                         await Task.Factory.StartNew(() =>
