@@ -327,8 +327,8 @@ namespace Save_n_carry.Models.PDFModel
                     options.IsExtInputAvailable = Project.ClockSettings.clockOptions.IsExternalInputAvailable;
 
                     // Only the first channelCount inputs are built, and counts above 4 are
-                    // ignored. Inputs that are not built keep their defaults, but the options
-                    // table still adds rows for all four.
+                    // ignored. Inputs that are not built keep their defaults, and the options
+                    // table adds rows only for inputs marked visible.
                     for (int i = 1; i <= channelCount; i++)
                     {
                         switch (i)
@@ -851,8 +851,8 @@ namespace Save_n_carry.Models.PDFModel
         }
 
         /// <summary>
-        /// The four external-input blocks are added unconditionally once inputs are available, even
-        /// for inputs that were never built.
+        /// Once inputs are available, an external-input block is added for each input that was
+        /// built and marked visible.
         /// </summary>
         private void CreateOptionsTable(UserProject project, OptionsLabels optionsLabels, OptionsClass Options)
         {
@@ -865,10 +865,14 @@ namespace Save_n_carry.Models.PDFModel
 
             if (Options.IsExtInputAvailable)
             {
-                AddExtInput(project, 0, optionsLabels, Options, pdfGrid);
-                AddExtInput(project, 1, optionsLabels, Options, pdfGrid);
-                AddExtInput(project, 2, optionsLabels, Options, pdfGrid);
-                AddExtInput(project, 3, optionsLabels, Options, pdfGrid);
+                if (Options.ExtInput1.IsThisExtInputVisible)
+                    AddExtInput(project, 0, optionsLabels, Options, pdfGrid);
+                if (Options.ExtInput2.IsThisExtInputVisible)
+                    AddExtInput(project, 1, optionsLabels, Options, pdfGrid);
+                if (Options.ExtInput3.IsThisExtInputVisible)
+                    AddExtInput(project, 2, optionsLabels, Options, pdfGrid);
+                if (Options.ExtInput4.IsThisExtInputVisible)
+                    AddExtInput(project, 3, optionsLabels, Options, pdfGrid);
             }
 
             if (Options.Cycle1Available)
