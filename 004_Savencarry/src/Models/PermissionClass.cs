@@ -28,9 +28,9 @@ namespace Save_n_carry.Models
 					//Best practice to always check that the key exists
 					if (results.ContainsKey(Permission.Location))
 					{
-						// Returns as soon as the request answers for Location, even if it was
-						// denied; the location service is checked only on Android.
-						return CrossOS_Version.Current.OS != OSEnumClass.OSEnum.Android || CrossLocationSettingsPlugin.Current.CheckLocationService(OEMModel.myContext);
+						// Returns as soon as the request answers for Location, true only if it was
+						// granted; the location service is checked only on Android.
+						return results[Permission.Location] == PermissionStatus.Granted && (CrossOS_Version.Current.OS != OSEnumClass.OSEnum.Android || CrossLocationSettingsPlugin.Current.CheckLocationService(OEMModel.myContext));
 					}
 				}
 
@@ -50,7 +50,7 @@ namespace Save_n_carry.Models
 
 		}
 		/// <summary>
-		/// Returns true whenever the request result contains a Storage entry, whatever its status.
+		/// Returns true when the request result contains a Storage entry with Granted status.
 		/// </summary>
 		public static async Task<bool> RequestStorageLocation()
 		{
@@ -63,7 +63,7 @@ namespace Save_n_carry.Models
 					//Best practice to always check that the key exists
 					if (results.ContainsKey(Permission.Storage))
 					{
-						return true;
+						return results[Permission.Storage] == PermissionStatus.Granted;
 					}
 				}
 				else
