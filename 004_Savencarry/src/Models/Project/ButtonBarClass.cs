@@ -128,8 +128,8 @@ namespace Save_n_carry.Models.Project
             set { _HeightRequest = value;
 
                 HomeGridSettingSize = new Xamarin.Forms.GridLength(_HeightRequest, Xamarin.Forms.GridUnitType.Absolute);
-                // Resizes the settings column whatever IsSettingsButtonVisible is.
-                GridSettingsSize = new Xamarin.Forms.GridLength(_HeightRequest, Xamarin.Forms.GridUnitType.Absolute);
+                // Resizes the settings column only while IsSettingsButtonVisible is set.
+                GridSettingsSize = _IsSettingsButtonVisible ? new Xamarin.Forms.GridLength(_HeightRequest, Xamarin.Forms.GridUnitType.Absolute) : new Xamarin.Forms.GridLength(0);
 
                 OnPropertyChanged("HeightRequest");
             }
