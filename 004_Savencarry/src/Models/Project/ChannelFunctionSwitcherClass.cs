@@ -109,9 +109,10 @@ namespace Save_n_carry.Models.Project
 
 
                 List<string> files = SaveNLoad.GetAllProjects().ToList();
-                // Takes the first stored path containing the name as a substring, so a shorter
-                // name can match a longer project's file.
-                string temp = files.FirstOrDefault(file => file.Contains(ProjectToLoad)); //sucht nach Projekt welches das Clock Produkt enthält
+                // Prefers a stored file whose name equals the name; otherwise takes the first
+                // stored path containing the name as a substring.
+                string temp = files.FirstOrDefault(file => System.IO.Path.GetFileName(file) == ProjectToLoad || System.IO.Path.GetFileNameWithoutExtension(file) == ProjectToLoad)
+                    ?? files.FirstOrDefault(file => file.Contains(ProjectToLoad)); //sucht nach Projekt welches das Clock Produkt enthält
 
 
                 if (temp != null)
