@@ -130,6 +130,14 @@ namespace Save_n_carry.Models.Project
                 // CenturyID is removed, not only the entry at Position + 1.
                 DeleteAtPositionFromEdit(Position + 1);
             }
+            // When the new value shares the replaced entry's CenturyID, the removal above took it
+            // out as well, so it is put back.
+            if (!Contains(value))
+            {
+                Insert(Math.Min(Position, base.Count), value);
+                if (UpdateAfterAction)
+                    OnChanged(EventArgs.Empty);
+            }
         }
 
         /// <summary>
@@ -654,10 +662,11 @@ namespace Save_n_carry.Models.Project
         public static SchaltzeitStructClass CopySWT(SchaltzeitStructClass originalSWT)
         {
             // Kanal and Wochentage are shared with the original, not copied.
-            // RepeatSpecialFunctionValue is not set, so the copy holds the default of 1.
+            // RepeatSpecialFunctionValue is taken from the original.
             SchaltzeitStructClass NewSWT = new SchaltzeitStructClass()
             {
                 Impuls = originalSWT.Impuls,
+                RepeatSpecialFunctionValue = originalSWT.RepeatSpecialFunctionValue,
                 Kanal = originalSWT.Kanal,
                 Schaltfunktion = originalSWT.Schaltfunktion,
                 Schalttyp = originalSWT.Schalttyp,
