@@ -1,6 +1,11 @@
 using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Plugin.Clocks;
 using Save_n_carry.Models.Astro;
 using Save_n_carry.Models.Helper;
+using Save_n_carry.Models.Project;
+using SQLite;
 using Xunit;
 
 namespace Save_n_carry.Tests
@@ -64,6 +69,35 @@ namespace Save_n_carry.Tests
             Assert.Contains("Label \"USA\"", screens);
             Assert.Contains("Label \"Blinds\"", screens);
             Assert.Contains("Label \"None\"", screens);
+        }
+
+        // Saving and loading: a hygrostat's retriggered external input and its humidity offset are kept; a shutter
+        // project saved without its shutter settings (before its clock was a shutter clock) loads with the clock's.
+        [Fact]
+        public async Task Settings_SavedAndLoaded_KeepRetriggerAndHumidityOffset_ShutterDefaults()
+        {
+            PhoneScript.Run(Directory.CreateTempSubdirectory().FullName, "wait 2");
+            IClockSettings hygrostat = Models.Project.Clocks.AvailableClocks.First(c => c.ClockName == "EA 46.22 pro4 [Klima] Hygrostat");
+            UserProject project = new UserProject(hygrostat.ClockName, (int)hygrostat.clockFunctions.ClockFunctionType) { ProjectName = "Humid" };
+            project.ClockSettings.clockOptions.ExtInput_Ch1.ReTrigger = ExternalInputClass.en_Retrigger.Do_Retrigger;
+            project.ClimateProjectSensorValues.HumidityOffset_Value = -4.5f;
+            await SaveNLoad.SaveData(project);
+
+            UserProject loaded = SaveNLoad.LoadProject(Path.Combine(StaticPaths.InternalProject_Path, "Humid" + Defines.cldxEndung));
+
+            Assert.Equal(ExternalInputClass.en_Retrigger.Do_Retrigger, loaded.ClockSettings.clockOptions.ExtInput_Ch1.ReTrigger);
+            Assert.Equal(-4.5f, loaded.ClimateProjectSensorValues.HumidityOffset_Value);
+
+            IClockSettings shutter = Models.Project.Clocks.AvailableClocks.First(c => c.ClockName == "EA 36.22 pro4 [RC]");
+            await SaveNLoad.SaveData(new UserProject(shutter.ClockName, (int)shutter.clockFunctions.ClockFunctionType) { ProjectName = "Older" });
+            string older = Path.Combine(StaticPaths.InternalProject_Path, "Older" + Defines.cldxEndung);
+            using (var dataBase = new SQLiteConnection(older))
+                dataBase.DeleteAll<SaveNLoad.obdarexRCSettings>();
+
+            loaded = SaveNLoad.LoadProject(older);
+
+            Assert.Equal((shutter.clockOptions.AbfahrdauerTime, shutter.clockOptions.RCOutputMode),
+                (loaded.ClockSettings.clockOptions.AbfahrdauerTime, loaded.ClockSettings.clockOptions.RCOutputMode));
         }
 
         // What the page refuses is not kept: a cycle time that its entry refuses (over 09:59:59, 00:00:00) while the

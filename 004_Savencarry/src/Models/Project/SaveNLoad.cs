@@ -649,10 +649,10 @@ namespace Save_n_carry.Models.Project
                             catch (Exception)
                             {
                                 // If one row's date fails to parse, the whole result is replaced
-                                // by a normal load. That load uses the extensionless name as its
-                                // path, not the public path. Rows after it keep being appended to
-                                // that replacement list.
-                                dataBaseRead = SaveNLoad.LoadSWTData(ProjektToRead, null);
+                                // by a normal load of the same public file, and no further rows
+                                // are imported.
+                                dataBaseRead = SaveNLoad.LoadSWTData(path, null);
+                                break;
                             }
                         }
                     }
@@ -711,9 +711,9 @@ namespace Save_n_carry.Models.Project
                     }
                 }
             }
-            // ElementAt(0) throws when the RC table is empty, for example for a project saved
-            // before the clock was an RC clock. The caller LoadProject does not catch this.
-            return dataBaseRead.ElementAt(0);
+            // An empty RC table, for example for a project saved before the clock was an RC
+            // clock, gives null; LoadProject then keeps the clock's defaults.
+            return dataBaseRead.FirstOrDefault();
         }
 
 
@@ -894,6 +894,7 @@ namespace Save_n_carry.Models.Project
                 StairwayOffWarning = SQLData.OffWarning,
                 TimerTime = SQLData.TimerTime,
                 IsExtInputActive = SQLData.IsExtInputActive,
+                ReTrigger = SQLData.ReTrigger,
                 SP_Activation_Number = SQLData.SP_ActivationNumber
             };
         }
@@ -1000,11 +1001,14 @@ namespace Save_n_carry.Models.Project
             {
                 //RC Einstellungen in die Projekt Klasse einsetzen
                 obdarexRCSettings dataBaseReadRCSettings = SaveNLoad.LoadRCSettingsData(ProjektNameToLoad);
-                project.ClockSettings.clockOptions.AbfahrdauerTime = dataBaseReadRCSettings.AbfahrdauerTime;
-                project.ClockSettings.clockOptions.RückfahrimpulsTime = dataBaseReadRCSettings.RückfahrimpulsTime;
-                project.ClockSettings.clockOptions.SperrzeitAbends = dataBaseReadRCSettings.SperrzeitAbends;
-                project.ClockSettings.clockOptions.SperrzeitMorgens = dataBaseReadRCSettings.SperrzeitMorgens;
-                project.ClockSettings.clockOptions.RCOutputMode = dataBaseReadRCSettings.OutputMode;
+                if (dataBaseReadRCSettings != null)
+                {
+                    project.ClockSettings.clockOptions.AbfahrdauerTime = dataBaseReadRCSettings.AbfahrdauerTime;
+                    project.ClockSettings.clockOptions.RückfahrimpulsTime = dataBaseReadRCSettings.RückfahrimpulsTime;
+                    project.ClockSettings.clockOptions.SperrzeitAbends = dataBaseReadRCSettings.SperrzeitAbends;
+                    project.ClockSettings.clockOptions.SperrzeitMorgens = dataBaseReadRCSettings.SperrzeitMorgens;
+                    project.ClockSettings.clockOptions.RCOutputMode = dataBaseReadRCSettings.OutputMode;
+                }
             }
 
             if(project.ClockSettings.clockOptions.IsExternalInputAvailable)
@@ -1074,12 +1078,13 @@ namespace Save_n_carry.Models.Project
                 if (ClockTypeCheckerClass.CheckIfEA46_TType(project, Plugin.BLE_ProductDefines.BLEProductDefines.en_Hybrid_DeviceType.EA_56_T)
                     || ClockTypeCheckerClass.CheckIfEA46_TType(project, Plugin.BLE_ProductDefines.BLEProductDefines.en_Hybrid_DeviceType.EA_46_T))
                     {
-                        // HumidityOffset_Value is saved but not copied back onto the project here.
+                        // All saved climate values, including HumidityOffset_Value, are copied back onto the project here.
                         obdarexClimateSettings ClimateSettings = LoadClimateSettings(ProjektNameToLoad);
                         project.ClimateProjectSensorValues.Humidity_Value = ClimateSettings.Humidity_Value;
                         project.ClimateProjectSensorValues.TemperatureComfort_Value = ClimateSettings.TemperatureComfort_Value;
                         project.ClimateProjectSensorValues.TemperatureEco_Value = ClimateSettings.TemperatureEco_Value;
                         project.ClimateProjectSensorValues.TemperatureOffset_Value = ClimateSettings.TemperatureOffset_Value;
+                        project.ClimateProjectSensorValues.HumidityOffset_Value = ClimateSettings.HumidityOffset_Value;
                        
                     }
             if(project.ClockSettings.clockFunctions.ClockFunctionType == ClockFunctions.en_ClockfunctionType.ZS_Twilight)
