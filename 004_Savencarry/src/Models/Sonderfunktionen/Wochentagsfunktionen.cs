@@ -63,16 +63,16 @@ namespace Save_n_carry.Models.Sonderfunktionen
             
             for (int i = 1; i <= maxdaysInCurrentMonth; i++)
             {
-                int DayInMonth = temp.DayOfYear;
+                int DayInMonth = temp.Day;
                 if (temp.DayOfWeek == FixedWeekDay)
                 {
                     Occurrence++;
                     DayInMonthReal = i;
                 }
 
-                // The loop stops once it reaches the target day-of-year, so only weekdays up to
+                // The loop stops once it reaches the target day of the month, so only weekdays up to
                 // and including the date are counted.
-                if (DayInMonth == DaysInYear)
+                if (DayInMonth == dateTime.Day)
                 {
                     
                     break;
