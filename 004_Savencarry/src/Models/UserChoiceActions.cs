@@ -59,10 +59,10 @@ namespace Save_n_carry.Models
             else if (ListOfItemsToChooseFrom.Count == 1)
             {
                 // With exactly one entry, the Item is built from that entry. Its en_PopUpResult is
-                // left at its default and is not set to SAVE_CLICKED.
+                // set to SAVE_CLICKED.
                 CustomDisplayActionList ListItem = ListOfItemsToChooseFrom.ElementAt(0);
 
-                NewItem = new Item() { ItemText = ListItem.DisplayText };
+                NewItem = new Item() { ItemText = ListItem.DisplayText, en_PopUpResult = DisplayActionDefines.DisplayActionEnum.SAVE_CLICKED };
                 if(ListItem.DescriptionText != null)
                 {
                     NewItem.ItemDescription = ListItem.DescriptionText;
