@@ -236,6 +236,7 @@ namespace Save_n_carry.ViewModels
         {
             CoreBLE.ScanResultEvent -= ScanResultRecievedEvent;
             CoreBLE.ScanStateChanged -= ScanStateChangedEvent;
+            CoreBLE.PairedDevicesChanged -= PairedDevicesChangedEvent;
             CoreBLE.BLEAdapterStateChanged -= CoreBLE_BLEAdapterStateChanged;
         }
         #endregion Init Methods
