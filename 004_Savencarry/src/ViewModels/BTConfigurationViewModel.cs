@@ -517,6 +517,8 @@ namespace Save_n_carry.ViewModels
 
         private int CurrentRetry = 1;
         private int PincodeRetries { get; }
+        private bool IsPinCodeCancelled;
+        private bool IsSaveInProgress;
         /// <summary>
         /// Decides whether one more pin attempt is allowed. CurrentRetry starts at 1 and
         /// PincodeRetries is 3. The first failure shows "2/3", the second shows "3/3", and the
@@ -706,6 +708,7 @@ namespace Save_n_carry.ViewModels
                         {
                             return;
                         }
+                        IsPinCodeCancelled = true;
                         BTConfigurationCancelClicked?.Invoke(null, EventArgs.Empty);
                         return;
                     }
@@ -733,6 +736,7 @@ namespace Save_n_carry.ViewModels
                             {
                                 return;
                             }
+                            IsPinCodeCancelled = true;
                             BTConfigurationCancelClicked?.Invoke(null, EventArgs.Empty);
                             return;
                         }
@@ -808,14 +812,30 @@ namespace Save_n_carry.ViewModels
                 case BTConfigurationButtons.Save:
                     // When the check fails, the current page stays on screen and nothing is
                     // recorded.
+                    if (IsSaveInProgress)
+                    {
+                        break;
+                    }
                     if (CheckEntry())
                     {
-                        // GotoNextView runs after this in every outcome. That is how a retry page
-                        // inserted at index 1 becomes the current page.
-                        await FireCorrectEvent();
+                        // GotoNextView runs after this unless the pin attempts ran out. That is how
+                        // a retry page inserted at index 1 becomes the current page.
+                        IsSaveInProgress = true;
+                        try
+                        {
+                            IsPinCodeCancelled = false;
+                            await FireCorrectEvent();
 
-                        //Now we are navigating back
-                        GotoNextView();
+                            //Now we are navigating back
+                            if (IsPinCodeCancelled == false)
+                            {
+                                GotoNextView();
+                            }
+                        }
+                        finally
+                        {
+                            IsSaveInProgress = false;
+                        }
 
                     }
                     break;
