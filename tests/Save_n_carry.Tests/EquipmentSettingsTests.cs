@@ -28,8 +28,9 @@ namespace Save_n_carry.Tests
                     + "tap {Connect sensor}\nwait 3\n"
                     // device number row, its page
                     + "tap {Device-Number}\nwait 1\ntype 4 0057\ntap 7\nwait 2\n"
-                    // sun protection threshold (slider popup), then its switch
+                    // sun protection threshold (slider popup), then its switch, then the threshold again: the switch stays on
                     + "tap 6\nwait 1\npick 2 3000\ntap 5\nwait 2\ntoggle 11\nwait 2\n"
+                    + "tap 6\nwait 1\npick 2 2000\ntap 5\nwait 2\n"
                     // temperature and humidity offsets (list popups)
                     + "tap {measured and climate}\nwait 1\ntap {Label \"2\"}\ntap {Ok}\nwait 1\n"
                     + "tap {measured humidity}\nwait 1\ntap {Label \"3\"}\ntap {Ok}\nwait 2\n"
@@ -39,14 +40,14 @@ namespace Save_n_carry.Tests
                 Assert.Equal("LS30-0057", Encoding.ASCII.GetString(thermostat.Equipment[0][(byte)DeviceDataType.en_Name]));
                 byte[] sunProtection = thermostat.Equipment[0][(byte)DeviceDataType.en_SunProtection];
                 Assert.Equal(1, sunProtection[0]);
-                Assert.Equal(42000f, BitConverter.ToSingle(sunProtection, 1));
+                Assert.Equal(25000f, BitConverter.ToSingle(sunProtection, 1));
                 Assert.Equal(2f, thermostat.Values["to"]);
                 Assert.Equal(3f, thermostat.Values["ho"]);
 
                 // Opened again: read back from the sensor.
                 string reopened = screen.Substring(screen.LastIndexOf("> tap", StringComparison.Ordinal));
                 Assert.Contains("Label \"LS30-0057\"", reopened);
-                Assert.Contains("Label \"42000 Lux\"", reopened);
+                Assert.Contains("Label \"25000 Lux\"", reopened);
                 Assert.Contains("Switch on", reopened);
                 Assert.Contains("Label \"2 °C\"", reopened);
                 Assert.Contains("Label \"3 %\"", reopened);

@@ -138,7 +138,7 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
         /// <summary>
         /// Loads the equipment list in the background and picks one entry. EquipmentID 255 takes
         /// the first entry. Any other ID, including the default 0, must equal a returned DeviceID,
-        /// or First throws. An empty list pops the page.
+        /// otherwise the page is popped, as it is for an empty list.
         /// </summary>
         public BTEquipmentSettingsViewModel(BLEDevice _ConnectedDevice, int EquipmentID = 0)
         {
@@ -158,7 +158,8 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
 
                 await EquipmentToSearch.GetEquipment(Convert.ToByte(255));
 
-                if (EquipmentToSearch.EquipmentConnectedDevices.Count() > 0)
+                if (EquipmentToSearch.EquipmentConnectedDevices.Count() > 0
+                    && (EquipmentID == 255 || EquipmentToSearch.EquipmentConnectedDevices.Any(item => item.DeviceID == EquipmentID)))
                 {
                     if (EquipmentID == 255)
                     {
@@ -171,11 +172,11 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
                     }
 
 
-                    InitPage();
+                    Xamarin.Forms.Device.BeginInvokeOnMainThread(InitPage);
                 }
                 else
                 {
-                    await Application.Current.MainPage.Navigation.PopAsync();
+                    Xamarin.Forms.Device.BeginInvokeOnMainThread(async () => await Application.Current.MainPage.Navigation.PopAsync());
                 };
             });
         }
@@ -1336,7 +1337,9 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
                             // the equipment still has.
                             if (UIUpdated.IsSuccessful == false)
                             {
+                                settings.SwitchToggledChanged -= SwitchActiveChanged;
                                 settings.IsSwitchToggeld = !settings.IsSwitchToggeld;
+                                settings.SwitchToggledChanged += SwitchActiveChanged;
                             };
 
                             // Only when the debug window is available does sensor polling follow
@@ -1376,7 +1379,9 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
                             // Same rollback as the sun-protection switch.
                             if (UIUpdated.IsSuccessful == false)
                             {
+                                settings.SwitchToggledChanged -= SwitchActiveChanged;
                                 settings.IsSwitchToggeld = !settings.IsSwitchToggeld;
+                                settings.SwitchToggledChanged += SwitchActiveChanged;
                                 return;
                             };
                         }
@@ -1422,10 +1427,10 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
                         DataToWrite.Add((byte)ConnectedEquipment.DeviceID);
                         DataToWrite.Add(0x07);
 
-                        // The enable flag comes from ConnectedEquipment.isSunProtectionEnabled,
-                        // not from the switch item. It is sent in the same write as the new
+                        // The enable flag comes from the switch item, so it matches what the
+                        // switch shows. It is sent in the same write as the new
                         // threshold.
-                        DataToWrite.Add(Convert.ToByte(ConnectedEquipment.isSunProtectionEnabled));
+                        DataToWrite.Add(Convert.ToByte(FindItemForSettings(en_Settings.en_SunProtectionSwitch)?.IsSwitchToggeld ?? ConnectedEquipment.isSunProtectionEnabled));
 
                         // The payload is device ID, then 0x07, then the enable byte
                         // (Convert.ToByte gives 1 for true and 0 for false), then the bytes
@@ -1453,7 +1458,7 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
 
                         // Same layout as the sun-protection write, but with 0x06 and the dusk
                         // enable flag.
-                        DataToWrite.Add(Convert.ToByte(ConnectedEquipment.isDuskFunctionEnabled));
+                        DataToWrite.Add(Convert.ToByte(FindItemForSettings(en_Settings.en_DuskFunctionSwitch)?.IsSwitchToggeld ?? ConnectedEquipment.isDuskFunctionEnabled));
 
                         HelperClass<List<byte>>.DecodeFloatToListOfByte((float)SliderValue).ForEach(x => DataToWrite.Add(x));
 
