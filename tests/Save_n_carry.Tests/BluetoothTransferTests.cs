@@ -107,6 +107,23 @@ namespace Save_n_carry.Tests
             Assert.Equal(("80", 468, 48, 11), (Back.ClockOptions.ZIPString, Back.ClockOptions.ZIPIndex, Back.ClockOptions.Latitude, Back.ClockOptions.Longitude));
         }
 
+        // An astro switch with a newer postcode table (version 20) stands in a country past the app's V19 list (at Dubai's
+        // position): the read ends failed, the start page is shown again, and the project (saved when it was named) keeps
+        // nothing of the half read.
+        [Fact]
+        public void AstroClock_ReadWithACountryTheAppDoesNotKnow_EndsFailedAndKeepsNothingOfIt()
+        {
+            string home = Directory.CreateTempSubdirectory().FullName;
+            CrossBleAdapter.Peripherals.Add(new TimeSwitch("SC2813", "C0:FF:EE:00:00:32") { OemId = 2, DeviceType = 5, DeviceId = 2, PLZVersion = 20, Country = 27, Latitude = 25, Longitude = 55, GMTMinutes = 240 });
+            string shown = PhoneScript.Run(home, string.Join("\n",
+                "wait 2", "menu", "tap {read}", "tap {Bluetooth devices}", "tap {Ok}", "wait 2", "tap { row}", "wait 1", "type {Entry} Abroad", "tap {Ok}", "wait 6"));
+
+            Assert.Contains("Transfer failed", shown);
+            Assert.Contains("MasterHomePage", shown.Substring(shown.LastIndexOf("--- screen")));
+            UserProject Abroad = SaveNLoad.LoadProject(Path.Combine(home, "Projects", "Abroad.cldx"));
+            Assert.NotEqual((25, 55), (Abroad.ClockOptions.Latitude, Abroad.ClockOptions.Longitude));
+        }
+
         [Fact]
         public void ClimateClock_SendThenRead_TheReadProjectShowsTheSentTimes()
         {

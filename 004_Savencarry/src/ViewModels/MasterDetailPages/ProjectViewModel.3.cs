@@ -399,6 +399,9 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
                             // recorded in the results list above.
                             ExtInputChannel extInputChannel = (ExtInputChannel)result.ResultObject;
 
+                            if (extInputChannel == null)
+                                continue;
+
                             switch (i)
                             {
                                 case 0:
@@ -723,6 +726,7 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
             }
             catch (Exception)
             {
+                IsTransferCanceled = true;
                 BLEPopUp.BLEResult = NFCDialog.cb_Result_Failed;
                 BLEPopUp.ClosePageAfter(60);
 
