@@ -23,6 +23,8 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
 {
     public partial class ProjectViewModel : INotifyPropertyChanged
     {
+        private bool IsReconnectAfterDFUFailed;
+
         /// <summary>
         /// An unknown device first goes through the PIN, number and name configuration popup. A
         /// known device is unlocked straight away with its stored PIN. Every PIN failure leads back
@@ -111,8 +113,11 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
 
             // The firmware update check runs only after a successful full read, and never for
             // remote projects.
+            IsReconnectAfterDFUFailed = false;
             if (IsReadSuccessfull && !IsRemoteProject)
                 await DFUTask(DeviceToConnectTo);
+            if (IsReconnectAfterDFUFailed)
+                return false;
 
             result |= IsReadSuccessfull;
 
@@ -183,9 +188,9 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
                         BLE?.Dispose();
 
                         DeviceToConnectTo = await ScanForBLEDevicesWithFilter();
-                        if (DeviceToConnectTo.BLEDevice is null) return;
+                        if (DeviceToConnectTo.BLEDevice is null) { IsReconnectAfterDFUFailed = true; return; }
                         if (!await ConnectToBLEDeviceAndSubscribeAsync(DeviceToConnectTo))
-                        { return; }
+                        { IsReconnectAfterDFUFailed = true; return; }
                         else
                         {
                             // An unconfigured device gets the project's OEM type. Only if that
