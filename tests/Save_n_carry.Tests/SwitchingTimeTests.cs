@@ -62,6 +62,30 @@ namespace Save_n_carry.Tests
             Assert.Equal(5, Regex.Matches(reopened, "Label \"07:15\"").Count);
         }
 
+        // A shutter project whose Monday holds two times of channel 1 (one of them set on both channels) opens on its page.
+        [Fact]
+        public async Task ShutterTimes_TwoForTheSameDayAndChannel_OpenOnTheShutterPage()
+        {
+            string home = Directory.CreateTempSubdirectory().FullName;
+            PhoneScript.Run(home, "wait 2");
+            UserProject project = NewProject("EA 36.22 pro4 [RC]", "Doubled");
+            foreach (bool[] channels in new[] { new[] { true, true }, new[] { true, false } })
+            {
+                SchaltzeitStructClass up = Switching(project, en_UsedSchaltfunktion.EIN, 7 * 60 + 15);
+                up.Schalttyp = SchalttypClass.en_UsedSchalttyp.UHRZEIT;
+                up.Kanal = channels;
+                up.Wochentage = new[] { true, false, false, false, false, false, false };
+                project.UserSWTList.Add(up);
+            }
+            await SaveNLoad.SaveData(project);
+
+            string screen = PhoneScript.Run(home, "wait 2\nmenu\ntap {Open}\ntap {Doubled}\ntap {Ok}\nwait 1");
+
+            Assert.DoesNotContain("! crash", screen);
+            Assert.Contains("stack: MDPage > MasterDetailProjectRCDetail", LastScreen(screen));
+            Assert.Contains("Label \"07:15\"", LastScreen(screen));
+        }
+
         // A special program (SP1) runs from a start day and time to a stop day and time, the days picked on the calendar.
         [Fact]
         public void SpecialProgram_DatesFromTheCalendar_KeptInTheSavedProject()

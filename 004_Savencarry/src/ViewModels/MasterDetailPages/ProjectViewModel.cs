@@ -334,7 +334,7 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
 
                 // Entries whose text or graphic cannot be produced are dropped here. Their slot is
                 // then refilled below as an empty placeholder.
-                if ((KlartextZeit != null) && (KlartextFunktionGrafik != null))
+                if ((KlartextZeit != null) && (KlartextFunktionGrafik != null) && !myList.Any(x => x.ID == RC_Listen_ID))
                 {
                     myList.Add(new RCListStruct
                     {
