@@ -361,10 +361,11 @@ namespace Save_n_carry.ViewModels.NFC
                     // Headline and description go on two lines of the error text.
                     ErrorDescription = AppResources.Notifications.NFC.NFCDialog.PinCode_Error + "\n" +
                                        AppResources.Notifications.NFC.NFCDialog.PinCode_Error_Description;
+                    IsErrorVisible = true;
                     IsAnimationRunning = false;
                     break;
                 case Event_Names.DetectedClockUsedPassword:
-                    (bool isFound, en_NFCPasswords usedPassword, string clockName) = FindEnumPasswordForUsedNFCPassword(NFC_UsedPassword.ToArray());
+                    (bool isFound, en_NFCPasswords usedPassword, string clockName) = FindEnumPasswordForUsedNFCPassword(NFC_UsedPassword?.ToArray() ?? Array.Empty<byte>());
                     // No match in EasyPasswordList gives an empty name, which replaces the default
                     // "Connected" text with an empty label.
                     BLEConnected = string.IsNullOrWhiteSpace(clockName) ? string.Empty : clockName;
