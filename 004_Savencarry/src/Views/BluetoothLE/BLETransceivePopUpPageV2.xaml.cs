@@ -28,6 +28,10 @@ namespace Save_n_carry.Views.BluetoothLE
 
         private bool CloseInFrontOfOpen { get; set; }
 
+        private bool CloseTimerHandlerAdded { get; set; }
+
+        private bool CloseTimerAnimate { get; set; } = true;
+
         public string SchreibenViaBLE
         {
             get => _SchreibenViaBLE;
@@ -270,6 +274,7 @@ namespace Save_n_carry.Views.BluetoothLE
             }
             else if (RotationTask.Status != TaskStatus.Running)
             {
+                cancelRotationSource.Cancel();
                 cancelRotationSource.Dispose();
                 cancelRotationSource = new CancellationTokenSource();
 
@@ -323,12 +328,17 @@ namespace Save_n_carry.Views.BluetoothLE
             if (Seconds > 0)
             {
                 ClosePageTimer.timespan = TimeSpan.FromSeconds(Seconds);
-                ClosePageTimer.TimerElapsedEvent += async (s, e) =>
+                CloseTimerAnimate = Animate;
+                if (!CloseTimerHandlerAdded)
                 {
-                    result = await ClosePage(Animate);
-                    CloseEvent?.Invoke(null, EventArgs.Empty);
+                    CloseTimerHandlerAdded = true;
+                    ClosePageTimer.TimerElapsedEvent += async (s, e) =>
+                    {
+                        result = await ClosePage(CloseTimerAnimate);
+                        CloseEvent?.Invoke(null, EventArgs.Empty);
 
-                };
+                    };
+                }
                 ClosePageTimer.Start(false);
 
             }
