@@ -935,7 +935,9 @@ namespace Save_n_carry.Models.BluetoothLE
             BootLoaderName = BootloaderName;
             List<byte> Target = new List<byte>();
             List<byte> Data = new List<byte>();
+            // Every way out, also a failure or a cancel, ends the popup's update timer.
             using (DownUploadPage UploadProcess = new DownUploadPage(1))
+            try
             {
                 CancellationTokenSource cts = new CancellationTokenSource();
                 bool IsCancelRequested = false;
@@ -1217,6 +1219,7 @@ namespace Save_n_carry.Models.BluetoothLE
                 }
                 UploadProcess.ClosePage();
             }
+            finally { DFUInProgress = false; }
             return true;
         }
 

@@ -122,6 +122,9 @@ namespace Save_n_carry.Views.BluetoothLE
             {
                 // ProgressChangedValue is a percentage (0..100); the ProgressBar expects 0..1, so
                 // 45 becomes 0.45 here and is shown again as "45" in the label.
+                if (!UpdateTimerActive)
+                    return false;
+
                 double newValue = _ProgressChangedValue / 100;
 
                 if (newValue != ProgressValue)
@@ -192,6 +195,8 @@ namespace Save_n_carry.Views.BluetoothLE
             // still shown.
             CancelDownload?.Invoke(this, EventArgs.Empty);
 
+            UpdateTimerActive = false;
+
             ClosePage();
         }
 
@@ -213,6 +218,8 @@ namespace Save_n_carry.Views.BluetoothLE
             {
                 
                 disposedValue = true;
+
+                UpdateTimerActive = false;
 
                 ClosePage();
             }
