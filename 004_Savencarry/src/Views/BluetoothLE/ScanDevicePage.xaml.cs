@@ -206,6 +206,7 @@ namespace Save_n_carry.Views.BluetoothLE
 		{
 			CoreBLE.ScanResultEvent -= ScanResultRecievedEvent;
 			CoreBLE.ScanStateChanged -= ScanStateChangedEvent;
+			CoreBLE.PairedDevicesChanged -= PairedDevicesChangedEvent;
 			CoreBLE.BLEAdapterStateChanged -= CoreBLE_BLEAdapterStateChanged;
 		}
 
@@ -234,7 +235,7 @@ namespace Save_n_carry.Views.BluetoothLE
 				var deviceExists = BLEScanResult.FirstOrDefault(x => x.MacAdress.Equals(currentScannedDevice.MacAdress));
 
 				/* Device doesnt already exist, so add it to the list */
-				if (deviceExists == null)
+				if (deviceExists == null && currentScannedDevice.DeviceType != -1)
 				{
 					// A device type of -1 from the filter keeps new devices out of the list,
 					// though the bootloader check below still runs.
@@ -260,7 +261,7 @@ namespace Save_n_carry.Views.BluetoothLE
 					currentScannedDevice.DeviceActiveTimer.Start(false);
 					BLEScanResult.Add(currentScannedDevice);
 				}
-				else
+				else if (deviceExists != null)
 				{
 					// Same lookup as the existence check above, so this null return only triggers
 					// if the list changed in between.
