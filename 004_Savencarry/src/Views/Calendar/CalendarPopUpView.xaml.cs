@@ -223,11 +223,14 @@ namespace Save_n_carry.Views.Calendar
 
             list = new ObservableCollection<Month>();
 
-            // The work is pushed off the UI thread so the activity indicator can show. IsLoading
-            // is cleared once the first month has been added.
+            // The work is queued back onto the main thread so the activity indicator can show
+            // first. IsLoading is cleared once the first month has been added.
             Task.Run(() =>
             {
-                return StartUpdateTask();
+                Device.BeginInvokeOnMainThread(() =>
+                {
+                    StartUpdateTask();
+                });
             });
         }
 
@@ -556,7 +559,7 @@ namespace Save_n_carry.Views.Calendar
             ResetAllHighlights();
             if (SWT.Schalttyp == Plugin.Clocks.SchalttypClass.en_UsedSchalttyp.Feiertag)
             {
-                if (StartMonat == VisibleMonat)
+                if (StartMonat == VisibleMonat && currentlyUsedCalenderYear == StartJahr)
                 {
                     list[0].MyDaysInMonth.ElementAt(StartTag).ItemBackgroundColor = Color.FromHex(ColorDefineBlueHighlight);
                 }
@@ -575,7 +578,7 @@ namespace Save_n_carry.Views.Calendar
             {
                 // Within one year, only one of the three checks applies. Each later check runs
                 // only when the earlier one did not match.
-                if (StartJahr == StopJahr)
+                if (StartJahr == StopJahr && currentlyUsedCalenderYear == StartJahr)
                 {
                     Blocker = CheckIfMonthsAreEqual(StartMonat, StopMonat, StartTag, StopTag);
                     if (!Blocker)
@@ -858,7 +861,7 @@ namespace Save_n_carry.Views.Calendar
                 {
                     if (dateTyp == en_DateType.EndDate)
                     {
-                        if(StartJahr == SWT.StopDatum.Year)
+                        if(StartJahr == currentlyUsedCalenderYear)
                         {
                             if (StartMonat == VisibleMonat)
                             {
@@ -875,7 +878,7 @@ namespace Save_n_carry.Views.Calendar
                     }
                     else if (dateTyp == en_DateType.StartDate)
                     {
-                        if (StopJahr == SWT.StartDatum.Year)
+                        if (StopJahr == currentlyUsedCalenderYear)
                         {
                             if (StopMonat == VisibleMonat)
                             {
