@@ -50,6 +50,7 @@ namespace Save_n_carry.Views.Calendar
             ItemID = ID;
             TextLabel = Convert.ToString(ID);
             ItemTextColor = Color.Black;
+            this.Visible = Visible;
 
             myTextLabel = new Label();
             // These paths resolve only once the label's BindingContext is a DaysInMonth; this
@@ -72,6 +73,7 @@ namespace Save_n_carry.Views.Calendar
             ItemID = ID;
             TextLabel = Convert.ToString(ID);
             ItemTextColor = color;
+            this.Visible = Visible;
 
             myTextLabel = new Label();
             myTextLabel.SetBinding(Label.TextProperty, "TextLabel", BindingMode.Default, null);
