@@ -11,9 +11,19 @@ namespace Save_n_carry.Views.ContentViews
     {
         public static event EventHandler ListIsRefreshingEvent;
 
+        // The most recently created view; its handlers are the ones attached to the static events.
+        private static DebugView activeView;
+
         public DebugView()
         {
             InitializeComponent();
+            // Detach the previously created view so the static events no longer hold it.
+            if (activeView != null)
+            {
+                DebugHelper.NewDebugItemAddedEvent -= activeView.NewItemAddedEvent;
+                DebugHelper.FilterEventChanged -= activeView.FilterEvent;
+            }
+            activeView = this;
             // Unsubscribing first means a handler already attached by this same instance is not
             // added twice, so each new item scrolls once.
             DebugHelper.NewDebugItemAddedEvent -= NewItemAddedEvent;
