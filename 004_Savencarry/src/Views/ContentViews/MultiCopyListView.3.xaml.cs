@@ -40,7 +40,12 @@ namespace Save_n_carry.Views.ContentViews
                     {
                         // A label of exactly 10 characters is cut back to its first 8 before
                         // letters are appended, e.g. "Kanal 12 M " trimmed becomes "Kanal 12".
-                        // Labels of any other length keep their text and grow on every tap.
+                        // Letters appended by an earlier tap are removed first, so labels do not
+                        // grow on every tap.
+                        while (weekdaylocal.Channelname.EndsWith(" M ") || weekdaylocal.Channelname.EndsWith(" D ") || weekdaylocal.Channelname.EndsWith(" F ") || weekdaylocal.Channelname.EndsWith(" S "))
+                        {
+                            weekdaylocal.Channelname = weekdaylocal.Channelname.Remove(weekdaylocal.Channelname.Length - 3);
+                        }
                         if (weekdaylocal.Channelname.Length == 10)
                         {
                             weekdaylocal.Channelname = weekdaylocal.Channelname.Remove(8);
