@@ -41,7 +41,7 @@ namespace Save_n_carry.Views.ContentViews
                     _schaltzeit = item._schaltzeit,
                     _SWTBackgrounColor = GetSWTBackgroundColor("#FFF", item),
                     _kanal = item._kanal,
-                    _SWTColor = GetSWTBackgroundColor("#FFF", item),
+                    _SWTColor = item._SWTColor,
                     _wochentage = item._wochentage
                 };
                 _ViewList?.Add(copyList);
@@ -120,8 +120,7 @@ namespace Save_n_carry.Views.ContentViews
                 schaltfunktion.FontAttributes = FontAttributes.Bold;
                 schaltfunktion.VerticalOptions = LayoutOptions.Center;
                 schaltfunktion.HorizontalOptions = LayoutOptions.CenterAndExpand;
-                // Text colour and row background both come from the same value computed by
-                // GetSWTBackgroundColor, run through the same converter.
+                // Text colour is the entry's own _SWTColor, run through the converter.
                 schaltfunktion.SetBinding(Label.TextColorProperty, new Binding { Path = "_SWTColor", Converter = (IValueConverter)this.Resources["colorconverter"] });
                 Grid.SetRow(schaltfunktion, 0);
                 Grid.SetRowSpan(schaltfunktion, 2);
