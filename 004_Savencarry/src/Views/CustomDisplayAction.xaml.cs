@@ -266,7 +266,7 @@ namespace Save_n_carry.Views
                 // earlier HighlightItem left in ChosenItem.
                 ChosenItem = new Item();
 
-                var item = Collection.Where(x => x.ItemText.Equals(e.NewTextValue)).FirstOrDefault();
+                var item = Collection.Where(x => string.Equals(x.ItemText, e.NewTextValue)).FirstOrDefault();
                 if (item != null)
                 {
                     ItemToScrollTo = new CustomListClass.CustomDisplayActionList { DisplayText = item.ItemText };
@@ -324,19 +324,19 @@ namespace Save_n_carry.Views
             int index = -1;
             if (description == null)
             {
-                index = Collection.IndexOf(Collection.Where(x => x.ItemText.Equals(label.Text)).FirstOrDefault());
+                index = Collection.IndexOf(Collection.Where(x => string.Equals(x.ItemText, label.Text)).FirstOrDefault());
             }
             else
             {
                 if(description.Text == null || description.Text == string.Empty)
                 {
-                    index = Collection.IndexOf(Collection.Where(x => x.ItemText.Equals(label.Text)).FirstOrDefault());
+                    index = Collection.IndexOf(Collection.Where(x => string.Equals(x.ItemText, label.Text)).FirstOrDefault());
                 }
                 else
                 {
                     // Matching on the description as well tells apart entries that share the same
                     // display text.
-                    index = Collection.IndexOf(Collection.Where(x => x.ItemText.Equals(label.Text) && x.ItemDescription.Equals(description.Text)).FirstOrDefault());
+                    index = Collection.IndexOf(Collection.Where(x => string.Equals(x.ItemText, label.Text) && string.Equals(x.ItemDescription, description.Text)).FirstOrDefault());
                 }
 
             }
