@@ -173,7 +173,7 @@ namespace Save_n_carry.Views
 			ItemTextColor = TextColor;
 
 			myTextLabel = new Label();
-			myTextLabel.SetBinding(Label.TextProperty, "TextLabel");
+			myTextLabel.SetBinding(Label.TextProperty, "ItemText");
 			myTextLabel.SetBinding(Label.TextColorProperty, "ItemTextColor");
 			myTextLabel.SetBinding(Label.BackgroundColorProperty, "ItemBackgroundColor");
 		}
@@ -190,7 +190,7 @@ namespace Save_n_carry.Views
 			ItemDescriptionIsVisible = true;
 
 			myTextLabel = new Label();
-			myTextLabel.SetBinding(Label.TextProperty, "TextLabel");
+			myTextLabel.SetBinding(Label.TextProperty, "ItemText");
 			myTextLabel.SetBinding(Label.TextColorProperty, "ItemTextColor");
 
 			DescriptionLabel = new Label();
