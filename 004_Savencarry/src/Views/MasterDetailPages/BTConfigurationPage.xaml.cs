@@ -38,6 +38,13 @@ namespace Save_n_carry.Views.MasterDetailPages
             await Application.Current.MainPage.Navigation.PopAsync();
         }
 
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+            ViewModels.BTConfigurationViewModel.BTConfigurationCancelClicked -= UserClickedCancel;
+            ViewModels.BTConfigurationViewModel.BTConfigurationCancelClicked += UserClickedCancel;
+        }
+
         protected override void OnDisappearing()
         {
             base.OnDisappearing();
