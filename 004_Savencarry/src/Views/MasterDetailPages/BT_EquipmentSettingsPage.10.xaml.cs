@@ -31,7 +31,7 @@ namespace Save_n_carry.Views.MasterDetailPages
 
                 return new ViewCell
                 {
-                    Height = 1,
+                    Height = -1,
                     View = headerLayout
                 };
             });

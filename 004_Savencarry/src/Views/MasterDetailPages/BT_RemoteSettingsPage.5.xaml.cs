@@ -38,7 +38,7 @@ namespace Save_n_carry.Views.MasterDetailPages
 				// Height 1 has effect only when the list does not size rows from their content.
 				return new ViewCell
 				{
-					Height = 1,
+					Height = -1,
 					View = layout
 				};
 			}
