@@ -1260,6 +1260,7 @@ namespace Save_n_carry.Views.MasterDetailPages
             for (int i = 0; i < project.ClockSettings.clockOptions.ExtInputChannelCount; i++)
             {
                 ExtInputConfiguration.Clear();
+                ChannelActiveState.Clear();
                 ExtInputConfiguration.Add((byte)i);
                 switch (i)
                 {
