@@ -524,7 +524,7 @@ namespace Save_n_carry.Views.RCPopUpPages
                 AstroOffsetValueLabel.Text = ss.SliderLabel ?? "";
                 // Writing Value raises ValueChanged again, which runs this method once more with
                 // the new value.
-                PopUpSlider.Value = ss.SliderValue;
+                PopUpSlider.Value = StepAndRoundValue;
             }
             else
             {
@@ -705,13 +705,13 @@ namespace Save_n_carry.Views.RCPopUpPages
                     }
                     else //wurde der Parameter als MINUTEN übergeben
                     {
-                        TimeSpan myTSm = System.TimeSpan.Parse(parsStr);
+                        TimeSpan myTSm = System.TimeSpan.FromMinutes(Convert.ToDouble(parsStr));
                         numVal = (myTSm.Hours * 60) + (myTSm.Minutes);
                         //Anpassung der Skalierung (entweder per Sekunden oder per Minuten
                         numVal = numVal - ((AnzeigeMinValue - SliderMinValue) - (numVal * AnzeigeOffset));
                     }
                 }
-                else //Astro muss immer in sekunden gerechnet werden
+                else //Astro muss immer in Minuten gerechnet werden
                 {
                     //Wird der Parameter mit Doppelpunkt übergeben ist es einfach
                     if (parsStr.Contains(":"))
@@ -719,9 +719,9 @@ namespace Save_n_carry.Views.RCPopUpPages
                         TimeSpan myTS1;
                         if (TimeSpan.TryParse(parsStr, out myTS1))
                         {
-                            // Astro values with a colon are read in seconds, so "01:30" gives
-                            // 5400.
-                            numVal = myTS1.TotalSeconds;
+                            // Astro values with a colon are read in minutes, so "01:30" gives
+                            // 90.
+                            numVal = myTS1.TotalMinutes;
                         }
                     }
                     else //wurde der Parameter als MINUTEN übergeben
@@ -736,7 +736,7 @@ namespace Save_n_carry.Views.RCPopUpPages
             else
             {
                 //Wenn es kein Zeitwert ist
-                parsStr = TimeLabel.Replace(Einheit_Label ?? "" , string.Empty??"");
+                parsStr = string.IsNullOrEmpty(Einheit_Label) ? TimeLabel : TimeLabel.Replace(Einheit_Label, string.Empty);
 
                 numVal = Convert.ToDouble(parsStr);
             }
