@@ -69,9 +69,9 @@ namespace Save_n_carry.Views
                                 {
                                     SWT.StopDatum = SWT.StopDatum.AddYears(1);
                                 }
-                                else if (DateTime.Compare(SWT.StartDatum, SWT.StopDatum) == 0 && (SWT.Schaltzeit < SWT.StopZeit))
+                                else if (DateTime.Compare(SWT.StartDatum, SWT.StopDatum) == 0 && (SWT.Schaltzeit > SWT.StopZeit))
                                 {
-                                    // For a range on a single day where the start time lies before
+                                    // For a range on a single day where the start time lies after
                                     // the stop time, the stop picker is set to 1439 minutes, which
                                     // is 23:59.
                                     StopTimePicker.Time = TimeSpan.FromMinutes(1439);
@@ -85,8 +85,8 @@ namespace Save_n_carry.Views
                             default:
                                 // Other functions keep day and month but pin the year to the
                                 // current one, and year extension is switched off.
-                                SWT.StartDatum = new DateTime(DateTime.Now.Year, SWT.StartDatum.Month, SWT.StartDatum.Day);
-                                SWT.StopDatum = new DateTime(DateTime.Now.Year, SWT.StopDatum.Month, SWT.StopDatum.Day);
+                                SWT.StartDatum = new DateTime(DateTime.Now.Year, SWT.StartDatum.Month, Math.Min(SWT.StartDatum.Day, DateTime.DaysInMonth(DateTime.Now.Year, SWT.StartDatum.Month)));
+                                SWT.StopDatum = new DateTime(DateTime.Now.Year, SWT.StopDatum.Month, Math.Min(SWT.StopDatum.Day, DateTime.DaysInMonth(DateTime.Now.Year, SWT.StopDatum.Month)));
                                 SWT.YearExtensionForSWT = false;
                                 break;
                         }
