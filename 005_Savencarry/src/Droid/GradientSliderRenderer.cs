@@ -52,13 +52,13 @@ namespace Save_n_carry.Droid
         Dither = true,
       })
       {
-        // Transparency is applied to the stored colours in place, before each gradient is built.
-        StartColor = StartColor.MultiplyAlpha(Transparency);
-        EndColor = EndColor.MultiplyAlpha(Transparency);
+        // Transparency is applied to copies of the stored colours, before each gradient is built.
+        var startColor = StartColor.MultiplyAlpha(Transparency);
+        var endColor = EndColor.MultiplyAlpha(Transparency);
 
         // The gradient runs across the full view width at y = 0. Mirror repeats it reversed beyond
         // that width.
-        using (var linearGradient = new LinearGradient(0, 0, Width, 0, StartColor.ToAndroid(), EndColor.ToAndroid(), Shader.TileMode.Mirror))
+        using (var linearGradient = new LinearGradient(0, 0, Width, 0, startColor.ToAndroid(), endColor.ToAndroid(), Shader.TileMode.Mirror))
         {
           if (linearGradient != null)
           {
