@@ -54,8 +54,8 @@ namespace Save_n_carry.Droid
       {
         // The paths are created synchronously here, because the import can run during activity
         // start, before they exist.
-        var task = Task.Factory.StartNew(async () => { await StaticPaths.CreatePathsForDevice(); });
-        Task.WaitAll(task);
+        var task = Task.Run(async () => { await StaticPaths.CreatePathsForDevice(); });
+        System.Threading.SpinWait.SpinUntil(() => StaticPaths.InternalProject_Path != null || task.IsCompleted);
 
         path = StaticPaths.InternalProject_Path;
 
