@@ -93,7 +93,7 @@ namespace Plugin.Clocks
         TimeProcessOverNight,
         fn_Off,
         fn_NoMessage,
-        // Astro and random-off functions that SchaltzeitPage.3 names; no clock in the catalogue offers them.
+        // Astro and random-off functions that SchaltzeitPage.SaveAndLifecycle names; no clock in the catalogue offers them.
         SchltFunktionPowerOnRandomOff,
         SchltFunktionPowerOnRandomOff1M,
         SchltFunktionPowerOnAstroDaAstroAb,

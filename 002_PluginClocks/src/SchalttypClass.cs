@@ -80,7 +80,7 @@ namespace Plugin.Clocks
             DEAKTIVIERT,
             Eigen24h,
             ts,
-            // Date and astro types that SchaltzeitPage.3 names; no clock in the catalogue offers them.
+            // Date and astro types that SchaltzeitPage.SaveAndLifecycle names; no clock in the catalogue offers them.
             SchltTypAstroTageslaenge,
             SchlatTypAstroTagUndMonatzeit,
             SchltTypFixDate,

@@ -1,5 +1,6 @@
 // Written for this repo (the core piece of ProjectViewModel was missing): the constructor, the bound
-// properties and the state that the pieces ProjectViewModel.cs, .2 - .6 use, after ProjectClimateViewModel.
+// properties and the state that the pieces ProjectViewModel.cs, .ListEditing, .BLEConnection, .DeviceRead, .SendProject and
+// .TransferResult use, after ProjectClimateViewModel.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

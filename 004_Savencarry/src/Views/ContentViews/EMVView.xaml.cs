@@ -1,164 +1,45 @@
-using System.Windows.Input;
-using Xamarin.Forms;
+namespace Save_n_carry.Views.ContentViews {
+    using System.Diagnostics;
+    using Xamarin.Forms;
+    using Xamarin.Forms.Xaml;
 
-namespace Save_n_carry.Views.ContentViews
-{
-    /// <summary>
-    /// View model for the test panel; start and stop taps both report the chosen action through
-    /// ActionChanged.
-    /// </summary>
-    public class EMVModel : System.ComponentModel.INotifyPropertyChanged
-    {
-        public delegate void EMVDelegate(Save_n_carry.Models.CommandParameter.EMVEnum EVMAction);
-        public event EMVDelegate ActionChanged;
+    using Save_n_carry;
+    using Save_n_carry.Views;
+    using Save_n_carry.Models;
+    using Save_n_carry.Models.CommandParameter;
+    using Switch = Xamarin.Forms.Switch;
 
 
-        private bool isEMVVisible;
+    [global::Xamarin.Forms.Xaml.XamlCompilation(global::Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
+    public partial class EMVView : global::Xamarin.Forms.ContentView {
 
-
-
-        public bool IsEMVVisible
+        public EMVModel CustomBinding
         {
-            get { return isEMVVisible; }
+            get
+            {
+                return (EMVModel)GetValue(CustomBindingProperty);
+            }
             set
             {
-                isEMVVisible = value;
-                OnPropertyChanged("IsEMVVisible");
+                SetValue(CustomBindingProperty, value);
+                // SetValue already notifies on a changed value; this extra notification also fires
+                // when the same model is assigned again, so bindings through this view re-read
+                // CustomBinding paths.
+                OnPropertyChanged(nameof(CustomBinding));
             }
-        }
-        /// <summary>
-        /// Starts collapsed at zero height, so the panel stays hidden until ChangeGridHeight(true)
-        /// is called.
-        /// </summary>
-        GridLength gridHeight = new GridLength(0, GridUnitType.Absolute);
-
-       
-
-
-        public GridLength GridHeight
-        {
-            get { return gridHeight; }
-            set
-            {
-                gridHeight = value; OnPropertyChanged("GridHeight");
-            }
-
-        }
-
-
-        string eMVStateLabel;
-
-        public string EMVStateLabel
-        {
-            get { return eMVStateLabel; }
-            set {
-                eMVStateLabel = value;
-                OnPropertyChanged("EMVStateLabel");
-                }
-        }
-
-        private string eMVResult;
-        private Save_n_carry.Models.CommandParameter.EMVEnum eMVAction;
-        private bool startEnabeld;
-        private bool stopEnabeld;
-
-        public string EMVResult
-        {
-            get { return eMVResult; }
-            set {
-                eMVResult = value;
-                OnPropertyChanged("EMVResult");
-            }
-        }
-
-        public Save_n_carry.Models.CommandParameter.EMVEnum EMVAction
-        {
-            get { return eMVAction; }
-            set { eMVAction = value; OnPropertyChanged("EMVAction"); }
-        }
-
-
-
-
-        public bool StartEnabeld
-        {
-            get => startEnabeld; 
-            set {
-                startEnabeld = value;
-                OnPropertyChanged("StartEnabeld");
-            }
-        }
-
-
-        public bool StopEnabeld
-        {
-            get => stopEnabeld;
-            set {
-                stopEnabeld = value;
-                OnPropertyChanged("StopEnabeld");
-            }
-        }
-
-        public ICommand StartClick { get; set; }
-        public ICommand StopClick { get; set; }
-
-        public EMVModel()
-        {
-            StartClick = new Command(StartClicked);
-            StopClick = new Command(StopClicked);
-            // Only start is enabled at first; stop keeps its default false.
-            StartEnabeld = true;
         }
 
         /// <summary>
-        /// True gives the row one star of the remaining space; false collapses it to zero height.
+        /// Default is null, so XAML bindings show nothing until the host page supplies a model.
         /// </summary>
-        public void ChangeGridHeight(bool isVisibleChanged)
-        {
-            if (isVisibleChanged)
-                GridHeight = new GridLength(1, GridUnitType.Star);
-            else
-                GridHeight = new GridLength(0, GridUnitType.Absolute);
-        }
-
-
-
-
+        public static readonly BindableProperty CustomBindingProperty =
+         BindableProperty.Create("CustomBinding", typeof(EMVModel), typeof(EMVView), default(EMVModel), BindingMode.OneWay);
         /// <summary>
-        /// The action comes from the command parameter, not from which command fired. A null
-        /// parameter is ignored; anything other than a boxed EMVEnum or its underlying type throws
-        /// on the cast.
+        /// XAML bindings use x:Reference this, so they follow CustomBinding and not the
+        /// BindingContext.
         /// </summary>
-        private void StopClicked(object obj)
-        {
-            if (obj == null)
-                return;
-            EMVAction = (Save_n_carry.Models.CommandParameter.EMVEnum)obj;
-            ActionChanged?.Invoke(EMVAction);
-        }
-
-        private void StartClicked(object obj)
-        {
-            if (obj == null)
-                return;
-            EMVAction = (Save_n_carry.Models.CommandParameter.EMVEnum)obj;
-            ActionChanged?.Invoke(EMVAction);
-        }
-
-
-
-
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
-        /// <summary>
-        /// Setters pass names explicitly; they must match the property names or bound views will
-        /// not refresh.
-        /// </summary>
-        private void OnPropertyChanged([System.Runtime.CompilerServices.CallerMemberName] string propertyName = "")
-        {
-            if (PropertyChanged == null)
-                return;
-            PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+        public EMVView() {
+            InitializeComponent();
         }
     }
-
 }

@@ -4,7 +4,7 @@ using Xamarin.Forms;
 namespace Save_n_carry.Views.ContentViews
 {
     // Stand-in for the resources of the lost SWTListView.xaml: its template selector over the row
-    // builders of the other pieces, which SWTListView.2.xaml's list takes as its ItemTemplate.
+    // builders of the other pieces, which SWTListView.List.xaml's list takes as its ItemTemplate.
     public partial class SWTListView : ContentView
     {
         private sealed partial class ip

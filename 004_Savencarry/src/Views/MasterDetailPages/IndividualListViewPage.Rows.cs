@@ -1,6 +1,6 @@
 // Written for this repo: the list field, tap handler and row builders that IndividualListViewPage's code-built
-// InitializeComponent names and no piece declares. Text and separator rows come from .3, the two-values rows
-// from .2, the other rows from SettingsPage; the centered headline is new. (The page has no constructor and
+// InitializeComponent names and no piece declares. Text and separator rows come from .TextAndSeparatorCells, the
+// two-values rows from .TwoValuesTextCell, the other rows from SettingsPage; the centered headline is new. (The page has no constructor and
 // no caller in the repo.)
 using Save_n_carry.Models.RemoteSettings;
 using Save_n_carry.ViewModels;

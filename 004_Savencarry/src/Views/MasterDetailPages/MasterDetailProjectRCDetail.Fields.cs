@@ -1,5 +1,5 @@
 // Written for this repo, stand-in for the generated part of the missing MasterDetailProjectRCDetail.xaml:
-// the named elements that the code-built InitializeComponent() (.2) creates, and the page of the row template (.4).
+// the named elements that the code-built InitializeComponent() (.Layout) creates, and the page of the row template (.SwitchTimeRow).
 using Xamarin.Forms;
 
 namespace Save_n_carry.Views.MasterDetailPages

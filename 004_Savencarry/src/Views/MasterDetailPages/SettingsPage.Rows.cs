@@ -1,6 +1,6 @@
-// Written for this repo: the list and row builders that SettingsPage.2's code-built InitializeComponent names
-// and no piece declares. Rows the pieces hold are taken from them (text .7, check box .5, switch .6, cycle
-// entry and group header .9); the operating-mode and secondary-text rows are new. BT_EquipmentSettingsPage
+// Written for this repo: the list and row builders that SettingsPage.Layout's code-built InitializeComponent names
+// and no piece declares. Rows the pieces hold are taken from them (.TextCell, .CheckBoxCell, .SwitchCell,
+// .CycleEntryAndGroupHeader); the operating-mode and secondary-text rows are new. BT_EquipmentSettingsPage
 // and IndividualListViewPage take their missing rows from here too.
 using Xamarin.Forms;
 
