@@ -7,7 +7,7 @@ namespace Save_n_carry.Views.ContentViews
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class SWTListView : ContentView
     {
-        private sealed partial class io
+        private sealed partial class FourActionRowTemplate
         {
             /// <summary>
             /// Builds one list row by hand: a cell with four context actions and a two-row grid of

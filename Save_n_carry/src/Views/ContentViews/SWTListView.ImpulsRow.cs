@@ -6,7 +6,7 @@ namespace Save_n_carry.Views.ContentViews
 {
 	public partial class SWTListView : ContentView
 	{
-		private sealed partial class ip
+		private sealed partial class ImpulsRowTemplate
 		{
 			/// <summary>
 			/// Builds one list cell by hand in the same order the XAML template would: name scope,

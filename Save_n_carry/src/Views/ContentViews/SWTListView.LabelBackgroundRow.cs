@@ -15,7 +15,7 @@ namespace Save_n_carry.Views.ContentViews
 			InitializeComponent ();
 		}
 
-		private sealed partial class ij
+		private sealed partial class LabelBackgroundRowTemplate
 		{
 			internal object LoadDataTemplate()
 			{

@@ -7,7 +7,7 @@ namespace Save_n_carry.Views.ContentViews
     // builders of the other pieces, which SWTListView.List.xaml's list takes as its ItemTemplate.
     public partial class SWTListView : ContentView
     {
-        private sealed partial class ip
+        private sealed partial class ImpulsRowTemplate
         {
             internal object[] parentValues;
         }
@@ -19,7 +19,7 @@ namespace Save_n_carry.Views.ContentViews
         /// </summary>
         private void LoadResources()
         {
-            var impulsView = new DataTemplate(new ip { parentValues = new object[] { this } }.LoadDataTemplate);
+            var impulsView = new DataTemplate(new ImpulsRowTemplate { parentValues = new object[] { this } }.LoadDataTemplate);
             var typeView = new DataTemplate(CreateItemCell);
             var dateView = new DataTemplate(LoadSchaltzeitItemTemplate);
 

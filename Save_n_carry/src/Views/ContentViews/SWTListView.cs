@@ -8,7 +8,7 @@ namespace Save_n_carry.Views.ContentViews {
     /// </summary>
     public partial class SWTListView : global::Xamarin.Forms.ContentView {
         
-        private sealed partial class ik {
+        private sealed partial class ThreeActionRowTemplate {
             
             /// <summary>
             /// Builds one list row: a ViewCell with three context actions (delete, copy,

@@ -5,7 +5,7 @@ namespace Save_n_carry.Views.MasterDetailPages
 
     public partial class BT_RemoteSettingsPage : ContentPage
     {
-        private sealed partial class dn
+        private sealed partial class SettingsRowTemplate
         {
             /// <summary>
             /// Builds one settings row: a ViewCell wrapping a margined stack, a styled frame and a

@@ -5,7 +5,7 @@ namespace Save_n_carry.Views.MasterDetailPages
 {
 	public partial class IndividualListViewPage : global::Xamarin.Forms.ContentPage
 	{
-		private sealed partial class dz
+		private sealed partial class ThreeColumnRowTemplate
 		{
 			/// <summary>
 			/// Builds one list row: a frame holding a three-column grid of caption, value and

@@ -13,7 +13,7 @@ namespace Save_n_carry.Views.MasterDetailPages
         private ListView SchaltzeitenEinträge;
         private TimePicker SWTTimePicker;
 
-        private sealed partial class fh
+        private sealed partial class SwitchTimeRowTemplate
         {
             /// <summary>
             /// The page whose tap handlers and resources the rows use.

@@ -273,7 +273,7 @@ namespace Save_n_carry.Views.MasterDetailPages
             };
             SchaltzeitenEinträge.SetBinding(ListView.ItemsSourceProperty, "SWT_List");
             SchaltzeitenEinträge.SetBinding(ListView.SelectedItemProperty, "SelectedRCItem");
-            var switchTimeTemplate = new fh();
+            var switchTimeTemplate = new SwitchTimeRowTemplate();
             switchTimeTemplate.root = this;
             SchaltzeitenEinträge.ItemTemplate = new DataTemplate(switchTimeTemplate.LoadDataTemplate);
             contentStack.Children.Add(SchaltzeitenEinträge);

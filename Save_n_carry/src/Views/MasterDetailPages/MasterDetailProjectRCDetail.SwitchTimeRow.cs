@@ -7,7 +7,7 @@ namespace Save_n_carry.Views.MasterDetailPages
 
     public partial class MasterDetailProjectRCDetail : global::Xamarin.Forms.ContentPage, global::System.ComponentModel.INotifyPropertyChanged
     {
-        private sealed partial class fh
+        private sealed partial class SwitchTimeRowTemplate
         {
             /// <summary>
             /// Builds a fresh cell tree on every call, so no view is shared between rows. All
