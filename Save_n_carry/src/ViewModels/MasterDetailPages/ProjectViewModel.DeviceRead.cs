@@ -23,8 +23,6 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
 {
     public partial class ProjectViewModel : INotifyPropertyChanged
     {
-        private bool IsReconnectAfterDFUFailed;
-
         /// <summary>
         /// An unknown device first goes through the PIN, number and name configuration popup. A
         /// known device is unlocked straight away with its stored PIN. Every PIN failure leads back
@@ -113,10 +111,7 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
 
             // The firmware update check runs only after a successful full read, and never for
             // remote projects.
-            IsReconnectAfterDFUFailed = false;
-            if (IsReadSuccessfull && !IsRemoteProject)
-                await DFUTask(DeviceToConnectTo);
-            if (IsReconnectAfterDFUFailed)
+            if (IsReadSuccessfull && !IsRemoteProject && !await DFUTask(DeviceToConnectTo))
                 return false;
 
             result |= IsReadSuccessfull;
@@ -154,9 +149,12 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
         }
 
 
-        async Task DFUTask(BLEDeviceStruct DeviceToConnectTo)
+        /// <summary>
+        /// False when the device is not found or not connected again after its update.
+        /// </summary>
+        async Task<bool> DFUTask(BLEDeviceStruct DeviceToConnectTo)
         {
-            if (CancelAsyncConnectionToken.Token.IsCancellationRequested) return;
+            if (CancelAsyncConnectionToken.Token.IsCancellationRequested) return true;
             // If BLE is null, this comparison is true, but the IsDFUAvailable ?? false check below
             // then stops.
             if (BLE?.SoftwareRevision != 0)
@@ -188,9 +186,9 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
                         BLE?.Dispose();
 
                         DeviceToConnectTo = await ScanForBLEDevicesWithFilter();
-                        if (DeviceToConnectTo.BLEDevice is null) { IsReconnectAfterDFUFailed = true; return; }
+                        if (DeviceToConnectTo.BLEDevice is null) return false;
                         if (!await ConnectToBLEDeviceAndSubscribeAsync(DeviceToConnectTo))
-                        { IsReconnectAfterDFUFailed = true; return; }
+                        { return false; }
                         else
                         {
                             // An unconfigured device gets the project's OEM type. Only if that
@@ -230,7 +228,7 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
                     }
                 }
             }
-
+            return true;
         }
 
         /// <summary>
