@@ -120,11 +120,11 @@ namespace Save_n_carry.Views.BluetoothLE
         {
             Device.StartTimer(TimeSpan.FromSeconds(UpdateIntervallInSeconds), () =>
             {
-                // ProgressChangedValue is a percentage (0..100); the ProgressBar expects 0..1, so
-                // 45 becomes 0.45 here and is shown again as "45" in the label.
                 if (!UpdateTimerActive)
                     return false;
 
+                // ProgressChangedValue is a percentage (0..100); the ProgressBar expects 0..1, so
+                // 45 becomes 0.45 here and is shown again as "45" in the label.
                 double newValue = _ProgressChangedValue / 100;
 
                 if (newValue != ProgressValue)
