@@ -77,8 +77,7 @@ namespace Save_n_carry.Tests
         public async Task Settings_SavedAndLoaded_KeepRetriggerAndHumidityOffset_ShutterDefaults()
         {
             PhoneScript.Run(Directory.CreateTempSubdirectory().FullName, "wait 2");
-            IClockSettings hygrostat = Models.Project.Clocks.AvailableClocks.First(c => c.ClockName == "EA 46.22 pro4 [Klima] Hygrostat");
-            UserProject project = new UserProject(hygrostat.ClockName, (int)hygrostat.clockFunctions.ClockFunctionType) { ProjectName = "Humid" };
+            UserProject project = SwitchingTimeTests.NewProject("EA 46.22 pro4 [Klima] Hygrostat", "Humid");
             project.ClockSettings.clockOptions.ExtInput_Ch1.ReTrigger = ExternalInputClass.en_Retrigger.Do_Retrigger;
             project.ClimateProjectSensorValues.HumidityOffset_Value = -4.5f;
             await SaveNLoad.SaveData(project);
@@ -89,7 +88,7 @@ namespace Save_n_carry.Tests
             Assert.Equal(-4.5f, loaded.ClimateProjectSensorValues.HumidityOffset_Value);
 
             IClockSettings shutter = Models.Project.Clocks.AvailableClocks.First(c => c.ClockName == "EA 36.22 pro4 [RC]");
-            await SaveNLoad.SaveData(new UserProject(shutter.ClockName, (int)shutter.clockFunctions.ClockFunctionType) { ProjectName = "Older" });
+            await SaveNLoad.SaveData(SwitchingTimeTests.NewProject(shutter.ClockName, "Older"));
             string older = Path.Combine(StaticPaths.InternalProject_Path, "Older" + Defines.cldxEndung);
             using (var dataBase = new SQLiteConnection(older))
                 dataBase.DeleteAll<SaveNLoad.obdarexRCSettings>();

@@ -160,7 +160,7 @@ namespace Save_n_carry.Tests
             }
         }
 
-        static UserProject NewProject(string clockName, string projectName)
+        internal static UserProject NewProject(string clockName, string projectName)
         {
             IClockSettings clock = Models.Project.Clocks.AvailableClocks.First(c => c.ClockName == clockName);
             return new UserProject(clock.ClockName, (int)clock.clockFunctions.ClockFunctionType) { ProjectName = projectName };
