@@ -151,7 +151,6 @@ namespace Plugin.Clocks
             ZufallsZeit,
             MinutenWechsel,
             IntraDay,
-            SeriellRepeat,
             TemporaryChange,
             Immer_EIN,
             Immer_AUS,
@@ -169,7 +168,8 @@ namespace Plugin.Clocks
             Wochentagsfunktion = WOCHENTAGSFUNKTION,
             Yearfunction = JAHRESFUNKTION,
             Jahresverlängerung = JAHRESFUNKTION,
-            Urlaubsschaltung = JAHRESFUNKTION
+            Urlaubsschaltung = JAHRESFUNKTION,
+            SeriellRepeat = JAHRESFUNKTION
         }
         /// <summary>
         /// Die diversen von der Rc unterstützen Funktionstypen

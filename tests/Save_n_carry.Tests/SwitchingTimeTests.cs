@@ -121,6 +121,35 @@ namespace Save_n_carry.Tests
             Assert.DoesNotContain("Switch on", beforeCancel);
         }
 
+        // A year extension (a special program's annual function) is kept as a linked pair: one that an edit switches
+        // on, with the edit, then edited once more, and a new one that takes the list's last two places.
+        [Fact]
+        public async Task YearExtension_EditedAndInTheLastTwoPlaces_KeptAsLinkedPairs()
+        {
+            string home = Directory.CreateTempSubdirectory().FullName;
+            PhoneScript.Run(home, "wait 2");
+            UserProject project = NewProject("SC 98.10 pro4", "Annual");
+            for (int i = 0; i < project.ClockSettings.MaxSWTs - 4; i++)
+                project.UserSWTList.Add(Switching(project, en_UsedSchaltfunktion.Ein, i));
+            SchaltzeitStructClass special = Switching(project, en_UsedSchaltfunktion.Ein, 10 * 60);
+            special.Schalttyp = SchalttypClass.en_UsedSchalttyp.SP1;
+            special.StartDatum = special.StopDatum = new DateTime(2026, 12, 20);
+            special.StopZeit = 12 * 60;
+            project.UserSWTList.Add(special);
+            await SaveNLoad.SaveData(project);
+
+            const string Annual = "tap {Special function}\ntap {ANNUAL FUNCTION}\ntap {Ok}\nwait 1\ntap {Start-Date}\npick {SfCalendar} 2026-12-24 2027-01-06\ntap {Save}\nwait 1\n";
+            PhoneScript.Run(home, "wait 2\nmenu\ntap {Open}\ntap {Annual}\ntap {Ok}\nwait 1\ntap {\"SP1\"}\nwait 2\n" + Annual
+                + "tap {\"Ok\"}\nwait 1\ntap {\"SP1\"}\nwait 2\npick {TimePicker} 8:15\ntap {\"Ok\"}\nwait 1\n"
+                + "tap {\"+\"}\nwait 2\ntap {Time switch type}\ntap {\"SP1\"}\ntap {Ok}\nwait 1\n"
+                + Annual + "tap {\"Ok\"}\nwait 1");
+
+            UserProject loaded = SaveNLoad.LoadProject(Path.Combine(StaticPaths.InternalProject_Path, "Annual" + Defines.cldxEndung));
+            Assert.Equal(project.ClockSettings.MaxSWTs, loaded.UserSWTList.Count());
+            Assert.Equal(new[] { 1, 2, 1, 2 }, loaded.UserSWTList.Skip(296).Select(s => s.SWT_Link));
+            Assert.Equal((8 * 60 + 15, 8 * 60 + 15, true), (loaded.UserSWTList[296].Schaltzeit, loaded.UserSWTList[297].Schaltzeit, loaded.UserSWTList[296].YearExtensionForSWT));
+        }
+
         // Saving and loading: channels, weekdays, times, dates, the pulse and a year extension pair (its link) are kept.
         [Fact]
         public async Task SwitchingTimes_SavedAndLoaded_KeepEveryField()

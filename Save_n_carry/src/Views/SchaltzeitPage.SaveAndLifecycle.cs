@@ -121,9 +121,9 @@ namespace Save_n_carry.Views
         private async Task<(bool IsNewSWTSaved, bool IsFreeSWTSpaceAvailable)> CheckAndSaveNewSWTWithYearExtension()
         {
             // A new year extension adds two entries, so the list must keep room for both. For
-            // example, with MaxSWTs 20 this branch runs only while the list holds 17 entries or
+            // example, with MaxSWTs 20 this branch runs only while the list holds 18 entries or
             // fewer. Day-length types are never extended.
-            if (SWT.YearExtensionForSWT == true && userProject.UserSWTList.Count() < userProject.ClockSettings.MaxSWTs - 2 && SWT.Schalttyp != SchltTypAstroTageslaenge)
+            if (SWT.YearExtensionForSWT == true && userProject.UserSWTList.Count() <= userProject.ClockSettings.MaxSWTs - 2 && SWT.Schalttyp != SchltTypAstroTageslaenge)
             {
                 // Both entries of the pair share this CenturyID: the edited position, or the index
                 // a new entry will get when it is appended.
@@ -183,11 +183,14 @@ namespace Save_n_carry.Views
                 }
                 else
                 {
-                    // An entry that gains a year extension keeps its place, and its linked end
-                    // entry goes directly after it.
+                    // An entry that gains or keeps a year extension is replaced in its place by the
+                    // edited entry, and its linked end entry goes directly after it in place of an
+                    // end entry it had.
                     if (EndLinkSWT != null)
                     {
-                        userProject.UserSWTList.Insert(clickedPosition + 1, EndLinkSWT);
+                        userProject.UserSWTList[clickedPosition] = SWT;
+                        userProject.UserSWTList.RemoveAll(ID => ID.SWT_Link == 2 && ID.CenturyID == originalSWT.CenturyID && !(originalSWT.CenturyID == -1));
+                        userProject.UserSWTList.Insert(userProject.UserSWTList.IndexOf(SWT) + 1, EndLinkSWT);
                     }
                     else
                     {
@@ -195,6 +198,8 @@ namespace Save_n_carry.Views
                         // same CenturyID are removed too, and the entry is stored unlinked, so no
                         // half of a broken pair is left behind.
                         userProject.UserSWTList.RemoveAt(clickedPosition);
+                        // Each partner that stood before the entry moves its place up by one.
+                        int position = clickedPosition - userProject.UserSWTList.Take(clickedPosition).Count(ID => ID.CenturyID == SWT.CenturyID && !(SWT.CenturyID == -1));
 
                         //Remove all open Year Extension that just one remains
                         userProject.UserSWTList.Where(ID => ID.CenturyID == SWT.CenturyID && !(SWT.CenturyID == -1))
@@ -205,7 +210,7 @@ namespace Save_n_carry.Views
                         SWT.CenturyID = -1;
                         SWT.SWT_Link = 0;
 
-                        userProject.UserSWTList.Insert(clickedPosition, SWT);
+                        userProject.UserSWTList.Insert(position, SWT);
                     }
                 }
             }
