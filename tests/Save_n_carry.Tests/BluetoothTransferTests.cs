@@ -131,9 +131,12 @@ namespace Save_n_carry.Tests
                 "wait 2", "ble add EA46T C0:FF:EE:00:00:21 oem=2 type=4 id=1 htype=4 hclock=4",
                 "menu", "tap {New}", "tap {EA 46.22 pro4 [Klima] Temperature}", "tap {Ok}", "wait 1", "tap {Overwrite}", "wait 1",
                 "tap {\"06:00\"}", "wait 1", "tap {Ok}", "wait 1", "tap {\"Time\"}", "wait 1", "tap {Ok}", "wait 1", "pick {TimePicker} 07:15", "wait 1",
-                "tap {ic_phonelink_ring}", "wait 4", "tap { row}", "wait 4", "tap {ic_phonelink_ring}", "wait 2", "tap {Ok}", "await Transfer successful", "wait 4",
+                "tap {ic_phonelink_ring}", "wait 4", "tap { row}", "wait 4", "tap {ic_phonelink_ring}", "wait 2",
+                "toggle {Switch off}", "toggle {Switch off}", "tap {Ok}", "await Transfer successful", "wait 6",
                 "menu", "tap {read}", "tap {Bluetooth devices}", "tap {Ok}", "wait 2", "tap { row}", "wait 2", "type {Entry} Back2", "wait 1", "tap {Ok}", "wait 5"));
 
+            // The switching times, the time and the settings are sent together.
+            Assert.DoesNotContain("Transfer failed", shown);
             string read = shown.Substring(shown.LastIndexOf("--- screen"));
             Assert.Contains("Label \"Back2\"", read);
             Assert.Contains("Label \"07:15\"", read);

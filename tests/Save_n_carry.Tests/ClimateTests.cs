@@ -1,6 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Save_n_carry.Models.ClimateHelper;
 using Save_n_carry.Models.Converter;
 using Xunit;
@@ -25,6 +27,8 @@ namespace Save_n_carry.Tests
                 "pick {TimePicker} 07:15",
                 "tap {\"09:00\"}", "tap {Ok}", "tap {\"Time\"}", "tap {Ok}",
                 "pick {TimePicker} 09:45",
+                // Monday's evening comfort time: the function choice is closed without a choice.
+                "tap {\"16:00\"}", "tap {Ok}", "tap {Cancel}",
                 "tap {cogwheel}", "tap {Summer/winter}", "tap {None}", "tap {Ok}", "wait 1"));
 
             string screen = PhoneScript.Run(home, string.Join("\nwait 1\n",
@@ -34,6 +38,8 @@ namespace Save_n_carry.Tests
             Assert.Contains("Label \"07:15\"", screen);
             Assert.Contains("Label \"09:45\"", screen);
             Assert.Contains("Label \"None\"", screen.Substring(screen.LastIndexOf("--- screen")));
+            string project = screen.Substring(0, screen.LastIndexOf("> tap", StringComparison.Ordinal));
+            Assert.Equal(5, Regex.Matches(project.Substring(project.LastIndexOf("--- screen")), "Label \"16:00\"").Count);
         }
 
         // The set points offered stay within the limits of their mode, listed from the highest: the thermostat's

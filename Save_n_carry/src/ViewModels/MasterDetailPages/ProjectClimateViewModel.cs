@@ -773,8 +773,11 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
 
             var UserFunction = await GetSWTUserFunction();
 
+            if (UserFunction.IsChoiceValid == false) //es wurde keine Funktion ausgewählt
+                return;
+
             // Only the clock-time choice returns something other than int.MaxValue and opens the
-            // picker. Any other outcome skips the picker, and int.MaxValue is stored in every
+            // picker. The Off choice skips the picker, and int.MaxValue is stored in every
             // checked day, which later converts to fn_NoMessage.
             if (UserFunction.SWTTime != int.MaxValue)
             {
@@ -1219,6 +1222,10 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
 
                     foreach (var item in response.TransferItems)
                     {
+                        // A cancel on the popup stops the writes that are still to come.
+                        if (TransferCanceled == true)
+                            return;
+
                         if (item.Checked == true)
                         {
                             switch ((Models.Converter.TransceiveDefines.TransferEnum)item.ID)
@@ -1919,9 +1926,14 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
                 {
                     BLEPopUp.BLEResult = AppResources.Notifications.NFC.NFCDialog.cb_Result_Successfull ?? "";
                     await BLEPopUp.ClosePageAfter(3, true);
-                    // On success the popup closes and the page is left (with its connection).
-                    MDPage.currentMDPage.CreateDisconnect();
-                    await Application.Current.MainPage.Navigation.PopAsync();
+                    // On success the popup closes and the page is left (with its connection). Sent
+                    // from the transfer selection, the selection goes on with its other items and
+                    // leaves the page itself.
+                    if (showUI)
+                    {
+                        MDPage.currentMDPage.CreateDisconnect();
+                        await Application.Current.MainPage.Navigation.PopAsync();
+                    }
                 }
             }
         }
