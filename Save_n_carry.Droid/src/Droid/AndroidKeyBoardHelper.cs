@@ -10,7 +10,8 @@ namespace Save_n_carry.Droid
   {
     public void HideKeyboard()
     {
-      var context = global::Android.App.Application.Context;
+      // The focused view belongs to the current activity; the application context is never one.
+      var context = Plugin.CurrentActivity.CrossCurrentActivity.Current.Activity;
       if (context.GetSystemService(global::Android.Content.Context.InputMethodService) is global::Android.Views.InputMethods.InputMethodManager inputMethodManager && context is global::Android.App.Activity)
       {
         var activity = context as global::Android.App.Activity;

@@ -391,6 +391,9 @@ namespace Save_n_carry.Models.BluetoothLE
 
             bool ScanAndConnectResult = false;
             bool ScanCanceledOrReady = false;
+            // Each scan has its own guard: the handlers of an earlier scan stay attached to
+            // CoreBLE, keep theirs set and so leave this scan's device alone.
+            bool IsAlreadyConnected = false;
 
             using (ScanDevicePage DFUScan = new ScanDevicePage(null, DFUDeviceName))
             {

@@ -277,8 +277,9 @@ namespace Save_n_carry.Models.BluetoothLE
             // The setter also pushes the value to MDPage.staticMasterPage.DebugVisible.
             IsDebugWindowAvailable = tmp.Item1;
 
-            //true means that we want to show UI
-            if (IsDebugWindowAvailable && tmp.Item2)
+            // With logging on, the timer drains the buffered items even while the window is
+            // hidden; tmp.Item2 true means that we want to show UI.
+            if (IsDebugWindowAvailable)
             {
 
                 BLE_CMDs = new BLE_UART_Checker();
@@ -291,7 +292,7 @@ namespace Save_n_carry.Models.BluetoothLE
                 DebugView.ListIsRefreshingEvent += ListIsRefreshingEvent;
                 //Hieght of the Debug Window
                 GridHeight = new GridLength(200, GridUnitType.Absolute);
-                DebugOutputVisible = true;
+                DebugOutputVisible = tmp.Item2;
                 UI_UpdateTimer.timespan = UI_UpdateTimeSpan;
                 UI_UpdateTimer.TimerElapsedEvent += UpdateUI;
 

@@ -1260,6 +1260,9 @@ namespace Save_n_carry.ViewModels.MasterDetailPages
         internal void OnPageDisappearing()
         {
             StopPeriodic_Items();
+            // The slider's save event is static: a page that is left must not take a later save
+            // of another page's slider. The dusk slider page subscribes after it is pushed.
+            LightSettingsSliderViewModel.SaveSliderValueClicked -= SaveSliderValue;
         }
 
         #region HomeButtonClicked
