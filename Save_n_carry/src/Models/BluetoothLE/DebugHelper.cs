@@ -252,7 +252,7 @@ namespace Save_n_carry.Models.BluetoothLE
                         else if (tmp2.Equals("0"))
                         {
                             // "0" still turns logging on at level 1 but returns the UI flag as
-                            // false, so messages are buffered while the window stays hidden.
+                            // false, so messages are kept while the window stays hidden.
                             UsedVerboseLevel = (VerboseLevels)Convert.ToInt32("1");
                             _RetVal = true;
                             tmpDebugUIIsShown = false;
