@@ -97,7 +97,6 @@ namespace Save_n_carry.Models.BluetoothLE
         private bool DFUInProgress { get; set; }
         private string DFUFileName { get; set; } = string.Empty;
         private string DFUHeadline { get; set; } = string.Empty;
-        private bool IsAlreadyConnected { get; set; }
         #endregion Private Properties
 
         #region ConnectionSection
